@@ -1,0 +1,266 @@
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using RMS.Utility.Models;
+using RMS.WEB.Helper;
+using Grpc.Net.Client;
+using Google.Protobuf.WellKnownTypes;
+using QRCoder;
+using RMS.Utility.Utility;
+namespace RMS.Web.Controllers;
+public class CheckpointController : Controller
+{
+    [HttpGet]
+    public async Task<IActionResult> Add(string? msg, string? Status, Guid cId)
+    {
+        if (!Utilities.AuthenticateUser(HttpContext))
+        {
+            return RedirectToAction("Login", "Auth");
+        }
+        ViewBag.msg = msg;
+        ViewBag.Status = Status;
+        CheckpointVM checkpointVM = new CheckpointVM();
+        if (cId != null)
+        {
+            using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
+            var client = new RMSGrpc.RMSGrpcClient(channel);
+            var reply = await client.GetCheckpointByIdAsync(new CheckpointRequest() { CId = cId.ToString() });
+            if (reply != null)
+            {
+                checkpointVM.Name = reply.Name;
+                checkpointVM.Notes = reply.Notes;
+                checkpointVM.IsActive = reply.IsActive == true ? "Yes" : "No";
+                checkpointVM.CheckpointId = Guid.Parse(reply.CheckpointId);
+            }
+        }
+        return View(checkpointVM);
+    }
+    [HttpPost]
+    public async Task<IActionResult> Add(CheckpointVM CheckpointVM)
+    {
+        if (!Utilities.AuthenticateUser(HttpContext))
+        {
+            return RedirectToAction("Login", "Auth");
+        }
+        using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
+        var client = new RMSGrpc.RMSGrpcClient(channel);
+        var reply = await client.AddOrEditCheckpointAsync(new CheckpointRequest()
+        {
+            CheckpointId = CheckpointVM.CheckpointId.ToString() ?? string.Empty,
+            Name = CheckpointVM.Name,
+            Notes = CheckpointVM.Notes,
+            IsActive = CheckpointVM.IsActive.Equals("Yes", StringComparison.InvariantCultureIgnoreCase) ? true : false,
+        });
+        if (reply.Status == false)
+        {
+            if (CheckpointVM.CheckpointId != null)
+            {
+                return RedirectToAction("List", "Checkpoint", new { msg = reply.Message, Status = reply.Status.ToString() });
+            }
+            else
+            {
+                return RedirectToAction("Add", "Checkpoint", new { msg = reply.Message, Status = reply.Status.ToString() });
+            }
+        }
+        else
+        {
+            return RedirectToAction("List", "Checkpoint", new { msg = reply.Message, Status = reply.Status.ToString() });
+        }
+    }
+
+    public static string GenerateQRCode(string Code)
+    {
+        var qrGenerator = new QRCodeGenerator();
+        var qrCode = qrGenerator.CreateQrCode(Code, QRCodeGenerator.ECCLevel.Q);
+        var qrCodeImage = new PngByteQRCode(qrCode).GetGraphic(20);
+        return Convert.ToBase64String(qrCodeImage);
+    }
+
+    [HttpGet]
+    public async Task<IActionResult> List(string? msg, string? Status)
+    {
+        if (!Utilities.AuthenticateUser(HttpContext))
+        {
+            return RedirectToAction("Login", "Auth");
+        }
+        ViewBag.msg = msg;
+        ViewBag.Status = Status;
+        List<CheckpointVM> CheckpointVMs = new List<CheckpointVM>();
+        using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
+        var client = new RMSGrpc.RMSGrpcClient(channel);
+        var reply = await client.GetCheckpointListAsync(new CheckpointRequest());
+        if (reply.messages.Count > 0)
+        {
+            foreach (var item in reply.messages)
+            {
+                CheckpointVM CheckpointVM = new CheckpointVM
+                {
+                    Name = item.Name,
+                    IsActive = item.IsActive ? "Yes" : "No",
+                    Notes = item.Notes,
+                    CheckpointId = Guid.Parse(item.CheckpointId)
+                };
+                CheckpointVM.QrCode = GenerateQRCode(CheckpointVM.CheckpointId.ToString());
+                CheckpointVMs.Add(CheckpointVM);
+            }
+        }
+        return View(CheckpointVMs);
+    }
+
+[HttpGet]
+    public async Task<IActionResult> CheckList(
+        string? msg, 
+        string? Status,
+        DateTime FromDate,
+        DateTime ToDate,
+        Guid GuardUserId,
+        Guid CheckpointId,
+        bool byFilter)
+    {
+        if (!Utilities.AuthenticateUser(HttpContext))
+        {
+            return RedirectToAction("Login", "Auth");
+        }
+        ViewBag.msg = msg;
+        ViewBag.Status = Status;
+
+        CheckpointVM CheckpointVM = new CheckpointVM();
+
+        using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
+        var client = new RMSGrpc.RMSGrpcClient(channel);
+        var reply = await client.GetCheckpointListAsync(new CheckpointRequest());
+        if (reply.messages.Count > 0)
+        {
+            foreach (var item in reply.messages)
+            {
+                if (byFilter == true)
+                {
+                    if (item.CheckpointId == CheckpointId.ToString())
+                    {
+                        CheckpointVM.ListCheckpoint.Add(new SelectListItem()
+                        {
+                            Text = item.Name,
+                            Value = item.CheckpointId
+                        });
+                    }
+                }
+                else
+                {
+                    CheckpointVM.ListCheckpoint.Add(new SelectListItem()
+                    {
+                        Text = item.Name,
+                        Value = item.CheckpointId
+                    });
+                }
+            }
+        }
+
+        UsersList GuardUserIdResponseList = await client.GetUserListAsync(new UserRequest() { Role = Role.Guard });
+        if (GuardUserIdResponseList.messages.Count > 0)
+        {
+            foreach (var item2 in GuardUserIdResponseList.messages)
+            {
+                if (byFilter == true)
+                {
+                    if (item2.UserId == GuardUserId.ToString())
+                    {
+                        CheckpointVM.ListGuardUserId.Add(new SelectListItem()
+                        {
+                            Text = item2.FirstName + " " + item2.LastName,
+                            Value = item2.UserId
+                        });
+                    }
+                }
+                else
+                {
+                    CheckpointVM.ListGuardUserId.Add(new SelectListItem()
+                    {
+                        Text = item2.FirstName + " " + item2.LastName,
+                        Value = item2.UserId
+                    });
+                }
+            }
+        }
+
+        FromDate = new DateTime(FromDate.Year, FromDate.Month, FromDate.Day, 0, 0, 0);
+        ToDate = new DateTime(ToDate.Year, ToDate.Month, ToDate.Day, 23, 59, 59);
+
+
+        VisiteCheckpointsList VisiteCheckpointResponse = await client.GetVisitCheckpointListAsync(new CheckpointVisitRequest() { FromDate = FromDate.ToTimestamp(), ToDate = ToDate.ToTimestamp(),});
+        if (VisiteCheckpointResponse.messages.Count > 0)
+        {
+            foreach (var item in VisiteCheckpointResponse.messages)
+            {
+                CheckpointVMVM CheckpointVM1 = new CheckpointVMVM
+                {
+                    NumberOfVisitsCheckpoint = item.NumberOfVisitsCheckpoint,
+                    CheckpointId = Guid.Parse(item.CheckpointId),
+                    CheckpointName = item.Checkpoint.Name,   
+                };
+                if (item.VisitDate != (new DateTime(1, 1, 1, 0, 0, 0).ToUniversalTime()).ToTimestamp())
+                    CheckpointVM1.VisitDate = item.VisitDate.ToDateTime(); ;
+                CheckpointVM.CheckpointVMs.Add(CheckpointVM1);
+            }
+        }
+        return View(CheckpointVM);
+    }
+
+[HttpGet]
+    public async Task<IActionResult> GetQrcodeById(Guid id)
+    {
+        using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
+        var client = new RMSGrpc.RMSGrpcClient(channel);
+        var reply = await client.GetCheckpointByIdAsync(new CheckpointRequest() { CheckpointId = id.ToString() });
+
+        CheckpointVM CheckpointVM = new CheckpointVM
+        {
+            Name = reply.Name,
+            IsActive = reply.IsActive ? "Yes" : "No",
+            Notes = reply.Notes,
+            CheckpointId = Guid.Parse(reply.CheckpointId),
+            QrCodeId = GenerateQRCode(reply.CheckpointId),
+        };
+        return View(CheckpointVM);
+    }
+
+[HttpGet]
+    public async Task<IActionResult> GetDocumentById(Guid id)
+    {
+        using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
+        var client = new RMSGrpc.RMSGrpcClient(channel);
+        var reply = await client.GetVisitCheckpointListAsync(new CheckpointVisitRequest() { CheckpointVisitId = id.ToString() });
+
+        foreach (var item in reply.messages)
+        {
+            byte[] Documents = item.Documents.ToByteArray();
+            return File(Documents, "image/png");
+
+        }
+        return Ok();
+
+    }
+
+[HttpGet]
+    public async Task<IActionResult> DeleteCheckpoint(Guid cId)
+    {
+        try
+        {
+            using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
+            var client = new RMSGrpc.RMSGrpcClient(channel);
+            var reply = await client.DeleteCheckpointAsync(new CheckpointRequest()
+            {
+                CId = cId.ToString(),
+            });
+            if (reply.Status == false)
+                return RedirectToAction("List", "Checkpoint", new { msg = reply.Message, Status = reply.Status.ToString() });
+            else
+                return RedirectToAction("List", "Checkpoint", new { msg = reply.Message, Status = reply.Status.ToString() });
+        }
+        catch (Exception ex)
+        {
+            return RedirectToAction("List", "Checkpoint", new { msg = ex.Message, Status = false });
+        }
+    }
+
+
+
+}

@@ -1,0 +1,26 @@
+using Grpc.Net.Client;
+using Microsoft.AspNetCore.Mvc;
+using RMS.Utility.CONSTANT;
+using RMS.Utility.Models;
+
+namespace RMS.Web.Controllers
+{
+    public class ErrorController : Controller
+    {
+        [HttpGet]
+        public IActionResult PermissionDenied(string msg, string Status)
+        {
+            return View();
+        }
+        [HttpGet]
+        public IActionResult Unknown(string msg, string Status)
+        {
+            return View();
+        }
+        [HttpGet]
+        public IActionResult Unauthenticated(string msg, string Status)
+        {
+            return View();
+        }
+    }
+}

@@ -1,0 +1,200 @@
+using Google.Protobuf.WellKnownTypes;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using RMS.Utility.Models;
+using Grpc.Net.Client;
+using RMS.Utility.CONSTANT;
+using RMS.Utility.Protos;
+
+namespace RMS.Web.Controllers
+{
+    public class FacilityController : Controller
+    {
+        #region Facility
+        [HttpGet]
+        public async Task<IActionResult> Add(string msg, string Status, Guid fId)
+        {
+            #region View Bag
+            ViewBag.Msg = msg;
+            ViewBag.Status = Status;
+            ViewBag.ListStatus = new[] {
+                new SelectListItem { Text = "All", Value = "-1" },
+                new SelectListItem { Text = "Active", Value = "0" },
+                new SelectListItem { Text = "Rejected", Value = "1" },
+                new SelectListItem { Text = "Cancelled", Value = "2" },
+            };
+            #endregion
+
+            FacilityVM FacilityVM = JWTDecryption.GetTokenDecrypt(HttpContext);
+
+            using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
+            if (fId == Guid.Empty)
+            {
+                ViewBag.Title = "Add Facility";
+                ViewBag.IsView = false;
+                return View(FacilityVM);
+            }
+            var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
+            var request = await client.GetFacilityByIdAsync(new FacilityRequest
+            {
+                FacilityId = fId.ToString(),
+                CompanyId = FacilityVM.CompanyId.ToString()
+            });
+
+            if (!string.IsNullOrEmpty(request.Msg) && request.Msg != "All data populated!!")
+            {
+                ViewBag.MsgType = request.Status;
+                return RedirectToAction(nameof(List), new { Status = request.Status, Msg = request.Msg });
+            }
+
+            ViewBag.Title = "Update Facility";
+            ViewBag.IsView = request.IsView;
+            ViewBag.FacilityId = request.FacilityId;
+            ViewBag.IsUpdate = request.IsUpdate;
+            ViewBag.CompanyId = request.CompanyId;
+
+            FacilityVM = new FacilityVM();
+            FacilityVM.FacilityType = request.FacilityType;
+            FacilityVM.Payment = request.Payment;
+            FacilityVM.FromDateTime = request.FromDateTime.ToDateTime();
+            FacilityVM.ToDateTime = request.ToDateTime.ToDateTime();
+            FacilityVM.Status = request.Status;
+            FacilityVM.IsUpdate = request.IsUpdate;
+            FacilityVM.Description = request.Description;
+
+            return View(FacilityVM);
+        }
+        [HttpPost]
+        public async Task<IActionResult> Add(FacilityVM facilityVM)
+        {
+            FacilityVM tokenVM = JWTDecryption.GetTokenDecrypt(HttpContext);
+            using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
+            var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
+
+            #region To Do Activity
+            if (facilityVM.FacilityId == Guid.Empty)
+            {
+                facilityVM.IsUpdate = false;
+                facilityVM.IsView = false;
+                facilityVM.FromDateTime = DateTime.Now;
+                facilityVM.ToDateTime = DateTime.Now;
+            }
+            else
+            {
+                facilityVM.IsUpdate = true;
+                facilityVM.IsView = false;
+                facilityVM.FromDateTime = DateTime.Now;
+                facilityVM.ToDateTime = DateTime.Now;
+            }
+            #endregion
+            #region Model To GRPC Mapping
+            var request = new FacilityRequest();
+            request.FacilityId = facilityVM.FacilityId.ToString();
+            request.Msg = facilityVM.Msg == null ? "" : facilityVM.Msg;
+            request.Status = facilityVM.Status == null ? "" : facilityVM.Status;
+            request.FacilityType = facilityVM.FacilityType == null ? "" : facilityVM.FacilityType;
+            request.Payment = facilityVM.Payment == null ? "" : facilityVM.Payment;
+            request.Description = facilityVM.Description == null ? "" : facilityVM.Description;
+            request.FromDateTime = DateTime.SpecifyKind(facilityVM.FromDateTime, DateTimeKind.Utc).ToTimestamp();
+            request.ToDateTime = DateTime.SpecifyKind(facilityVM.ToDateTime, DateTimeKind.Utc).ToTimestamp();
+            request.CreatedBy = facilityVM.CreatedBy.ToString();
+            request.CreatedAt = facilityVM.CreatedAt.ToUniversalTime().ToTimestamp();
+            request.UpdatedBy = facilityVM.UpdatedBy == null ? "" : facilityVM.UpdatedBy;
+            request.UpdatedAt = facilityVM.UpdatedAt.ToString() == null ? facilityVM.UpdatedAt.ToUniversalTime().ToTimestamp() : facilityVM.UpdatedAt.ToUniversalTime().ToTimestamp();
+            request.IsDeleted = facilityVM.IsDeleted;
+            request.IsView = facilityVM.IsView;
+            request.IsUpdate = facilityVM.IsUpdate;
+            request.CompanyId = tokenVM.CompanyId.ToString();
+
+            var response = await client.FacilityAddUpdateGrpcAsync(request);
+
+            facilityVM.Msg = response.Msg;
+            facilityVM.Status = response.Status;
+            if (facilityVM.Msg != "FacilityAdd/Update Successfully!!")
+            {
+                ModelState.AddModelError(string.Empty, facilityVM.Msg);
+                #region View Bag
+                ViewBag.Msg = facilityVM.Msg;
+                ViewBag.Status = facilityVM.Status;
+                ViewBag.ListStatus = new[] {
+                new SelectListItem { Text = "All", Value = "-1" },
+                new SelectListItem { Text = "Active", Value = "0" },
+                new SelectListItem { Text = "Rejected", Value = "1" },
+                new SelectListItem { Text = "Cancelled", Value = "2" },
+            };
+                #endregion
+                var facilityId = facilityVM.FacilityId;
+                facilityVM = new FacilityVM();
+                if (facilityId == Guid.Empty)
+                {
+                    ViewBag.Title = "Add Facility";
+                    ViewBag.IsView = false;
+                    return View(facilityVM);
+                }
+
+                ViewBag.Title = "Update Facility";
+                ViewBag.IsView = response.IsView;
+                ViewBag.FacilityId = response.FacilityId;
+                ViewBag.IsUpdate = response.IsUpdate;
+                ViewBag.CompanyId = response.CompanyId;
+                return View(facilityVM);
+            }
+
+            #endregion
+            return RedirectToAction(nameof(List), new { Status = response.Status, Msg = response.Msg });
+        }
+        [HttpGet]
+        public async Task<IActionResult> List(string msg, string Status)
+        {
+            #region bag and viewbag
+            FacilityVM FacilityVM = JWTDecryption.GetTokenDecrypt(HttpContext);
+
+            if (ModelState.IsValid && FacilityVM.CompanyId != Guid.Empty)
+            {
+                ViewBag.Msg = msg;
+                ViewBag.Status = Status;
+                ViewBag.ListStatus = new[] {
+                new SelectListItem { Text = "All", Value = "-1" },
+                new SelectListItem { Text = "Active", Value = "0" },
+                new SelectListItem { Text = "Rejected", Value = "1" },
+                new SelectListItem { Text = "Cancelled", Value = "2" },
+            };
+            }
+            #endregion
+            using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
+            #region single normal List solution
+            var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
+
+            var facilityRequest = await client.FacilityListGrpcAsync(new FacilityListRequest
+            {
+                CompanyId = FacilityVM.CompanyId.ToString()
+            });
+            if (facilityRequest.Data == null || facilityRequest.Data.Count == 0)
+            {
+                ViewBag.Failed = "No Record Found";
+            }
+            #endregion
+            return View(facilityRequest.Data);
+        }
+
+        [HttpGet]
+        public async Task<IActionResult> DeleteFacility(Guid fId)
+        {
+            FacilityVM FacilityVM = JWTDecryption.GetTokenDecrypt(HttpContext);
+
+            using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
+            var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
+            var request = await client.DeleteFacilityAsync(new FacilityRequest
+            {
+                FacilityId = fId.ToString(),
+                UpdatedBy = FacilityVM.UpdatedBy,
+                UpdatedAt = DateTime.Now.ToUniversalTime().ToTimestamp()
+            });
+
+            return RedirectToAction(nameof(FacilityController.List), "Facility", new { msg = request.Msg, Status = request.Status });
+
+        }
+        #endregion
+
+    }
+}

@@ -1,0 +1,221 @@
+using Google.Protobuf;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Microsoft.Extensions.Primitives;
+using Newtonsoft.Json;
+using RMS.Utility;
+using RMS.Utility.Constants;
+using RMS.Utility.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace RMS.Web.Controllers
+{
+    public class SlotController : Controller
+    {
+        #region Slot
+        [HttpGet]
+        public async Task<IActionResult> Add(string msg, string Status, Guid sId)
+        {
+            Slot Slot = new();
+
+            var channel = HttpService.CreateChannel();
+            var response = await new FacilityManager.FacilityManagerClient(channel).GetFacilitiesListAsync(new FacilityRequest());
+            var res = JsonConvert.DeserializeObject<IEnumerable<Facility>>(response.FacilityList);
+            ViewBag.facilities = res.AsEnumerable().Select(x =>
+                new SelectListItem
+                {
+                    Value = x.FacilityId.ToString(),
+                    Text = x.FacilityName
+                }
+              );
+
+            if (sId != Guid.Empty)
+            {
+                var SlotRequest = new SlotRequest();
+                SlotRequest.SlotId = sId.ToString() ?? string.Empty;
+
+                var response1 = await new SlotsManager.SlotsManagerClient(channel).GetSlotDetailAsync(SlotRequest);
+                var res1 = JsonConvert.DeserializeObject<Slot>(response1.Slot);
+
+                Slot = res1;
+
+                Slot.Mon.NumberOfUser = Slot.Mon.NumberOfUsers;
+                Slot.Tue.NumberOfUser = Slot.Tue.NumberOfUsers;
+                Slot.Wed.NumberOfUser = Slot.Wed.NumberOfUsers;
+                Slot.Thu.NumberOfUser = Slot.Thu.NumberOfUsers;
+                Slot.Fri.NumberOfUser = Slot.Fri.NumberOfUsers;
+                Slot.Sat.NumberOfUser = Slot.Sat.NumberOfUsers;
+                Slot.Sun.NumberOfUser = Slot.Sun.NumberOfUsers;
+
+                Slot.Mon.IsOpen = (Slot.Mon.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Mon.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
+                Slot.Tue.IsOpen = (Slot.Tue.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Tue.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
+                Slot.Wed.IsOpen = (Slot.Wed.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Wed.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
+                Slot.Thu.IsOpen = (Slot.Thu.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Thu.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
+                Slot.Fri.IsOpen = (Slot.Fri.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Fri.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
+                Slot.Sat.IsOpen = (Slot.Sat.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Sat.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
+                Slot.Sun.IsOpen = (Slot.Sun.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Sun.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
+            }
+
+            ViewBag.Message = msg;
+            ViewBag.Status = Status;
+
+            return View(Slot);
+        }
+
+        [HttpPost]
+        public async Task<IActionResult> Add(SlotVM Slot)
+        {
+            var channel = HttpService.CreateChannel();
+            Guid facilityId = Guid.Parse(Slot.FacilityId);
+
+            var SlotRequest = new SlotRequest();
+            if (Slot.SlotId.ToString() != Guid.Empty.ToString())
+            {
+                SlotRequest.SlotId = Slot.SlotId.ToString();
+
+                var response1 = await new SlotsManager.SlotsManagerClient(channel).GetSlotDetailAsync(SlotRequest);
+                var res1 = JsonConvert.DeserializeObject<Slot>(response1.Slot);
+
+                res1.Mon.NumberOfUsers = Slot.Mon.NumberOfUser;
+                res1.Tue.NumberOfUsers = Slot.Tue.NumberOfUser;
+                res1.Wed.NumberOfUsers = Slot.Wed.NumberOfUser;
+                res1.Thu.NumberOfUsers = Slot.Thu.NumberOfUser;
+                res1.Fri.NumberOfUsers = Slot.Fri.NumberOfUser;
+                res1.Sat.NumberOfUsers = Slot.Sat.NumberOfUser;
+                res1.Sun.NumberOfUsers = Slot.Sun.NumberOfUser;
+
+                res1.Mon.OpeningTime = (Slot.Mon.IsOpen) ? Slot.Mon.OpeningTime : new TimeSpan(00, 00, 00);
+                res1.Tue.OpeningTime = (Slot.Tue.IsOpen) ? Slot.Tue.OpeningTime : new TimeSpan(00, 00, 00);
+                res1.Wed.OpeningTime = (Slot.Wed.IsOpen) ? Slot.Wed.OpeningTime : new TimeSpan(00, 00, 00);
+                res1.Thu.OpeningTime = (Slot.Thu.IsOpen) ? Slot.Thu.OpeningTime : new TimeSpan(00, 00, 00);
+                res1.Fri.OpeningTime = (Slot.Fri.IsOpen) ? Slot.Fri.OpeningTime : new TimeSpan(00, 00, 00);
+                res1.Sat.OpeningTime = (Slot.Sat.IsOpen) ? Slot.Sat.OpeningTime : new TimeSpan(00, 00, 00);
+                res1.Sun.OpeningTime = (Slot.Sun.IsOpen) ? Slot.Sun.OpeningTime : new TimeSpan(00, 00, 00);
+
+                res1.Mon.ClosingTime = (Slot.Mon.IsOpen) ? Slot.Mon.ClosingTime : new TimeSpan(00, 00, 00);
+                res1.Tue.ClosingTime = (Slot.Tue.IsOpen) ? Slot.Tue.ClosingTime : new TimeSpan(00, 00, 00);
+                res1.Wed.ClosingTime = (Slot.Wed.IsOpen) ? Slot.Wed.ClosingTime : new TimeSpan(00, 00, 00);
+                res1.Thu.ClosingTime = (Slot.Thu.IsOpen) ? Slot.Thu.ClosingTime : new TimeSpan(00, 00, 00);
+                res1.Fri.ClosingTime = (Slot.Fri.IsOpen) ? Slot.Fri.ClosingTime : new TimeSpan(00, 00, 00);
+                res1.Sat.ClosingTime = (Slot.Sat.IsOpen) ? Slot.Sat.ClosingTime : new TimeSpan(00, 00, 00);
+                res1.Sun.ClosingTime = (Slot.Sun.IsOpen) ? Slot.Sun.ClosingTime : new TimeSpan(00, 00, 00);
+
+                SlotRequest.Slot = JsonConvert.SerializeObject(res1);
+            }
+            else
+            {
+                Slot newSlot = new Slot
+                {
+                    Mon = new WorkingHour
+                    {
+                        DayOfWeek = DayOfWeek.Monday,
+                        NumberOfUsers = Slot.Mon.NumberOfUser,
+                        OpeningTime = (Slot.Mon.IsOpen) ? Slot.Mon.OpeningTime : new TimeSpan(00, 00, 00),
+                        ClosingTime = (Slot.Mon.IsOpen) ? Slot.Mon.ClosingTime : new TimeSpan(00, 00, 00),
+                    },
+                    Tue = new WorkingHour
+                    {
+                        DayOfWeek = DayOfWeek.Tuesday,
+                        NumberOfUsers = Slot.Tue.NumberOfUser,
+                        OpeningTime = (Slot.Tue.IsOpen) ? Slot.Tue.OpeningTime : new TimeSpan(00, 00, 00),
+                        ClosingTime = (Slot.Tue.IsOpen) ? Slot.Tue.ClosingTime : new TimeSpan(00, 00, 00),
+                    },
+                    Wed = new WorkingHour
+                    {
+                        DayOfWeek = DayOfWeek.Wednesday,
+                        NumberOfUsers = Slot.Wed.NumberOfUser,
+                        OpeningTime = (Slot.Wed.IsOpen) ? Slot.Wed.OpeningTime : new TimeSpan(00, 00, 00),
+                        ClosingTime = (Slot.Wed.IsOpen) ? Slot.Wed.ClosingTime : new TimeSpan(00, 00, 00),
+                    },
+                    Thu = new WorkingHour
+                    {
+                        DayOfWeek = DayOfWeek.Thursday,
+                        NumberOfUsers = Slot.Thu.NumberOfUser,
+                        OpeningTime = (Slot.Thu.IsOpen) ? Slot.Thu.OpeningTime : new TimeSpan(00, 00, 00),
+                        ClosingTime = (Slot.Thu.IsOpen) ? Slot.Thu.ClosingTime : new TimeSpan(00, 00, 00),
+                    },
+                    Fri = new WorkingHour
+                    {
+                        DayOfWeek = DayOfWeek.Friday,
+                        NumberOfUsers = Slot.Fri.NumberOfUser,
+                        OpeningTime = (Slot.Fri.IsOpen) ? Slot.Fri.OpeningTime : new TimeSpan(00, 00, 00),
+                        ClosingTime = (Slot.Fri.IsOpen) ? Slot.Fri.ClosingTime : new TimeSpan(00, 00, 00),
+                    },
+                    Sat = new WorkingHour
+                    {
+                        DayOfWeek = DayOfWeek.Saturday,
+                        NumberOfUsers = Slot.Sat.NumberOfUser,
+                        OpeningTime = (Slot.Sat.IsOpen) ? Slot.Sat.OpeningTime : new TimeSpan(00, 00, 00),
+                        ClosingTime = (Slot.Sat.IsOpen) ? Slot.Sat.ClosingTime : new TimeSpan(00, 00, 00),
+                    },
+                    Sun = new WorkingHour
+                    {
+                        DayOfWeek = DayOfWeek.Sunday,
+                        NumberOfUsers = Slot.Sun.NumberOfUser,
+                        OpeningTime = (Slot.Sun.IsOpen) ? Slot.Sun.OpeningTime : new TimeSpan(00, 00, 00),
+                        ClosingTime = (Slot.Sun.IsOpen) ? Slot.Sun.ClosingTime : new TimeSpan(00, 00, 00),
+                    },
+                    FacilityId = facilityId
+                };
+                SlotRequest.Slot = JsonConvert.SerializeObject(newSlot);
+            }
+
+            var response = await new SlotsManager.SlotsManagerClient(channel).CreateOrUpdateSlotAsync(SlotRequest);
+
+            if (response.ResponseCode == 200)
+            {
+                StringValues keys;
+                if (Request.Query.TryGetValue("returnUrl", out keys))
+                    TempData["Notification"] = "Success| Slot " + (Slot.SlotId == Guid.Empty ? "Created" : "Updated") + " successfully.";
+                return RedirectToAction("List", "Slot");
+            }
+            else
+            {
+                var error = JsonConvert.DeserializeObject<Error>(response.Error);
+
+                return RedirectToAction("Add", "Slot", new { msg = error.ErrMessage, Status = ApplicationConstants.Error, sId = Slot.SlotId });
+            }
+        }
+
+        [HttpGet]
+        public async Task<IActionResult> List(string msg, string Status)
+        {
+            var channel = HttpService.CreateChannel();
+
+            var response = await new SlotsManager.SlotsManagerClient(channel).GetSlotsListAsync(new SlotRequest());
+            var res = JsonConvert.DeserializeObject<IEnumerable<Slot>>(response.SlotList);
+
+            ViewBag.SlotList = res.ToList();
+
+            return View();
+        }
+
+        [HttpGet]
+        public async Task<IActionResult> DeleteSlot(Guid sId)
+        {
+            var SlotRequest = new SlotRequest();
+            SlotRequest.SlotId = sId.ToString() ?? string.Empty;
+
+            var channel = HttpService.CreateChannel();
+            var response = await new SlotsManager.SlotsManagerClient(channel).DeleteSlotAsync(SlotRequest);
+
+            if (response.ResponseCode == 200)
+            {
+                StringValues keys;
+                if (Request.Query.TryGetValue("returnUrl", out keys))
+                    TempData["Notification"] = "Success| Slot deleted successfully.";
+                return RedirectToAction("List", "Slot");
+            }
+            else
+            {
+                var error = JsonConvert.DeserializeObject<Error>(response.Error);
+
+                return RedirectToAction("Add", "Slot", new { msg = error.ErrMessage, Status = ApplicationConstants.Error, sId = sId });
+            }
+        }
+        #endregion Slot
+    }
+}

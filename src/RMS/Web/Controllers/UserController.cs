@@ -1,0 +1,141 @@
+using Grpc.Core;
+using Grpc.Net.Client;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.WebUtilities;
+using RMS.Utility.Common;
+using RMS.Utility.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Claims;
+using System.Threading.Tasks;
+
+namespace RMS.Web.Controllers
+{
+    public class UserController : Controller
+    {
+        #region Add
+        [HttpGet]
+        public async Task<IActionResult> Add(string msg, string Status, Guid uId)
+        {
+            try
+            {
+
+                //Session
+                var structSession = HttpContext.Session.GetString("User");
+                UserLogin user = structSession != null ? new () : default;
+
+                //Dropdowns
+                var dropDownslist = new Residences.ResidencesClient(GrpcHelper.GetFrameworkChannel());
+                ResidencesList dropDowns = await dropDownslist.GetResidenceParkingDataAsync(new ResidenceRequest
+                {
+
+                    Id = user.ResidenceId.ToString() ?? Guid.Empty.ToString(),
+                });
+
+                ViewBag.Unit = dropDowns.GetProtoResidencesParkingsResponse.Select(x => x.Unit).ToList().ToSelectOptionList("Unit","Unit");
+
+                //Roles
+                IEnumerable<AccountRoleModel> roles = AccountRoleModel.SuperAdministrador
+                    .ToEnumerable<AccountRoleModel>().Where(role => role != AccountRoleModel.Arnull && role != AccountRoleModel.Usuario);
+                ViewBag.Role = roles.Select(role => role.ToString());
+
+                //Model
+                return View(new UserVM { ResidenceId = user.ResidenceId, Role = nameof(AccountRoleModel.Usuario) });
+
+
+            }
+            catch (Exception ex)
+            {
+                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = "danger" });
+            }
+
+
+        }
+
+        [HttpPost]
+        public async Task<IActionResult> Add(UserVM userVM)
+        {
+            try
+            {
+                //Session
+                var structSession = HttpContext.Session.GetString("User");
+                UserLogin user = structSession != null ? new () : default;
+
+                //Get the Request
+                UserRequest userRequest = userVM.ToUserRequestProto();
+
+                //Add or update
+                UserResponse response = await new Users.UsersClient(GrpcHelper.GetFrameworkChannel()).CreateUserAsync(
+                        userRequest);
+
+                return RedirectToAction(nameof(List), null, new { Message = response.Response[0] });
+            }
+            catch (Exception ex)
+            {
+                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = relocation.danger.ToString() });
+            }
+
+        }
+        #endregion
+
+        #region List
+        [HttpGet]
+        public async Task<IActionResult> List(string msg, string Status)
+        {
+            try
+            {
+                //Session
+                var structSession = HttpContext.Session.GetString("User");
+                UserLogin user = structSession != null ? new () : default;
+
+                if (user.Role == $"{AccountRoleModel.Arnull}") return RedirectToAction("Index", "Home");
+
+                //Roles
+                IEnumerable<AccountRoleModel> roles = AccountRoleModel.Administrador
+                    .ToEnumerable<AccountRoleModel>().Where(role => role != AccountRoleModel.Arnull);
+                ViewBag.Role = roles.Select(role => role.ToString());
+
+                //Get the users
+                UsersList users = await new Users.UsersClient(GrpcHelper.GetFrameworkChannel()).GetUsersResidenceIdAsync(
+                    new UsersListResidenceIdRequest {
+                        BuildingId = user.BuildingId.ToString(),
+                        ResidenceId = user.ResidenceId.ToString()
+                    });
+
+                return View(users.ToFrameWorkUserVMList());
+            }
+            catch (Exception ex)
+            {
+                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = relocation.danger.ToString() });
+            }
+
+        }
+        #endregion
+
+        #region User Delete
+        [HttpGet]
+        public async Task<IActionResult> DeleteUser(Guid id)
+        {
+
+            try
+            {
+                UserResponse response = await new Users.UsersClient(GrpcHelper.GetFrameworkChannel()).DeleteUserAsync(
+                    new UserRequestId
+                    {
+                        Id = id.ToString()
+                    });
+
+                return RedirectToAction(nameof(List), null, new { Message = $"{response.Response[0]}", type = relocation.danger.ToString() });
+
+            }
+            catch (Exception ex)
+            {
+                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = relocation.danger.ToString() });
+            }
+
+        }
+        #endregion
+    }
+}
