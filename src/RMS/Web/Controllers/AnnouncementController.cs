@@ -14,6 +14,7 @@ using static UsersGRPC;
 
 namespace RMS.Web.Controllers
 {
+    using ResidenceRequest = RMS.Utility.Models.Enum.ResidenceRequest;
     public class AnnouncementController : Controller
     {
         #region CreateAnnouncement
@@ -31,7 +32,7 @@ namespace RMS.Web.Controllers
                        Value = ((int)dr).ToString("D")
                    }),
 
-                InformFor = Enum.GetValues(typeof(Inform))
+                InformFors = Enum.GetValues(typeof(Inform))
                    .Cast<Inform>()
                    .Select(dr => new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem
                    {
@@ -167,7 +168,7 @@ namespace RMS.Web.Controllers
                        Value = ((int)dr).ToString("D")
                    }),
 
-                InformFor = Enum.GetValues(typeof(Inform))
+                InformFors = Enum.GetValues(typeof(Inform))
                    .Cast<Inform>()
                    .Select(dr => new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem
                    {

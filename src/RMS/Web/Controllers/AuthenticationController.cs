@@ -102,13 +102,13 @@ namespace RMS.Web.Controllers
                             {
                                 if (claims[2].Value.Contains(Utility.Constants.Role_SuperAdmin) || claims[2].Value.Contains(Utility.Constants.Role_Admin))
                                 {
-                                    return RedirectToAction("Index", "Home");
+                                    return RedirectToAction("Index", "Dashboard");
                                 }
                                 if (claims[2].Value.Contains(Utility.Constants.Role_Owner))
                                 {
-                                    return RedirectToAction("Index", "OwnerPortal");
+                                    return RedirectToAction("Index", "Dashboard");
                                 }
-                                return RedirectToAction("Index", "Home");
+                                return RedirectToAction("Index", "Dashboard");
                             }
                             if (Url.IsLocalUrl(userVM.ReturnUrl))
                             {
@@ -144,11 +144,13 @@ namespace RMS.Web.Controllers
         #endregion SignIn
 
         #region ForgetPassword
+        [AllowAnonymous]
         public IActionResult ForgotPassword()
         {
             return View();
         }
 
+        [AllowAnonymous]
         [HttpPost]
         public async Task<IActionResult> ForgotPassword(ForgotPasswordVM forgotPasswordVM)
         {
@@ -174,12 +176,14 @@ namespace RMS.Web.Controllers
         #endregion
 
         #region ResetPassword
+        [AllowAnonymous]
         [HttpGet]
         public IActionResult ResetPassword(string token)
         {
             return View(new ResetPasswordVM { Token = token });
         }
 
+        [AllowAnonymous]
         [HttpPost]
         public async Task<IActionResult> ResetPassword(ResetPasswordVM resetPasswordVM)
         {
@@ -208,12 +212,14 @@ namespace RMS.Web.Controllers
         #endregion
 
         #region ActivateAccount
+        [AllowAnonymous]
         [HttpGet]
         public IActionResult ActivateAccount()
         {
             return View();
         }
 
+        [AllowAnonymous]
         [HttpPost]
         public async Task<IActionResult> ActivateAccount(ActivateAccountVM activateAccountVM)
         {

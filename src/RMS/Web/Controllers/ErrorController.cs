@@ -12,7 +12,7 @@ namespace RMS.Web.Controllers
         {
             return View();
         }
-        [HttpGet]
+        [HttpGet, HttpPost]
         public IActionResult Unknown(string msg, string Status)
         {
             return View();

@@ -4,7 +4,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Extensions.Primitives;
 using Newtonsoft.Json;
 using RMS.Utility;
-using RMS.Utility.Constants;
+using static RMS.Utility.Constants;
 using RMS.Utility.Models;
 using System;
 using System.Collections.Generic;

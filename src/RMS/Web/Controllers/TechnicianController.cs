@@ -5,7 +5,7 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Primitives;
 using Newtonsoft.Json;
 using RMS.Utility;
-using RMS.Utility.Constants;
+using static RMS.Utility.Constants;
 using RMS.Utility.Models;
 using System;
 using System.Collections.Generic;

@@ -12,6 +12,8 @@ using System.Threading.Tasks;
 
 namespace RMS.Web.Controllers
 {
+    using ResidenceRequest = RMS.Utility.Common.ResidenceRequest;
+    using ResidencesList = RMS.Utility.Common.ResidencesList;
     public class UnitController : Controller
     {
         #region Add method
@@ -22,7 +24,7 @@ namespace RMS.Web.Controllers
             {
 
                 //Session
-                var structSession = HttpContext.Session.GetString("User");
+                var structSession = HttpContext.Session.GetString("jwt-token");
                 UserLogin user = structSession != null ? new () : default;
 
                 //Model
@@ -58,13 +60,13 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var structSession = HttpContext.Session.GetString("User");
+                var structSession = HttpContext.Session.GetString("jwt-token");
                 UserLogin user = structSession != null ? new () : default;
 
                 //Check if not selecting residence
                 if (user.ResidenceId == null)
                 {
-                    return RedirectToAction("Residences", "Home");
+                    return RedirectToAction("List", "Residence");
                 }
 
                 //Model
@@ -137,7 +139,7 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var structSession = HttpContext.Session.GetString("User");
+                var structSession = HttpContext.Session.GetString("jwt-token");
                 UserLogin user = structSession != null ? new () : default;
 
 
@@ -221,10 +223,10 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var structSession = HttpContext.Session.GetString("User");
+                var structSession = HttpContext.Session.GetString("jwt-token");
                 UserLogin user = structSession != null ? new () : default;
 
-                if (user.Role == $"{AccountRoleModel.Arnull}") return RedirectToAction("Index", "Home");
+                if (user.Role == $"{AccountRoleModel.Arnull}") return RedirectToAction("Index", "Dashboard");
 
                 //Get all the units
                 ResidencesList residences = await new Residences.ResidencesClient(GrpcHelper.GetFrameworkChannel()).GetResidencesAndUnitsAndParkingsByBIdAsync(
@@ -248,7 +250,7 @@ namespace RMS.Web.Controllers
             {
 
                 //Sesión
-                var structSession = HttpContext.Session.GetString("User");
+                var structSession = HttpContext.Session.GetString("jwt-token");
                 UserLogin user = structSession != null ? new () : default;
 
                 //Get the Request
@@ -286,7 +288,7 @@ namespace RMS.Web.Controllers
             try
             {
                 //Sesión
-                var structSession = HttpContext.Session.GetString("User");
+                var structSession = HttpContext.Session.GetString("jwt-token");
                 UserLogin user = structSession != null ? new () : default;
 
                 //Get Units for this building
@@ -314,7 +316,7 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var structSession = HttpContext.Session.GetString("User");
+                var structSession = HttpContext.Session.GetString("jwt-token");
                 UserLogin user = structSession != null ? new () : default;
 
                 //Get List of Units
@@ -369,7 +371,7 @@ namespace RMS.Web.Controllers
                         ResidenceId = rId.ToString()
                     });
 
-                return RedirectToAction("Request", "Housing", new { Message = $"Todas las unidades de la pre-cotización fueron eliminadas.", type = relocation.danger.ToString() });
+                return RedirectToAction("UnitRequest", "Unit", new { Message = $"Todas las unidades de la pre-cotización fueron eliminadas.", type = relocation.danger.ToString() });
 
             }
             catch (Exception ex)

@@ -13,6 +13,8 @@ using System.Threading.Tasks;
 
 namespace RMS.Web.Controllers
 {
+    using ResidenceRequest = RMS.Utility.Common.ResidenceRequest;
+    using ResidencesList = RMS.Utility.Common.ResidencesList;
     public class UserController : Controller
     {
         #region Add
@@ -23,7 +25,7 @@ namespace RMS.Web.Controllers
             {
 
                 //Session
-                var structSession = HttpContext.Session.GetString("User");
+                var structSession = HttpContext.Session.GetString("jwt-token");
                 UserLogin user = structSession != null ? new () : default;
 
                 //Dropdowns
@@ -42,7 +44,7 @@ namespace RMS.Web.Controllers
                 ViewBag.Role = roles.Select(role => role.ToString());
 
                 //Model
-                return View(new UserVM { ResidenceId = user.ResidenceId, Role = nameof(AccountRoleModel.Usuario) });
+                return View(new UserVM { ResidenceId = user.ResidenceId, Role = nameof(AccountRoleModel.Usuario) }.WithChoices(roles.Select(role => role.ToString())));
 
 
             }
@@ -60,7 +62,7 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var structSession = HttpContext.Session.GetString("User");
+                var structSession = HttpContext.Session.GetString("jwt-token");
                 UserLogin user = structSession != null ? new () : default;
 
                 //Get the Request
@@ -87,10 +89,10 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var structSession = HttpContext.Session.GetString("User");
+                var structSession = HttpContext.Session.GetString("jwt-token");
                 UserLogin user = structSession != null ? new () : default;
 
-                if (user.Role == $"{AccountRoleModel.Arnull}") return RedirectToAction("Index", "Home");
+                if (user.Role == $"{AccountRoleModel.Arnull}") return RedirectToAction("Index", "Dashboard");
 
                 //Roles
                 IEnumerable<AccountRoleModel> roles = AccountRoleModel.Administrador

@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 
 namespace RMS.Web.Controllers
 {
+    using ResidenceRequest = RMS.Utility.Common.ResidenceRequest;
     public class VisitorController : Controller
     {
         #region List View
@@ -20,7 +21,7 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var structSession = HttpContext.Session.GetString("User");
+                var structSession = HttpContext.Session.GetString("jwt-token");
                 UserLogin user = structSession != null ? new () : default;
 
                 //GEt Residence, this is to be able to filter the user's required

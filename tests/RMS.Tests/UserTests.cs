@@ -1,0 +1,70 @@
+using System.Net;
+using System.Text.RegularExpressions;
+
+namespace RMS.Tests;
+
+[Collection("RMS")]
+public class UserTests
+{
+    private readonly RmsFixture fixture;
+    public UserTests(RmsFixture fixture) => this.fixture = fixture;
+
+    private static FormUrlEncodedContent NewUser(string first, string email, string role = "Administrador") => RmsFixture.Form(
+        ("txt_fname", first), ("txt_lname", "Test"), ("txt_email", email), ("txt_mobile", "5550123"),
+        ("drp_gender", "Female"), ("txt_password", "Secret@1"), ("drp_roles", role));
+
+    private static string Location(HttpResponseMessage response) => Uri.UnescapeDataString(response.Headers.Location.OriginalString);
+
+    [Fact]
+    public async Task UsersAddedThroughTheFormAreListedAndOneIsDeleted()
+    {
+        var client = await fixture.SignedInClient();
+        var form = await client.GetStringAsync("/User/Add");
+        Assert.Contains("name=\"txt_fname\"", form);
+        Assert.Contains("<option value=\"Administrador\">Administrador</option>", form);
+        Assert.Contains("<option value=\"Female\">Female</option>", form);
+
+        var first = $"ann{Guid.NewGuid():N}@example.com";
+        var second = $"bob{Guid.NewGuid():N}@example.com";
+        foreach (var (name, email) in new[] { ("Ann", first), ("Bob", second) })
+        {
+            var added = await client.PostAsync("/User/Add", NewUser(name, email));
+            Assert.Equal(HttpStatusCode.Redirect, added.StatusCode);
+            Assert.Equal($"/User/List?Message=User {name} Test saved.", Location(added));
+        }
+
+        var list = await client.GetStringAsync("/User/List");
+        Assert.Contains(first, list);
+        Assert.Contains(second, list);
+        var id = Regex.Match(list, $@"img/user/([0-9a-f-]{{36}})\?date=[^""]*name={first}").Groups[1].Value;
+
+        var deleted = await client.GetAsync($"/User/DeleteUser?id={id}");
+        Assert.StartsWith("/User/List?Message=User Ann Test deleted.", Location(deleted));
+        list = await client.GetStringAsync("/User/List");
+        Assert.DoesNotContain(first, list);
+        Assert.Contains(second, list);
+    }
+
+    [Fact]
+    public async Task AnIncompleteOrRepeatedUserIsRefusedWithItsMessage()
+    {
+        var client = await fixture.SignedInClient();
+        var email = $"eve{Guid.NewGuid():N}@example.com";
+
+        Assert.Equal("/User/List?Message=First name is required.", Location(await client.PostAsync("/User/Add", NewUser("", email))));
+        Assert.Equal("/User/List?Message=Select a role.", Location(await client.PostAsync("/User/Add", NewUser("Eve", email, "0"))));
+        Assert.DoesNotContain(email, await client.GetStringAsync("/User/List"));
+
+        await client.PostAsync("/User/Add", NewUser("Eve", email));
+        Assert.Equal($"/User/List?Message=A user with the email {email} already exists.", Location(await client.PostAsync("/User/Add", NewUser("Eva", email))));
+    }
+
+    [Fact]
+    public async Task DeletingAnUnknownUserShowsTheBackEndError()
+    {
+        var client = await fixture.SignedInClient();
+        var response = await client.GetAsync($"/User/DeleteUser?id={Guid.NewGuid()}");
+        Assert.StartsWith("/Home/MessageControl?Message=", Location(response));
+        Assert.Contains("The user does not exist.", Location(response));
+    }
+}
