@@ -166,7 +166,7 @@ namespace RMS.Web.Controllers
             var response = await new TechnicianManager.TechnicianManagerClient(channel).GetTechnicianDetailAsync(TechnicianRequest);
 
             var response1 = await new TechnicianManager.TechnicianManagerClient(channel).GetTechnicianDocumentAsync(TechnicianRequest);
-            List<TechnicianDocsModel> techDocList = JsonConvert.DeserializeObject<List<TechnicianDocsModel>>(response1.jsonTechDocs);
+            List<TechnicianDocsModel> techDocList = JsonConvert.DeserializeObject<List<TechnicianDocsModel>>(response1.JsonTechDocs);
 
             Technician userData = new Technician();
             userData = response.Technician != null ? JsonConvert.DeserializeObject<Technician>(response.Technician) : new Technician() ;
