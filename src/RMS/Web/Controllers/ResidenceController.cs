@@ -13,6 +13,7 @@ using System;
 
 namespace RMS.Web.Controllers
 {
+    using ResidenceRequest = RMS.Utility.Models.Inquiry.ResidenceRequest;
     public partial class ResidenceController : Controller
     {
         [HttpGet]
