@@ -20,7 +20,7 @@ public class BuildingController : Controller
         {
             using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
             var client = new RMSGrpc.RMSGrpcClient(channel);
-            var reply = await client.GetBuildingByIdAsync(new BuildingRequest() { BId = bId.ToString() });
+            var reply = await client.GetBuildingByIdAsync(new BuildingRequest() { Bid = bId.ToString() });
             if (reply != null)
             {
                 buildingVM.BuildingName = reply.BuildingName;
@@ -92,9 +92,9 @@ public class BuildingController : Controller
         using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
         var client = new RMSGrpc.RMSGrpcClient(channel);
         var reply = await client.GetBuildingListAsync(new BuildingRequest());
-        if (reply.messages.Count > 0)
+        if (reply.Messages.Count > 0)
         {
-            foreach (var item in reply.messages)
+            foreach (var item in reply.Messages)
             {
                 BuildingVM buildingVM = new BuildingVM
                 {

@@ -88,9 +88,9 @@ public class CheckpointController : Controller
         using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
         var client = new RMSGrpc.RMSGrpcClient(channel);
         var reply = await client.GetCheckpointListAsync(new CheckpointRequest());
-        if (reply.messages.Count > 0)
+        if (reply.Messages.Count > 0)
         {
-            foreach (var item in reply.messages)
+            foreach (var item in reply.Messages)
             {
                 CheckpointVM CheckpointVM = new CheckpointVM
                 {
@@ -128,9 +128,9 @@ public class CheckpointController : Controller
         using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
         var client = new RMSGrpc.RMSGrpcClient(channel);
         var reply = await client.GetCheckpointListAsync(new CheckpointRequest());
-        if (reply.messages.Count > 0)
+        if (reply.Messages.Count > 0)
         {
-            foreach (var item in reply.messages)
+            foreach (var item in reply.Messages)
             {
                 if (byFilter == true)
                 {
@@ -155,9 +155,9 @@ public class CheckpointController : Controller
         }
 
         UsersList GuardUserIdResponseList = await client.GetUserListAsync(new UserRequest() { Role = Role.Guard });
-        if (GuardUserIdResponseList.messages.Count > 0)
+        if (GuardUserIdResponseList.Messages.Count > 0)
         {
-            foreach (var item2 in GuardUserIdResponseList.messages)
+            foreach (var item2 in GuardUserIdResponseList.Messages)
             {
                 if (byFilter == true)
                 {
@@ -186,9 +186,9 @@ public class CheckpointController : Controller
 
 
         VisiteCheckpointsList VisiteCheckpointResponse = await client.GetVisitCheckpointListAsync(new CheckpointVisitRequest() { FromDate = FromDate.ToTimestamp(), ToDate = ToDate.ToTimestamp(),});
-        if (VisiteCheckpointResponse.messages.Count > 0)
+        if (VisiteCheckpointResponse.Messages.Count > 0)
         {
-            foreach (var item in VisiteCheckpointResponse.messages)
+            foreach (var item in VisiteCheckpointResponse.Messages)
             {
                 CheckpointVMVM CheckpointVM1 = new CheckpointVMVM
                 {
@@ -229,7 +229,7 @@ public class CheckpointController : Controller
         var client = new RMSGrpc.RMSGrpcClient(channel);
         var reply = await client.GetVisitCheckpointListAsync(new CheckpointVisitRequest() { CheckpointVisitId = id.ToString() });
 
-        foreach (var item in reply.messages)
+        foreach (var item in reply.Messages)
         {
             byte[] Documents = item.Documents.ToByteArray();
             return File(Documents, "image/png");

@@ -70,9 +70,9 @@ public class CommiteeController : Controller
         using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
         var client = new RMSGrpc.RMSGrpcClient(channel);
         var reply = await client.GetUserCommiteeListAsync(new CommiteeRequest());
-        if (reply.messages.Count > 0)
+        if (reply.Messages.Count > 0)
         {
-            foreach (var item in reply.messages)
+            foreach (var item in reply.Messages)
             {
                 CommiteeVM CommiteeVM = new CommiteeVM
                 {

@@ -188,7 +188,7 @@ namespace RMS.Web.Controllers
                 "Flat or shop : " + residenceVM.flatOrshop + ", " +
                 "Builging Name :" + residenceVM.builgingName + ", " +
                 "Committee Name: " + residenceVM.committeeName;
-            string imageDataURL = string.Format("data:image/png;base64,{0}", GenerateQRCode(text));
+            string imageDataURL = string.Format("data:image/png;base64,{0}", CheckpointController.GenerateQRCode(text));
 
             return Json(imageDataURL);
         }

@@ -10,6 +10,7 @@ using System;
 
 namespace RMS.Web.Controllers
 {
+    using ServiceProvider = RMS.Utility.Models.Inquiry.ServiceProvider;
     public class ServiceProviderController : Controller
     {
         [HttpGet]
