@@ -185,7 +185,7 @@ public class CheckpointController : Controller
         ToDate = new DateTime(ToDate.Year, ToDate.Month, ToDate.Day, 23, 59, 59);
 
 
-        VisiteCheckpointsList VisiteCheckpointResponse = await client.GetVisitCheckpointListAsync(new CheckpointVisitRequest() { FromDate = FromDate.ToTimestamp(), ToDate = ToDate.ToTimestamp(),});
+        VisiteCheckpointsList VisiteCheckpointResponse = await client.GetVisitCheckpointListAsync(new CheckpointVisitRequest() { FromDate = FromDate.ToUniversalTime().ToTimestamp(), ToDate = ToDate.ToUniversalTime().ToTimestamp(),});
         if (VisiteCheckpointResponse.Messages.Count > 0)
         {
             foreach (var item in VisiteCheckpointResponse.Messages)
