@@ -11,7 +11,7 @@ public class BuildingController : Controller
     {
         if (!Utilities.AuthenticateUser(HttpContext))
         {
-            return RedirectToAction("Login", "Auth");
+            return RedirectToAction("SignIn", "Authentication");
         }
         ViewBag.msg = msg;
         ViewBag.Status = Status;
@@ -44,7 +44,7 @@ public class BuildingController : Controller
     {
         if (!Utilities.AuthenticateUser(HttpContext))
         {
-            return RedirectToAction("Login", "Auth");
+            return RedirectToAction("SignIn", "Authentication");
         }
         using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
         var client = new RMSGrpc.RMSGrpcClient(channel);
@@ -84,7 +84,7 @@ public class BuildingController : Controller
     {
         if (!Utilities.AuthenticateUser(HttpContext))
         {
-            return RedirectToAction("Login", "Auth");
+            return RedirectToAction("SignIn", "Authentication");
         }
         ViewBag.msg = msg;
         ViewBag.Status = Status;

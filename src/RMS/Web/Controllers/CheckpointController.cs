@@ -14,7 +14,7 @@ public class CheckpointController : Controller
     {
         if (!Utilities.AuthenticateUser(HttpContext))
         {
-            return RedirectToAction("Login", "Auth");
+            return RedirectToAction("SignIn", "Authentication");
         }
         ViewBag.msg = msg;
         ViewBag.Status = Status;
@@ -39,7 +39,7 @@ public class CheckpointController : Controller
     {
         if (!Utilities.AuthenticateUser(HttpContext))
         {
-            return RedirectToAction("Login", "Auth");
+            return RedirectToAction("SignIn", "Authentication");
         }
         using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
         var client = new RMSGrpc.RMSGrpcClient(channel);
@@ -80,7 +80,7 @@ public class CheckpointController : Controller
     {
         if (!Utilities.AuthenticateUser(HttpContext))
         {
-            return RedirectToAction("Login", "Auth");
+            return RedirectToAction("SignIn", "Authentication");
         }
         ViewBag.msg = msg;
         ViewBag.Status = Status;
@@ -118,7 +118,7 @@ public class CheckpointController : Controller
     {
         if (!Utilities.AuthenticateUser(HttpContext))
         {
-            return RedirectToAction("Login", "Auth");
+            return RedirectToAction("SignIn", "Authentication");
         }
         ViewBag.msg = msg;
         ViewBag.Status = Status;

@@ -62,7 +62,7 @@ public class CommiteeController : Controller
     {
         if (!Utilities.AuthenticateUser(HttpContext))
         {
-            return RedirectToAction("Login", "Auth");
+            return RedirectToAction("SignIn", "Authentication");
         }
         ViewBag.msg = msg;
         ViewBag.Status = Status;

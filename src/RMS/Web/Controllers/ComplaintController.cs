@@ -9,6 +9,7 @@ using RMS.Utility.Protos;
 
 namespace RMS.Web.Controllers
 {
+    using ResidenceRequest = RMS.Utility.Protos.ResidenceRequest;
     public class ComplaintController : Controller
     {
         #region Complaint

@@ -10,5 +10,9 @@ namespace RMS.Utility.Models
         public string Parking { get; set; }
         public string Owner { get; set; }
         public string Nature { get; set; }
+
+        // A unit of the Complaint/List filter.
+        public string UnitId { get; set; }
+        public string UnitNumber { get; set; }
     }
 }

@@ -1,13 +1,15 @@
 namespace RMS.Utility.Models
 {
-    // State of a complaint, a facility booking or a technician's job, as the list filters and status updates carry it.
+    // State of a complaint or a facility booking, as the list filters (All is -1) and status updates carry it;
+    // the numbers are those of the contract's Status.
     public enum Status
     {
-        None = 0,
-        Pending = 1,
-        Approved = 2,
+        All = -1,
+        Pending = 0,
+        Read = 1,
+        Accepted = 2,
         Rejected = 3,
-        InProgress = 4,
+        Cancelled = 4,
         Completed = 5,
     }
 }
