@@ -1,0 +1,78 @@
+using System.Net;
+using System.Text.RegularExpressions;
+
+namespace RMS.Tests;
+
+[Collection("RMS")]
+public class AccountsAnnouncementTests
+{
+    private readonly RmsFixture fixture;
+    public AccountsAnnouncementTests(RmsFixture fixture) => this.fixture = fixture;
+
+    private static string Location(HttpResponseMessage response) => Uri.UnescapeDataString(response.Headers.Location.OriginalString);
+
+    [Fact]
+    public async Task PaymentForASoldUnitIsListedVerifiedAndDeleted()
+    {
+        var client = await fixture.SignedInClient();
+        var units = await client.GetStringAsync("/Accounts/ViewSoldUnit");
+        var unitId = Regex.Match(units, @"/Accounts/Add\?uId=([0-9a-f-]{36})").Groups[1].Value;
+        Assert.Contains("name=\"Amount\"", await client.GetStringAsync($"/Accounts/Add?uId={unitId}"));
+
+        var me = Regex.Match(await client.GetStringAsync($"/Accounts/Add?uId={unitId}"), @"name=""SentBy"" value=""([^""]*)""").Groups[1].Value;
+        var reference = $"REF{Guid.NewGuid():N}";
+        var saved = await client.PostAsync("/Accounts/Add", RmsFixture.Form(("UnitId", unitId), ("Bill", "1"), ("Amount", "125.50"),
+            ("SentBy", me), ("PaymentModeStatus", "2"), ("PaymentReferenceNumber", reference), ("TransactionDate", "2026-12-01"), ("PaymentStatus", "1")));
+        Assert.Contains("saved.", Location(saved));
+        var list = await client.GetStringAsync("/Accounts/AccountList");
+        Assert.Contains("125.50", list);
+
+        var id = Regex.Matches(await client.GetStringAsync("/Accounts/List"), @"DeleteAccounts\?aId=([0-9a-f-]{36})").Last().Groups[1].Value;
+        var verified = await client.PostAsync("/Accounts/AdminUpdatestatus", RmsFixture.Form(("Id", id), ("PaymentStatus", "3")));
+        Assert.Contains("Payment status changed to", Location(verified));
+        var answered = await client.PostAsync("/Accounts/Updatestatus", RmsFixture.Form(("Id", id), ("MessageByAdmin", "Received"), ("PaymentStatus", "2")));
+        Assert.StartsWith("/Accounts/AccountList", Location(answered));
+        Assert.Contains("Received", await client.GetStringAsync("/Accounts/AccountList"));
+        var deleted = await client.GetAsync($"/Accounts/DeleteAccounts?aId={id}");
+        Assert.Equal(HttpStatusCode.Redirect, deleted.StatusCode);
+        Assert.DoesNotContain(id, await client.GetStringAsync("/Accounts/List"));
+    }
+
+    [Fact]
+    public async Task PaymentWithoutAmountShowsItsMessage()
+    {
+        var client = await fixture.SignedInClient();
+        var units = await client.GetStringAsync("/Accounts/ViewSoldUnit");
+        var unitId = Regex.Match(units, @"/Accounts/Add\?uId=([0-9a-f-]{36})").Groups[1].Value;
+        var saved = await client.PostAsync("/Accounts/Add", RmsFixture.Form(("UnitId", unitId), ("Bill", "1"), ("TransactionDate", "2026-12-01")));
+        Assert.Contains("Amount is required.", await client.GetStringAsync(saved.Headers.Location.OriginalString));
+    }
+
+    [Fact]
+    public async Task AnnouncementWithDocumentIsListedOpenedAndDeleted()
+    {
+        var client = await fixture.SignedInClient();
+        Assert.Contains("name=\"Title\"", await client.GetStringAsync("/Announcement/Add"));
+        var units = await client.PostAsync("/Announcement/AjaxMethod", RmsFixture.Form(("buildingId", "4a1e9b52-3c2d-4f7e-8a61-2b9c0d7e5f10" /* the stub's Tower A */)));
+        Assert.Contains("A-101", await units.Content.ReadAsStringAsync());
+        var title = $"Water cut {Guid.NewGuid():N}";
+        var form = new MultipartFormDataContent
+        {
+            { new StringContent(title), "Title" }, { new StringContent("Tuesday 9-12"), "AnnDescription" },
+            { new StringContent("2027-01-31"), "ExpiryDate" }, { new StringContent("All"), "AnnouncementFor" },
+            { new ByteArrayContent(new byte[] { 1, 2, 3 }), "Files", "notice.pdf" },
+        };
+        var me = Regex.Match(await client.GetStringAsync("/Announcement/Add"), @"name=""CreatedBy"" value=""([^""]*)""").Groups[1].Value;
+        form.Add(new StringContent(me), "CreatedBy");
+        var added = await client.PostAsync("/Announcement/Add", form);
+        Assert.StartsWith("/Announcement/List", Location(added));
+
+        var list = await client.GetStringAsync("/Announcement/List");
+        Assert.Contains(title, list);
+        var id = Regex.Match(list, @"GetDocumentById/([0-9a-f-]{36})").Groups[1].Value;
+        var docs = await client.GetStringAsync($"/Announcement/GetDocumentById/{id}");
+        Assert.Contains("notice.pdf", docs);
+        await client.GetAsync($"/Announcement/DeleteAnnouncement?aId={id}");
+        Assert.DoesNotContain(title, await client.GetStringAsync("/Announcement/List"));
+    }
+}
