@@ -3,6 +3,8 @@ namespace RMS.Utility.Models
     public class BuildingVM
     {
         public Guid? BuildingID { get; set; }
+        // An empty field binds as "", which the gRPC request accepts (null it refuses).
+        [global::System.ComponentModel.DataAnnotations.DisplayFormat(ConvertEmptyStringToNull = false)]
         public string BuildingName { get; set; }
         public int TotalApartmentNum { get; set; }
         public int TotalStudio { get; set; }

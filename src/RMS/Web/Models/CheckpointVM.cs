@@ -5,7 +5,10 @@ namespace RMS.Utility.Models
     public class CheckpointVM
     {
         public Guid? CheckpointId { get; set; }
+        // An empty field binds as "", which the gRPC request accepts (null it refuses).
+        [global::System.ComponentModel.DataAnnotations.DisplayFormat(ConvertEmptyStringToNull = false)]
         public string Name { get; set; }
+        [global::System.ComponentModel.DataAnnotations.DisplayFormat(ConvertEmptyStringToNull = false)]
         public string Notes { get; set; }
         public string IsActive { get; set; }
         public string QrCode { get; set; }

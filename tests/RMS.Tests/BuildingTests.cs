@@ -1,0 +1,98 @@
+extern alias stubs;
+using System.Text.RegularExpressions;
+using Google.Protobuf;
+using Google.Protobuf.WellKnownTypes;
+using Visit = stubs::RMS.WEB.Helper.CheckpointVisit;
+
+namespace RMS.Tests;
+
+// Buildings, committees and checkpoints: each added through its form, listed, and deleted.
+[Collection("RMS")]
+public class BuildingTests
+{
+    private readonly RmsFixture fixture;
+    public BuildingTests(RmsFixture fixture) => this.fixture = fixture;
+
+    private static string Location(HttpResponseMessage response) => Uri.UnescapeDataString(response.Headers.Location.OriginalString);
+
+    private static string IdOf(string list, string name, string action)
+        => Regex.Match(list, $@"{name}</td>.*?{action}\?[bc]Id=([0-9a-f-]{{36}})", RegexOptions.Singleline).Groups[1].Value;
+
+    [Fact]
+    public async Task BuildingIsAddedListedEditedAndDeleted()
+    {
+        var client = await fixture.SignedInClient();
+        Assert.Contains("name=\"TotalFloor\"", await client.GetStringAsync("/Building/Add"));
+        var name = $"Tower {Guid.NewGuid():N}"[..14];
+        var added = await client.PostAsync("/Building/Add", RmsFixture.Form(("BuildingName", name), ("TotalFloor", "12"), ("MaxParkingPass", "3")));
+        Assert.Equal($"/Building/List?msg=Building {name} saved.&Status=True", Location(added));
+
+        var list = await client.GetStringAsync("/Building/List");
+        Assert.Contains($"<td>{name}</td><td>0</td>", list);
+        var id = IdOf(list, name, "DeleteBuilding");
+        Assert.Contains("value=\"12\"", await client.GetStringAsync($"/Building/Add?bId={id}"));
+        await client.PostAsync("/Building/Add", RmsFixture.Form(("BuildingID", id), ("BuildingName", name), ("TotalFloor", "14")));
+        Assert.Contains("<td>14</td>", await client.GetStringAsync("/Building/List"));
+
+        Assert.Equal($"/Building/List?msg=Building {name} deleted.&Status=True", Location(await client.GetAsync($"/Building/DeleteBuilding?bId={id}")));
+        Assert.DoesNotContain(name, await client.GetStringAsync("/Building/List"));
+        Assert.Equal("/Building/List?msg=Building not found.&Status=False", Location(await client.GetAsync($"/Building/DeleteBuilding?bId={id}")));
+    }
+
+    [Fact]
+    public async Task BuildingWithoutNameGoesBackToTheFormWithItsMessage()
+    {
+        var client = await fixture.SignedInClient();
+        var refused = await client.PostAsync("/Building/Add", RmsFixture.Form(("BuildingName", " ")));
+        Assert.Equal("/Building/Add?msg=Building name is required.&Status=False", Location(refused));
+        Assert.Contains("alert-danger\">Building name is required.", await client.GetStringAsync(refused.Headers.Location.OriginalString));
+    }
+
+    [Fact]
+    public async Task CommitteeIsAddedListedAndDeleted()
+    {
+        var client = await fixture.SignedInClient();
+        Assert.Contains("name=\"IsActive\"", await client.GetStringAsync("/Commitee/Add"));
+        var name = $"Board {Guid.NewGuid():N}"[..14];
+        var added = await client.PostAsync("/Commitee/Add", RmsFixture.Form(("Name", name), ("IsActive", "No")));
+        Assert.Equal($"/Commitee/List?msg=Committee {name} saved.&Status=True", Location(added));
+
+        var list = await client.GetStringAsync("/Commitee/List");
+        Assert.Contains($"<td>{name}</td><td>No</td>", list);
+        var id = IdOf(list, name, "DeleteCommitee");
+        Assert.Contains($"value=\"{name}\"", await client.GetStringAsync($"/Commitee/Add?cId={id}"));
+        Assert.Equal($"/Commitee/List?msg=Committee {name} deleted.&Status=True", Location(await client.GetAsync($"/Commitee/DeleteCommitee?cId={id}")));
+        Assert.DoesNotContain(name, await client.GetStringAsync("/Commitee/List"));
+    }
+
+    [Fact]
+    public async Task CheckpointIsAddedWithItsQrCodeVisitedAndDeleted()
+    {
+        var client = await fixture.SignedInClient();
+        Assert.Contains("name=\"Notes\"", await client.GetStringAsync("/Checkpoint/Add"));
+        var name = $"Gate {Guid.NewGuid():N}"[..13];
+        var added = await client.PostAsync("/Checkpoint/Add", RmsFixture.Form(("Name", name), ("Notes", "North side"), ("IsActive", "Yes")));
+        Assert.Equal($"/Checkpoint/List?msg=Checkpoint {name} saved.&Status=True", Location(added));
+
+        var list = await client.GetStringAsync("/Checkpoint/List");
+        Assert.Contains($"<td>{name}</td><td>North side</td><td>Yes</td>", list);
+        var id = IdOf(list, name, "DeleteCheckpoint");
+        var qr = await client.GetStringAsync($"/Checkpoint/GetQrcodeById?id={id}");
+        Assert.Contains($"<h1 class=\"h4 mb-3\">{name}</h1>", qr);
+        Assert.Contains("src=\"data:image/png;base64,iVBOR", qr);
+
+        // Visits come from the guards' app, not from these pages: one is put into the back end's store.
+        var visitId = Guid.NewGuid().ToString();
+        stubs::RMS.Stubs.Store.Table<Visit>()[visitId] = new Visit
+        {
+            CheckpointVisitId = visitId, CheckpointId = id, VisitDate = Timestamp.FromDateTime(DateTime.UtcNow),
+            Documents = ByteString.CopyFrom(1, 2, 3),
+        };
+        var today = DateTime.Now.ToString("yyyy-MM-dd");
+        Assert.Contains($"<td>{name}</td><td>1</td>", await client.GetStringAsync($"/Checkpoint/CheckList?FromDate={today}&ToDate={today}"));
+        Assert.Equal(new byte[] { 1, 2, 3 }, await client.GetByteArrayAsync($"/Checkpoint/GetDocumentById?id={visitId}"));
+
+        Assert.Equal($"/Checkpoint/List?msg=Checkpoint {name} deleted.&Status=True", Location(await client.GetAsync($"/Checkpoint/DeleteCheckpoint?cId={id}")));
+        Assert.DoesNotContain(name, await client.GetStringAsync("/Checkpoint/List"));
+    }
+}
