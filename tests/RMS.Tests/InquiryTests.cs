@@ -70,6 +70,8 @@ public class InquiryTests
         var client = await fixture.SignedInClient();
         Assert.Contains("name=\"flatOrShop_No\"", await client.GetStringAsync("/Residence/Add"));
         var building = Unique("Tower");
+        await client.PostAsync("/Building/Add", RmsFixture.Form(("BuildingName", building), ("TotalFloor", "4")));
+        Assert.Contains($"<option value=\"{building}\">", await client.GetStringAsync("/Residence/Add"));
         (string, string)[] fields = [("building_No", "7"), ("builgingName", building), ("wingName", "A"), ("floorNo", "2"), ("flatOrShop_No", "12"),
             ("flatOrshop", "Flat"), ("flatSize", "850.5"), ("parking_No", "31"), ("parkingType", "Covered"), ("vistorParking_No", "0"),
             ("statuse", "Occupied"), ("facilityType", "Gym"), ("committeeName", "Board")];
