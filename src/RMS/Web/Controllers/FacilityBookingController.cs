@@ -88,9 +88,12 @@ namespace RMS.Web.Controllers
                 ListStatus = (RMS.Utility.Protos.StatusModel)(int)FacilityBookingVM.ListStatus,
                 ByFilter = byFilter
             });
+            ViewData["pageSubTitle"] = "Facility bookings";
+            ViewBag.Roles = System.Enum.GetValues<AccountRoleModel>().ToList();
+            ViewBag.PageList = new FacilityBookingsList(request.Data);
             if (string.IsNullOrEmpty(request.Msg))
             {
-                return View(request.Data);
+                return View(FacilityBookingVM);
             }
             else
             {

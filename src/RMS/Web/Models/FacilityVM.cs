@@ -16,6 +16,8 @@ namespace RMS.Utility.Models
         public DateTime FromDateTime { get; set; }
         public DateTime ToDateTime { get; set; }
         public string Msg { get; set; }
+        // Posted by the form (empty when editing: the back end keeps the creator); Add reads it unchecked.
+        [global::System.ComponentModel.DataAnnotations.DisplayFormat(ConvertEmptyStringToNull = false)]
         public string CreatedBy { get; set; }
         public DateTime CreatedAt { get; set; }
         public string UpdatedBy { get; set; }
