@@ -9,10 +9,10 @@ namespace RMS.Utility.Models
         public string UserRole { get; set; }
         public Guid CompanyId { get; set; }
 
-        public static implicit operator ComplaintVM(TokenVM token) => new() { UserRole = token.UserRole, CompanyId = token.CompanyId, CreatedBy = token.UserId, UpdatedBy = token.UserId };
+        public static implicit operator ComplaintVM(TokenVM token) => new() { UserRole = token.UserRole, CompanyId = token.CompanyId, CreatedBy = Guid.TryParse(token.UserId, out var id) ? id : Guid.Empty, UpdatedBy = token.UserId };
         public static implicit operator FacilityVM(TokenVM token) => new() { UserRole = token.UserRole, CompanyId = token.CompanyId, CreatedBy = token.UserId, UpdatedBy = token.UserId };
         public static implicit operator FacilityBookingVM(TokenVM token) => new() { UserRole = token.UserRole, CompanyId = token.CompanyId, UpdatedBy = token.UserId };
-        public static implicit operator DocBannerVM(TokenVM token) => new() { UserRole = token.UserRole, CompanyId = token.CompanyId, CreatedBy = token.UserId, UpdatedBy = token.UserId };
+        public static implicit operator DocBannerVM(TokenVM token) => new() { UserRole = token.UserRole, CompanyId = token.CompanyId, CreatedBy = Guid.TryParse(token.UserId, out var id) ? id : Guid.Empty, UpdatedBy = token.UserId };
     }
 
     public static class JWTDecryption

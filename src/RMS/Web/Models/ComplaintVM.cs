@@ -23,7 +23,7 @@ namespace RMS.Utility.Models
         public IFormFileCollection Files { get; set; }
         public string DocumentByte { get; set; }
         public string Msg { get; set; }
-        public string CreatedBy { get; set; }
+        public Guid CreatedBy { get; set; }
         public DateTime CreatedAt { get; set; }
         public string UpdatedBy { get; set; }
         public DateTime UpdatedAt { get; set; }
