@@ -74,7 +74,10 @@ public class ComplaintTests
 
         var id = Id(list, @"DeleteComplaint\?cId=([0-9a-f-]{36})");
         Assert.Contains($"value=\"{title}\"", await client.GetStringAsync($"/Complaint/Add?cId={id}"));
-        Assert.Equal($"/Complaint/List?msg=Complaint {title} deleted.&Status=success", Location(await client.GetAsync($"/Complaint/DeleteComplaint?cId={id}")));
+        Assert.Equal("/Complaint/List?Status=1&Msg=ComplaintAdd/Update Successfully!!", Location(await client.PostAsync("/Complaint/Add",
+            Form(null, null, ("ComplaintId", id), ("Title", title + " read"), ("Status", "1"), ("BuildingId", building)))));
+        Assert.Contains($"<td>{title} read<div", await client.GetStringAsync("/Complaint/List"));
+        Assert.Equal($"/Complaint/List?msg=Complaint {title} read deleted.&Status=success", Location(await client.GetAsync($"/Complaint/DeleteComplaint?cId={id}")));
         Assert.DoesNotContain(title, await client.GetStringAsync("/Complaint/List"));
     }
 }
