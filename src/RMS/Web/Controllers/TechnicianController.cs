@@ -125,11 +125,12 @@ namespace RMS.Web.Controllers
             var res1 = JsonConvert.DeserializeObject<IEnumerable<Technician>>(response1.TechnicianList);
 
             ViewBag.TechnicianList = res1.ToList();
+            technicianVM.Technicians = new TechnicianPageVM { Data = ViewBag.TechnicianList };
 
             ViewBag.Message = msg;
             ViewBag.Status = Status;
 
-            return View();
+            return View(technicianVM);
         }
 
         [HttpGet]

@@ -1,0 +1,101 @@
+extern alias stubs;
+using System.Net;
+using System.Text.RegularExpressions;
+using stubs::RMS.Stubs;
+using stubs::RMS.Stubs.Services;
+
+namespace RMS.Tests;
+
+[Collection("RMS")]
+public class SlotTechnicianTests
+{
+    private readonly RmsFixture fixture;
+    public SlotTechnicianTests(RmsFixture fixture) => this.fixture = fixture;
+
+    private static string Location(HttpResponseMessage response) => WebUtility.UrlDecode(response.Headers.Location.OriginalString);
+
+    // A facility as the facility service stores it; the slot pages offer the stored facilities.
+    private static string NewFacility(string name)
+    {
+        var id = Guid.NewGuid().ToString();
+        Store.Table<stubs::RMS.Utility.Protos.FacilityRequest>()[id] = new() { FacilityId = id, FacilityType = name };
+        return id;
+    }
+
+    private static FormUrlEncodedContent Monday(string facilityId, string opens, string closes) => RmsFixture.Form(
+        ("SlotId", Guid.Empty.ToString()), ("FacilityId", facilityId), ("Mon.IsOpen", "true"), ("Mon.IsOpen", "false"),
+        ("Mon.OpeningTime", opens), ("Mon.ClosingTime", closes), ("Mon.NumberOfUser", "5"), ("Tue.IsOpen", "false"));
+
+    [Fact]
+    public async Task ASlotAddedForAFacilityIsListedAndDeleted()
+    {
+        var client = await fixture.SignedInClient();
+        var facility = NewFacility($"Pool {Guid.NewGuid():N}");
+        Assert.Contains($"<option value=\"{facility}\">Pool ", await client.GetStringAsync("/Slot/Add"));
+
+        var added = await client.PostAsync("/Slot/Add", Monday(facility, "08:00", "17:00"));
+        Assert.Equal("/Slot/List", Location(added));
+        var list = await client.GetStringAsync("/Slot/List");
+        var row = Regex.Match(list, $@"<td>{facility}</td>\s*<td>08:00-17:00 \(5\)</td>\s*<td>Closed</td>[\s\S]*?DeleteSlot\?sId=([0-9a-f-]{{36}})");
+        Assert.True(row.Success, list);
+
+        Assert.Contains("value=\"17:00\"", await client.GetStringAsync($"/Slot/Add?sId={row.Groups[1].Value}"));
+        Assert.Equal("/Slot/List", Location(await client.GetAsync($"/Slot/DeleteSlot?sId={row.Groups[1].Value}")));
+        Assert.DoesNotContain(facility, await client.GetStringAsync("/Slot/List"));
+    }
+
+    [Fact]
+    public async Task ADayClosingBeforeItOpensIsRefusedWithItsMessage()
+    {
+        var client = await fixture.SignedInClient();
+        var refused = await client.PostAsync("/Slot/Add", Monday(NewFacility("Gym"), "17:00", "08:00"));
+        Assert.StartsWith("/Slot/Add?msg=On Monday the closing time must be after the opening time.&Status=error", Location(refused));
+        Assert.Contains("On Monday the closing time must be after the opening time.", await client.GetStringAsync(refused.Headers.Location));
+    }
+
+    [Fact]
+    public async Task ATechnicianWithADocumentIsListedTheDocumentOpensAndBothAreDeleted()
+    {
+        var client = await fixture.SignedInClient();
+        var form = await client.GetStringAsync("/Technician/Add");
+        Assert.Contains("name=\"TechDocs\"", form);
+        Assert.Contains($"<option value=\"{AuthUsers.AdminId}\">admin</option>", form);
+
+        var name = $"Tom {Guid.NewGuid():N}";
+        var pdf = "%PDF-1.4 wiring certificate"u8.ToArray();
+        var post = new MultipartFormDataContent
+        {
+            { new StringContent(Guid.Empty.ToString()), "TechnicianId" }, { new StringContent(name), "Name" },
+            { new StringContent(AuthUsers.AdminId), "TechnicianUserId" }, { new StringContent("Electrician"), "Skills" },
+            { new StringContent("7"), "Score" }, { new StringContent("2"), "Priorities" }, { new ByteArrayContent(pdf), "TechDocs", "cert.pdf" },
+        };
+        Assert.Equal("/Technician/List", Location(await client.PostAsync("/Technician/Add", post)));
+        Assert.Matches($@"{name}</strong>[\s\S]*Electrician", await client.GetStringAsync("/Technician/List"));
+
+        // The list shows no technician id, so the test takes it from the stand-in's store.
+        var id = Store.Table<stubs::RMS.Utility.TechnicianRequest>().Values.Single(technician => technician.Technician.Contains(name)).TechnicianId;
+        Assert.Contains($"value=\"{name}\"", await client.GetStringAsync($"/Technician/Add?tId={id}"));
+        var docs = await client.GetStringAsync($"/Technician/GetDocumentById?id={id}");
+        var docId = Regex.Match(docs, @"ViewDocument/([0-9a-f-]{36})").Groups[1].Value;
+        var file = await client.GetAsync($"/Technician/ViewDocument/{docId}");
+        Assert.Equal("application/pdf", file.Content.Headers.ContentType.MediaType);
+        Assert.Equal(pdf, await file.Content.ReadAsByteArrayAsync());
+
+        Assert.Equal($"/Technician/Add?tId={id}", Location(await client.GetAsync($"/Technician/DeleteTechnicianDocument?tdId={docId}&tId={id}")));
+        Assert.Contains("This technician has no documents.", await client.GetStringAsync($"/Technician/GetDocumentById?id={id}"));
+        Assert.Equal("/Technician/List", Location(await client.GetAsync($"/Technician/DeleteTechnician?tId={id}")));
+        Assert.DoesNotContain(name, await client.GetStringAsync("/Technician/List"));
+    }
+
+    [Fact]
+    public async Task ATechnicianWithoutANameOrAnUnknownOneShowsItsMessage()
+    {
+        var client = await fixture.SignedInClient();
+        var refused = await client.PostAsync("/Technician/Add", RmsFixture.Form(("TechnicianId", Guid.Empty.ToString()), ("Name", "")));
+        Assert.StartsWith("/Technician/Add?msg=The name is required.&Status=error", Location(refused));
+        Assert.Contains("The name is required.", await client.GetStringAsync(refused.Headers.Location));
+
+        var unknown = await client.GetAsync($"/Technician/DeleteTechnician?tId={Guid.NewGuid()}");
+        Assert.Contains("The technician does not exist.", await client.GetStringAsync(unknown.Headers.Location));
+    }
+}
