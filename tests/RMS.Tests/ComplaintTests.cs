@@ -59,7 +59,7 @@ public class ComplaintTests
 
         // With no building chosen the form comes back with the message and the buildings to choose from.
         var refused = await (await client.PostAsync("/Complaint/Add", Form(null, null, ("Title", title)))).Content.ReadAsStringAsync();
-        Assert.Contains("Select a building.", refused);
+        Assert.Contains("alert-danger\" role=\"alert\">Select a building.", refused);
         Assert.Contains($"<option value=\"{building}\">{tower}</option>", refused);
         Assert.Contains(unit, await (await client.PostAsync($"/Complaint/AjaxMethod?buildingId={building}", null)).Content.ReadAsStringAsync());
 

@@ -32,6 +32,7 @@ public class ComplaintService : Complaint.ComplaintBase
     {
         var reply = request.Clone();
         reply.Files.Clear();
+        reply.Status = "danger";
         return WithLists(reply, msg);
     }
 

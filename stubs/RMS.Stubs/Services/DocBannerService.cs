@@ -17,6 +17,13 @@ public class DocBannerService : DocBanner.DocBannerBase
         return reply;
     }
 
+    private static DocBannerRequest Refused(DocBannerRequest request, string msg)
+    {
+        var reply = Reply(request, msg);
+        reply.Status = "danger";
+        return reply;
+    }
+
     public override Task<DocBannerRequest> GetDocBannerById(DocBannerRequest request, ServerCallContext context)
     {
         if (!Banners.TryGetValue(request.DocBannerId, out var banner) || banner.CompanyId != request.CompanyId)
@@ -34,9 +41,9 @@ public class DocBannerService : DocBanner.DocBannerBase
         var isNew = !Guid.TryParse(request.DocBannerId, out var id) || id == Guid.Empty;
         DocBannerRequest stored = null;
         if (isNew && files.Count == 0)
-            return Task.FromResult(Reply(request, "Choose a document for the banner."));
+            return Task.FromResult(Refused(request, "Choose a document for the banner."));
         if (!isNew && !Banners.TryGetValue(request.DocBannerId, out stored))
-            return Task.FromResult(Reply(request, "The document banner does not exist."));
+            return Task.FromResult(Refused(request, "The document banner does not exist."));
 
         var banner = request.Clone();
         banner.Files.Clear();
