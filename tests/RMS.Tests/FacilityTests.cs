@@ -30,6 +30,17 @@ public class FacilityTests
     }
 
     [Fact]
+    public async Task DashboardAnswersNothingToARoleWithoutOne()
+    {
+        var client = fixture.Client();
+        var signedIn = await client.PostAsync("/Authentication/SignIn", RmsFixture.Form(("UserName", "owner"), ("Password", "Owner@123")));
+        Assert.Equal("/", Location(signedIn));
+        var response = await client.GetAsync("/Dashboard/Index");
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+        Assert.Equal("", await response.Content.ReadAsStringAsync());
+    }
+
+    [Fact]
     public async Task FacilityIsAddedListedEditedAndDeleted()
     {
         var client = await fixture.SignedInClient();
