@@ -2,7 +2,6 @@ extern alias stubs;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using stubs::RMS.Stubs;
 
 namespace RMS.Tests;
 
@@ -51,17 +50,17 @@ public class ComplaintTests
     public async Task ComplaintsAreAddedForABuildingListedFilteredDownloadedAndDeleted()
     {
         var client = await fixture.SignedInClient();
-        var (building, unit, title) = (Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), $"Leak {Guid.NewGuid():N}");
-        var tower = $"Tower {building[..8]}";
-        Store.Table<stubs::RMS.WEB.Helper.BuildingRequest>()[building] = new() { Bid = building, BuildingName = tower };
-        Store.Table<stubs::RMS.Utility.Common.Unit>()[unit] = new() { Id = unit, BuildingId = building, Name = "C-101" };
+        var (tower, title) = ($"Tower {Guid.NewGuid():N}"[..14], $"Leak {Guid.NewGuid():N}");
+        await client.PostAsync("/Building/Add", RmsFixture.Form(("BuildingName", tower)));
+        var building = Id(await client.GetStringAsync("/Building/List"), $@"(?s){tower}</td>.*?DeleteBuilding\?bId=([0-9a-f-]{{36}})");
+        await client.PostAsync("/Unit/View", RmsFixture.Form(("ResidenceId", Guid.Empty.ToString()), ("BuildingId", building), ("Units", "C-101")));
         Assert.Contains("name=\"Title\"", await client.GetStringAsync("/Complaint/Add"));
 
         // With no building chosen the form comes back with the message and the buildings to choose from.
         var refused = await (await client.PostAsync("/Complaint/Add", Form(null, null, ("Title", title)))).Content.ReadAsStringAsync();
         Assert.Contains("alert-danger\" role=\"alert\">Select a building.", refused);
         Assert.Contains($"<option value=\"{building}\">{tower}</option>", refused);
-        Assert.Contains(unit, await (await client.PostAsync($"/Complaint/AjaxMethod?buildingId={building}", null)).Content.ReadAsStringAsync());
+        var unit = Id(await (await client.PostAsync($"/Complaint/AjaxMethod?buildingId={building}", null)).Content.ReadAsStringAsync(), @"(?i)""unitId"":""([0-9a-f-]{36})""");
 
         var added = await client.PostAsync("/Complaint/Add", Form("photo.txt", "water on the floor", ("Title", title), ("Priority", "High"),
             ("Status", "0"), ("BuildingId", building), ("UnitId", unit), ("UserId", stubs::RMS.Stubs.Services.AuthUsers.AdminId)));

@@ -14,12 +14,11 @@ public class SlotTechnicianTests
 
     private static string Location(HttpResponseMessage response) => WebUtility.UrlDecode(response.Headers.Location.OriginalString);
 
-    // A facility as the facility service stores it; the slot pages offer the stored facilities.
-    private static string NewFacility(string name)
+    // A facility added on the Facility page; the slot pages offer the stored facilities.
+    private static async Task<string> NewFacility(HttpClient client, string name)
     {
-        var id = Guid.NewGuid().ToString();
-        Store.Table<stubs::RMS.Utility.Protos.FacilityRequest>()[id] = new() { FacilityId = id, FacilityType = name };
-        return id;
+        await client.PostAsync("/Facility/Add", RmsFixture.Form(("FacilityId", Guid.Empty.ToString()), ("CreatedBy", ""), ("FacilityType", name), ("Payment", "0")));
+        return Regex.Match(await client.GetStringAsync("/Facility/List"), $@"<td>{name}</td>.*?DeleteFacility\?fId=([0-9a-f-]{{36}})", RegexOptions.Singleline).Groups[1].Value;
     }
 
     private static FormUrlEncodedContent Monday(string facilityId, string opens, string closes) => RmsFixture.Form(
@@ -30,7 +29,7 @@ public class SlotTechnicianTests
     public async Task ASlotAddedForAFacilityIsListedAndDeleted()
     {
         var client = await fixture.SignedInClient();
-        var facility = NewFacility($"Pool {Guid.NewGuid():N}");
+        var facility = await NewFacility(client, $"Pool {Guid.NewGuid():N}");
         Assert.Contains($"<option value=\"{facility}\">Pool ", await client.GetStringAsync("/Slot/Add"));
 
         var added = await client.PostAsync("/Slot/Add", Monday(facility, "08:00", "17:00"));
@@ -48,7 +47,7 @@ public class SlotTechnicianTests
     public async Task ADayClosingBeforeItOpensIsRefusedWithItsMessage()
     {
         var client = await fixture.SignedInClient();
-        var refused = await client.PostAsync("/Slot/Add", Monday(NewFacility("Gym"), "17:00", "08:00"));
+        var refused = await client.PostAsync("/Slot/Add", Monday(await NewFacility(client, $"Gym {Guid.NewGuid():N}"), "17:00", "08:00"));
         Assert.StartsWith("/Slot/Add?msg=On Monday the closing time must be after the opening time.&Status=error", Location(refused));
         Assert.Contains("On Monday the closing time must be after the opening time.", await client.GetStringAsync(refused.Headers.Location));
     }

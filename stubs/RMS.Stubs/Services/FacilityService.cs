@@ -27,9 +27,6 @@ public class FacilityService : Facility.FacilityBase
         return reply;
     }
 
-    // A facility stored without its times (not through FacilityAddUpdateGrpc) lists them as the epoch, as the callers read them unchecked.
-    private static Timestamp Time(Timestamp time) => time ?? new Timestamp();
-
     private static FacilityListReply ListOf(IEnumerable<FacilityRequest> facilities) => new()
     {
         Data =
@@ -37,8 +34,8 @@ public class FacilityService : Facility.FacilityBase
             facilities.OrderBy(f => f.FacilityType).Select(f => new FacilityModel
             {
                 FacilityIdWeb = f.FacilityId, FacilityType = f.FacilityType, CompanyIdWeb = f.CompanyId, Payment = f.Payment,
-                Description = f.Description, Status = f.Status, CreatedBy = f.CreatedBy, FromDateTime = Time(f.FromDateTime),
-                ToDateTime = Time(f.ToDateTime), CreatedAt = Time(f.CreatedAt), UpdatedBy = f.UpdatedBy, UpdatedAt = Time(f.UpdatedAt), IsDeleted = f.IsDeleted,
+                Description = f.Description, Status = f.Status, CreatedBy = f.CreatedBy, FromDateTime = f.FromDateTime,
+                ToDateTime = f.ToDateTime, CreatedAt = f.CreatedAt, UpdatedBy = f.UpdatedBy, UpdatedAt = f.UpdatedAt, IsDeleted = f.IsDeleted,
             })
         }
     };
@@ -55,7 +52,6 @@ public class FacilityService : Facility.FacilityBase
             return Task.FromResult(Answer(request, "Facility not found.", false));
         var reply = facility.Clone();
         (reply.Msg, reply.IsUpdate, reply.IsView) = ("All data populated!!", true, false);
-        (reply.FromDateTime, reply.ToDateTime) = (Time(facility.FromDateTime), Time(facility.ToDateTime));
         return Task.FromResult(reply);
     }
 
