@@ -8,6 +8,9 @@ public static class Store
 {
     public static ConcurrentDictionary<string, T> Table<T>() => Tables<T>.Items;
 
+    // An id that names no stored record: none given, or the empty Guid the forms post for a new record.
+    public static bool IsNone(string id) => string.IsNullOrEmpty(id) || id == Guid.Empty.ToString();
+
     private static class Tables<T>
     {
         public static readonly ConcurrentDictionary<string, T> Items = new();

@@ -37,7 +37,7 @@ public class ProtosResidentService : Resident.ResidentBase
     // Every residence, named by its flat or shop and building, as one page of a company's request.
     public override Task<ResidenceReply> GetResidence(RMS.Utility.Protos.ResidenceRequest request, ServerCallContext context)
     {
-        if (!Guid.TryParse(request.CompanyId, out var company) || company == Guid.Empty)
+        if (Store.IsNone(request.CompanyId))
             return Task.FromResult(new ResidenceReply { Msg = "No company is signed in.", Status = "danger" });
         var names = Store.Table<RMS.Utility.Models.Inquiry.ResidenceRequest>().Values
             .Select(residence => $"{residence.FlatOrShopNo} {residence.BuilgingName}".Trim()).OrderBy(name => name).ToList();

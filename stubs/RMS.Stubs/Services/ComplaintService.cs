@@ -15,8 +15,6 @@ public class ComplaintService : Complaint.ComplaintBase
     public static string DataUri(string fileName, string base64)
         => $"data:{(new FileExtensionContentTypeProvider().TryGetContentType(fileName, out var type) ? type : "application/octet-stream")};base64,{base64}";
 
-    private static bool IsSet(string id) => Guid.TryParse(id, out var guid) && guid != Guid.Empty;
-
     // The form's choices: every building, the units of the chosen building, the users of the company.
     private static ComplaintRequest WithLists(ComplaintRequest reply, string msg)
     {
@@ -45,9 +43,9 @@ public class ComplaintService : Complaint.ComplaintBase
     {
         if (string.IsNullOrWhiteSpace(request.Title))
             return Task.FromResult(Refused(request, "The title is required."));
-        if (!IsSet(request.BuildingId) || !Store.Table<RMS.WEB.Helper.BuildingRequest>().ContainsKey(request.BuildingId))
+        if (Store.IsNone(request.BuildingId) || !Store.Table<RMS.WEB.Helper.BuildingRequest>().ContainsKey(request.BuildingId))
             return Task.FromResult(Refused(request, "Select a building."));
-        var isNew = !IsSet(request.ComplaintId);
+        var isNew = Store.IsNone(request.ComplaintId);
         if (!isNew && !Complaints.TryGetValue(request.ComplaintId, out _))
             return Task.FromResult(Refused(request, "The complaint does not exist."));
 
@@ -90,8 +88,8 @@ public class ComplaintService : Complaint.ComplaintBase
         {
             var (from, to) = (request.FromDate.ToDateTime().Date, request.ToDate.ToDateTime().Date.AddDays(1));
             complaints = complaints.Where(complaint => complaint.ComplainDate.ToDateTime() >= from && complaint.ComplainDate.ToDateTime() < to);
-            if (IsSet(request.BuildingId)) complaints = complaints.Where(complaint => complaint.BuildingId == request.BuildingId);
-            if (IsSet(request.UnitId)) complaints = complaints.Where(complaint => complaint.UnitId == request.UnitId);
+            if (!Store.IsNone(request.BuildingId)) complaints = complaints.Where(complaint => complaint.BuildingId == request.BuildingId);
+            if (!Store.IsNone(request.UnitId)) complaints = complaints.Where(complaint => complaint.UnitId == request.UnitId);
             if (request.ListStatus != RMS.Utility.Protos.Status.All)
                 complaints = complaints.Where(complaint => complaint.Status == ((int)request.ListStatus).ToString());
         }

@@ -38,7 +38,7 @@ public class DocBannerService : DocBanner.DocBannerBase
     public override Task<DocBannerRequest> DocBannerAddUpdateGrpc(DocBannerRequest request, ServerCallContext context)
     {
         var files = request.Files.Where(file => file.Base64Document != "").ToList();
-        var isNew = !Guid.TryParse(request.DocBannerId, out var id) || id == Guid.Empty;
+        var isNew = Store.IsNone(request.DocBannerId);
         DocBannerRequest stored = null;
         if (isNew && files.Count == 0)
             return Task.FromResult(Refused(request, "Choose a document for the banner."));

@@ -18,8 +18,6 @@ public class FacilityService : Facility.FacilityBase
     public static string CompanyOf(FacilityBookingModel booking) =>
         Facilities.TryGetValue(booking.FacilityId, out var facility) ? facility.CompanyId : "";
 
-    private static bool IsNone(string id) => !Guid.TryParse(id, out var guid) || guid == Guid.Empty;
-
     private static FacilityRequest Answer(FacilityRequest request, string msg, bool ok)
     {
         var reply = request.Clone();
@@ -59,7 +57,7 @@ public class FacilityService : Facility.FacilityBase
     public override Task<FacilityRequest> FacilityAddUpdateGrpc(FacilityRequest request, ServerCallContext context)
     {
         var type = request.FacilityType.Trim();
-        var isNew = IsNone(request.FacilityId);
+        var isNew = Store.IsNone(request.FacilityId);
         Facilities.TryGetValue(request.FacilityId, out var old);
         if (type == "")
             return Task.FromResult(Answer(request, "Facility type is required.", false));
@@ -97,8 +95,8 @@ public class FacilityService : Facility.FacilityBase
         if (request.ByFilter)
             bookings = bookings.Where(b => (from == DateTime.MinValue || b.BookingDate.ToDateTime() >= from.Date)
                 && (to == DateTime.MinValue || b.BookingDate.ToDateTime() < to.Date.AddDays(1))
-                && (IsNone(request.FacilityId) || b.FacilityId == request.FacilityId)
-                && (IsNone(request.UserId) || b.UserId == request.UserId)
+                && (Store.IsNone(request.FacilityId) || b.FacilityId == request.FacilityId)
+                && (Store.IsNone(request.UserId) || b.UserId == request.UserId)
                 && request.ListStatus switch
                 {
                     StatusModel.Active => b.Status is not (BookingStatus.Rejected or BookingStatus.Cancelled),

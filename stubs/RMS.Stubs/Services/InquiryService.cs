@@ -15,7 +15,7 @@ public class InquiryService : Inquiry.InquiryBase
 
     public override Task<ActionReply> TrackingGrpcService(InquiryRequest request, ServerCallContext context)
     {
-        var isNew = string.IsNullOrEmpty(request.CId) || request.CId == Guid.Empty.ToString();
+        var isNew = Store.IsNone(request.CId);
         if (string.IsNullOrWhiteSpace(request.Name) || string.IsNullOrWhiteSpace(request.Message) || !isNew && !Inquiries.ContainsKey(request.CId))
             return Task.FromResult(new ActionReply { Failure = true });
         var inquiry = isNew

@@ -19,7 +19,7 @@ public class ManagementService : Management.ManagementBase
         // A request that carries nothing but the id deletes that record.
         if (request.Equals(new ManagementRequest { MId = request.MId }))
             return Task.FromResult(new ActionReply { Failure = !Managements.TryRemove(request.MId, out _) });
-        var isNew = string.IsNullOrEmpty(request.MId) || request.MId == Guid.Empty.ToString();
+        var isNew = Store.IsNone(request.MId);
         if (string.IsNullOrWhiteSpace(request.CommitteeName) || !isNew && !Managements.ContainsKey(request.MId))
             return Task.FromResult(new ActionReply { Failure = true });
         var management = request.Clone();

@@ -17,7 +17,6 @@ public class RMSGrpcService : RMSGrpc.RMSGrpcBase
     private static Task<StatusReply> Reply(bool status, string message) => Task.FromResult(new StatusReply { Status = status, Message = message });
 
     // A blank or empty id asks for a new record.
-    private static bool IsNew(string id) => string.IsNullOrEmpty(id) || id == Empty;
 
     private static T Found<T>(ConcurrentDictionary<string, T> table, string id, string what) =>
         table.TryGetValue(id ?? "", out var item) ? item
@@ -29,11 +28,11 @@ public class RMSGrpcService : RMSGrpc.RMSGrpcBase
     {
         if (string.IsNullOrWhiteSpace(name))
             return Reply(false, $"{what} name is required.");
-        if (!IsNew(id) && !table.ContainsKey(id))
+        if (!Store.IsNone(id) && !table.ContainsKey(id))
             return Reply(false, $"{what} not found.");
         if (table.Any(pair => pair.Key != id && string.Equals(nameOf(pair.Value), name.Trim(), StringComparison.OrdinalIgnoreCase)))
             return Reply(false, $"A {what.ToLowerInvariant()} named {name.Trim()} already exists.");
-        id = IsNew(id) ? Guid.NewGuid().ToString() : id;
+        id = Store.IsNone(id) ? Guid.NewGuid().ToString() : id;
         table[id] = withId(id);
         return Reply(true, $"{what} {name.Trim()} saved.");
     }
@@ -42,7 +41,7 @@ public class RMSGrpcService : RMSGrpc.RMSGrpcBase
         table.TryRemove(id ?? "", out var item) ? Reply(true, $"{what} {nameOf(item)} deleted.") : Reply(false, $"{what} not found.");
 
     public override Task<BuildingRequest> GetBuildingById(BuildingRequest request, ServerCallContext context) =>
-        Task.FromResult(IsNew(request.Bid) ? new BuildingRequest { Bid = Empty } : Found(Buildings, request.Bid, "Building"));
+        Task.FromResult(Store.IsNone(request.Bid) ? new BuildingRequest { Bid = Empty } : Found(Buildings, request.Bid, "Building"));
 
     public override Task<StatusReply> AddOrEditBuilding(BuildingRequest request, ServerCallContext context) =>
         Save(Buildings, request.Bid, request.BuildingName, "Building", building => building.BuildingName, id =>
@@ -61,7 +60,7 @@ public class RMSGrpcService : RMSGrpc.RMSGrpcBase
 
     // The committee pages ask for and delete a committee by CId and save and list it by CommiteeId: both hold its id.
     public override Task<CommiteeRequest> GetCommiteeById(CommiteeRequest request, ServerCallContext context) =>
-        Task.FromResult(IsNew(request.CId) ? new CommiteeRequest { CId = Empty, CommiteeId = Empty } : Found(Commitees, request.CId, "Committee"));
+        Task.FromResult(Store.IsNone(request.CId) ? new CommiteeRequest { CId = Empty, CommiteeId = Empty } : Found(Commitees, request.CId, "Committee"));
 
     public override Task<StatusReply> AddOrEditCommitee(CommiteeRequest request, ServerCallContext context) =>
         Save(Commitees, request.CommiteeId, request.Name, "Committee", commitee => commitee.Name, id =>
@@ -82,7 +81,7 @@ public class RMSGrpcService : RMSGrpc.RMSGrpcBase
     public override Task<CheckpointRequest> GetCheckpointById(CheckpointRequest request, ServerCallContext context)
     {
         var id = string.IsNullOrEmpty(request.CId) ? request.CheckpointId : request.CId;
-        return Task.FromResult(IsNew(id) ? new CheckpointRequest { CId = Empty, CheckpointId = Empty } : Found(Checkpoints, id, "Checkpoint"));
+        return Task.FromResult(Store.IsNone(id) ? new CheckpointRequest { CId = Empty, CheckpointId = Empty } : Found(Checkpoints, id, "Checkpoint"));
     }
 
     public override Task<StatusReply> AddOrEditCheckpoint(CheckpointRequest request, ServerCallContext context) =>

@@ -27,7 +27,7 @@ public class ResidenceService : Residence.ResidenceBase
         // A request that carries nothing but the id deletes that residence.
         if (request.Equals(new ResidenceRequest { ResId = request.ResId }))
             return Task.FromResult(new ActionReply { Failure = !Residences.TryRemove(request.ResId, out _) });
-        var isNew = string.IsNullOrEmpty(request.ResId) || request.ResId == Guid.Empty.ToString();
+        var isNew = Store.IsNone(request.ResId);
         var taken = Residences.Values.Any(r => r.ResId != request.ResId && r.BuilgingName == request.BuilgingName
             && r.WingName == request.WingName && r.FlatOrShopNo == request.FlatOrShopNo);
         if (string.IsNullOrWhiteSpace(request.BuilgingName) || Number(request.FlatOrShopNo) <= 0 || taken || !isNew && !Residences.ContainsKey(request.ResId))

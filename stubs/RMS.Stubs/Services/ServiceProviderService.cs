@@ -17,7 +17,7 @@ public class ServiceProviderService : RMS.Utility.Models.Inquiry.ServiceProvider
         // A request that carries nothing but the id deletes that provider.
         if (request.Equals(new SerProviderRequest { SId = request.SId }))
             return Task.FromResult(new ActionReply { Failure = !Providers.TryRemove(request.SId, out _) });
-        var isNew = string.IsNullOrEmpty(request.SId) || request.SId == Guid.Empty.ToString();
+        var isNew = Store.IsNone(request.SId);
         if (string.IsNullOrWhiteSpace(request.Name) || string.IsNullOrWhiteSpace(request.ServiceType) || !isNew && !Providers.ContainsKey(request.SId))
             return Task.FromResult(new ActionReply { Failure = true });
         var provider = request.Clone();
