@@ -8,11 +8,12 @@ namespace RMS.Utility.Models
         public string UserId { get; set; }
         public string UserRole { get; set; }
         public Guid CompanyId { get; set; }
+        private Guid UserGuid => Guid.TryParse(UserId, out var id) ? id : Guid.Empty;
 
-        public static implicit operator ComplaintVM(TokenVM token) => new() { UserRole = token.UserRole, CompanyId = token.CompanyId, CreatedBy = Guid.TryParse(token.UserId, out var id) ? id : Guid.Empty, UpdatedBy = token.UserId };
+        public static implicit operator ComplaintVM(TokenVM token) => new() { UserRole = token.UserRole, CompanyId = token.CompanyId, CreatedBy = token.UserGuid, UpdatedBy = token.UserId };
         public static implicit operator FacilityVM(TokenVM token) => new() { UserRole = token.UserRole, CompanyId = token.CompanyId, CreatedBy = token.UserId, UpdatedBy = token.UserId };
         public static implicit operator FacilityBookingVM(TokenVM token) => new() { UserRole = token.UserRole, CompanyId = token.CompanyId, UpdatedBy = token.UserId };
-        public static implicit operator DocBannerVM(TokenVM token) => new() { UserRole = token.UserRole, CompanyId = token.CompanyId, CreatedBy = Guid.TryParse(token.UserId, out var id) ? id : Guid.Empty, UpdatedBy = token.UserId };
+        public static implicit operator DocBannerVM(TokenVM token) => new() { UserRole = token.UserRole, CompanyId = token.CompanyId, CreatedBy = token.UserGuid, UpdatedBy = token.UserId };
     }
 
     public static class JWTDecryption
