@@ -1,5 +1,6 @@
 using System.Net;
 using System.Text.RegularExpressions;
+using static RMS.Tests.RmsFixture;
 
 namespace RMS.Tests;
 
@@ -8,8 +9,6 @@ public class AccountsAnnouncementTests
 {
     private readonly RmsFixture fixture;
     public AccountsAnnouncementTests(RmsFixture fixture) => this.fixture = fixture;
-
-    private static string Location(HttpResponseMessage response) => Uri.UnescapeDataString(response.Headers.Location.OriginalString);
 
     [Fact]
     public async Task PaymentForASoldUnitIsListedVerifiedAndDeleted()

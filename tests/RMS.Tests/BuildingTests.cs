@@ -3,6 +3,7 @@ using System.Text.RegularExpressions;
 using Google.Protobuf;
 using Google.Protobuf.WellKnownTypes;
 using Visit = stubs::RMS.WEB.Helper.CheckpointVisit;
+using static RMS.Tests.RmsFixture;
 
 namespace RMS.Tests;
 
@@ -12,8 +13,6 @@ public class BuildingTests
 {
     private readonly RmsFixture fixture;
     public BuildingTests(RmsFixture fixture) => this.fixture = fixture;
-
-    private static string Location(HttpResponseMessage response) => Uri.UnescapeDataString(response.Headers.Location.OriginalString);
 
     private static string IdOf(string list, string name, string action)
         => Regex.Match(list, $@"{name}</td>.*?{action}\?[bc]Id=([0-9a-f-]{{36}})", RegexOptions.Singleline).Groups[1].Value;

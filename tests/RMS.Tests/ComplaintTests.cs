@@ -2,6 +2,7 @@ extern alias stubs;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using static RMS.Tests.RmsFixture;
 
 namespace RMS.Tests;
 
@@ -10,8 +11,6 @@ public class ComplaintTests
 {
     private readonly RmsFixture fixture;
     public ComplaintTests(RmsFixture fixture) => this.fixture = fixture;
-
-    private static string Location(HttpResponseMessage response) => Uri.UnescapeDataString(response.Headers.Location.OriginalString);
 
     private static MultipartFormDataContent Form(string fileName, string text, params (string Key, string Value)[] fields)
     {

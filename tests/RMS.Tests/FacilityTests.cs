@@ -1,6 +1,7 @@
 using System.Net;
 using System.Text.Json;
 using System.Text.RegularExpressions;
+using static RMS.Tests.RmsFixture;
 
 namespace RMS.Tests;
 
@@ -11,8 +12,6 @@ public class FacilityTests
     private const string SeededBooking = "5b1e7a3c-2d4f-4c6b-8e9a-0f1d2c3b4a52";
     private readonly RmsFixture fixture;
     public FacilityTests(RmsFixture fixture) => this.fixture = fixture;
-
-    private static string Location(HttpResponseMessage response) => Uri.UnescapeDataString(response.Headers.Location.OriginalString);
 
     private static FormUrlEncodedContent Facility(string type, string payment, string id = null) => RmsFixture.Form(
         ("FacilityId", id ?? Guid.Empty.ToString()), ("CreatedBy", ""), ("FacilityType", type), ("Payment", payment), ("Status", "Open"), ("Description", "Test"));

@@ -1,5 +1,6 @@
 using System.Net;
 using System.Text.RegularExpressions;
+using static RMS.Tests.RmsFixture;
 
 namespace RMS.Tests;
 
@@ -10,7 +11,6 @@ public class InquiryTests
     private readonly RmsFixture fixture;
     public InquiryTests(RmsFixture fixture) => this.fixture = fixture;
 
-    private static string Location(HttpResponseMessage response) => Uri.UnescapeDataString(response.Headers.Location.OriginalString);
     private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
     private static string IdAfter(string page, string text, string link) =>
         Regex.Match(page, Regex.Escape(text) + $@".*?{link}[/=]([0-9a-f-]{{36}})", RegexOptions.Singleline).Groups[1].Value;

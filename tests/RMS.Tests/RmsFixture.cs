@@ -41,6 +41,9 @@ public class RmsFixture : IDisposable
         return client;
     }
 
+    // A redirect's target with its query unescaped, as the assertions spell it.
+    public static string Location(HttpResponseMessage response) => Uri.UnescapeDataString(response.Headers.Location.OriginalString);
+
     public static FormUrlEncodedContent Form(params (string Key, string Value)[] fields)
         => new(fields.Select(field => new KeyValuePair<string, string>(field.Key, field.Value)));
 

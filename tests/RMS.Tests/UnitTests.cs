@@ -1,5 +1,6 @@
 using System.Net;
 using System.Text.RegularExpressions;
+using static RMS.Tests.RmsFixture;
 
 namespace RMS.Tests;
 
@@ -10,8 +11,6 @@ public class UnitTests
     private static readonly string Empty = Guid.Empty.ToString();
     private readonly RmsFixture fixture;
     public UnitTests(RmsFixture fixture) => this.fixture = fixture;
-
-    private static string Location(HttpResponseMessage response) => Uri.UnescapeDataString(response.Headers.Location.OriginalString);
 
     private static Task<HttpResponseMessage> AddUnits(HttpClient client, string building, params string[] units)
         => client.PostAsync("/Unit/View", RmsFixture.Form(new[] { ("ResidenceId", Empty), ("BuildingId", building) }

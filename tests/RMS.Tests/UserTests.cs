@@ -1,5 +1,6 @@
 using System.Net;
 using System.Text.RegularExpressions;
+using static RMS.Tests.RmsFixture;
 
 namespace RMS.Tests;
 
@@ -12,8 +13,6 @@ public class UserTests
     private static FormUrlEncodedContent NewUser(string first, string email, string role = "Administrador") => RmsFixture.Form(
         ("txt_fname", first), ("txt_lname", "Test"), ("txt_email", email), ("txt_mobile", "5550123"),
         ("drp_gender", "Female"), ("txt_password", "Secret@1"), ("drp_roles", role));
-
-    private static string Location(HttpResponseMessage response) => Uri.UnescapeDataString(response.Headers.Location.OriginalString);
 
     [Fact]
     public async Task UsersAddedThroughTheFormAreListedAndOneIsDeleted()
