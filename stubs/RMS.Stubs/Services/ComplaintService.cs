@@ -1,7 +1,6 @@
 // Stand-in for the complaint back-end service: complaints and their uploaded documents in memory, per company.
 using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;
-using Microsoft.AspNetCore.StaticFiles;
 using RMS.Utility.Protos;
 
 namespace RMS.Stubs.Services;
@@ -10,10 +9,6 @@ public class ComplaintService : Complaint.ComplaintBase
 {
     private const string Saved = "ComplaintAdd/Update Successfully!!";
     private static System.Collections.Concurrent.ConcurrentDictionary<string, ComplaintRequest> Complaints => Store.Table<ComplaintRequest>();
-
-    // An upload kept as a back end keeps it: a data URI of the file's type.
-    public static string DataUri(string fileName, string base64)
-        => $"data:{(new FileExtensionContentTypeProvider().TryGetContentType(fileName, out var type) ? type : "application/octet-stream")};base64,{base64}";
 
     // The form's choices: every building, the units of the chosen building, the users of the company.
     private static ComplaintRequest WithLists(ComplaintRequest reply, string msg)
@@ -68,7 +63,7 @@ public class ComplaintService : Complaint.ComplaintBase
             complaint.Files.Add(new ComplaintDocsModel
             {
                 DocumentId = Guid.NewGuid().ToString(), DocumentName = file.DocumentName,
-                DocumentReference = DataUri(file.DocumentName, file.DocumentReference),
+                DocumentReference = Store.DataUri(file.DocumentName, file.DocumentReference),
             });
         }
         complaint.Msg = "";

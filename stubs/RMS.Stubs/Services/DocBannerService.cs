@@ -58,7 +58,7 @@ public class DocBannerService : DocBanner.DocBannerBase
         {
             var doc = file.Clone();
             doc.DocumentId = Guid.NewGuid().ToString();
-            doc.Base64Document = ComplaintService.DataUri(file.DocumentName, file.Base64Document);
+            doc.Base64Document = Store.DataUri(file.DocumentName, file.Base64Document);
             banner.Files.Add(doc);
         }
         Banners[banner.DocBannerId] = banner;
