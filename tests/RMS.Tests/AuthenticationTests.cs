@@ -41,7 +41,7 @@ public class AuthenticationTests
         var logout = await client.GetAsync("/Authentication/Logout");
         Assert.Equal("/Authentication/SignIn", logout.Headers.Location.OriginalString);
         var refresh = await client.GetAsync("/Authentication/RefreshToken");
-        Assert.Equal("/Authentication/SignIn", refresh.Headers.Location.OriginalString);
+        Assert.Contains("/Authentication/SignIn", refresh.Headers.Location.OriginalString);
     }
 
     [Fact]

@@ -35,7 +35,7 @@ public class LayoutAndErrorTests
     [Fact]
     public async Task MissingPageShowsUnknownForGetAndPost()
     {
-        var client = fixture.Client();
+        var client = await fixture.SignedInClient();
         var get = await client.GetAsync("/NoSuch/Page");
         Assert.Equal(HttpStatusCode.NotFound, get.StatusCode);
         Assert.Contains("Something went wrong", await get.Content.ReadAsStringAsync());
@@ -48,7 +48,7 @@ public class LayoutAndErrorTests
     [Fact]
     public async Task MessageControlShowsTheMessageInItsAlertType()
     {
-        var response = await fixture.Client().GetAsync("/Home/MessageControl?Message=Unit+%3Cb%3Enot%3C%2Fb%3E+found&type=danger");
+        var response = await (await fixture.SignedInClient()).GetAsync("/Home/MessageControl?Message=Unit+%3Cb%3Enot%3C%2Fb%3E+found&type=danger");
         var html = await response.Content.ReadAsStringAsync();
         Assert.Equal(HttpStatusCode.OK, response.StatusCode);
         Assert.Contains("alert alert-danger", html);
@@ -56,11 +56,28 @@ public class LayoutAndErrorTests
     }
 
     [Fact]
-    public async Task PageOpenedSignedOutGoesToSignIn()
+    public async Task PageOpenedSignedOutGoesToSignInAndBackAfterIt()
     {
-        var response = await fixture.Client().GetAsync("/Building/List");
+        var client = fixture.Client();
+        var response = await client.GetAsync("/User/List");
         Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
-        Assert.StartsWith("/Authentication/SignIn", response.Headers.Location.OriginalString);
+        Assert.EndsWith("/Authentication/SignIn?ReturnUrl=/User/List", RmsFixture.Location(response));
+        Assert.Contains("name=\"ReturnUrl\" value=\"/User/List\"", await client.GetStringAsync(response.Headers.Location));
+
+        var signedIn = await client.PostAsync("/Authentication/SignIn", RmsFixture.Form(("UserName", RmsFixture.AdminUser), ("Password", RmsFixture.AdminPassword), ("ReturnUrl", "/User/List")));
+        Assert.Equal("/User/List", RmsFixture.Location(signedIn));
+        Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/User/List")).StatusCode);
+    }
+
+    [Fact]
+    public async Task SigningInLandsOnTheDashboardPageWithItsMenu()
+    {
+        var client = await fixture.SignedInClient();
+        var html = await client.GetStringAsync("/");
+        Assert.Contains("fetch('/Dashboard')", html);
+        Assert.Contains("href=\"/Management/Add\"", html);
+        Assert.Contains("href=\"/Technician/Add\"", html);
+        Assert.Contains("Sign out", html);
     }
 
 }

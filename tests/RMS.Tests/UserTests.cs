@@ -50,7 +50,9 @@ public class UserTests
         var client = await fixture.SignedInClient();
         var email = $"eve{Guid.NewGuid():N}@example.com";
 
-        Assert.Equal("/User/List?Message=First name is required.", Location(await client.PostAsync("/User/Add", NewUser("", email))));
+        var refused = await client.PostAsync("/User/Add", NewUser("", email));
+        Assert.Equal("/User/List?Message=First name is required.", Location(refused));
+        Assert.Contains("First name is required.", await client.GetStringAsync(refused.Headers.Location));
         Assert.Equal("/User/List?Message=Select a role.", Location(await client.PostAsync("/User/Add", NewUser("Eve", email, "0"))));
         Assert.DoesNotContain(email, await client.GetStringAsync("/User/List"));
 

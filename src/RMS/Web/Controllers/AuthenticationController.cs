@@ -102,13 +102,13 @@ namespace RMS.Web.Controllers
                             {
                                 if (claims[2].Value.Contains(Utility.Constants.Role_SuperAdmin) || claims[2].Value.Contains(Utility.Constants.Role_Admin))
                                 {
-                                    return RedirectToAction("Index", "Dashboard");
+                                    return RedirectToAction("Index", "Home");
                                 }
                                 if (claims[2].Value.Contains(Utility.Constants.Role_Owner))
                                 {
-                                    return RedirectToAction("Index", "Dashboard");
+                                    return RedirectToAction("Index", "Home");
                                 }
-                                return RedirectToAction("Index", "Dashboard");
+                                return RedirectToAction("Index", "Home");
                             }
                             if (Url.IsLocalUrl(userVM.ReturnUrl))
                             {

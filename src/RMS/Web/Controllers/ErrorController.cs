@@ -1,10 +1,12 @@
 using Grpc.Net.Client;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using RMS.Utility.CONSTANT;
 using RMS.Utility.Models;
 
 namespace RMS.Web.Controllers
 {
+    [AllowAnonymous]
     public class ErrorController : Controller
     {
         [HttpGet]

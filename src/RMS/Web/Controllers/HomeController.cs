@@ -4,12 +4,17 @@ namespace RMS.Web.Controllers
 {
     public class HomeController : Controller
     {
-        // Shows a message handed on by another action (e.g. an error caught there), in an alert of the given type.
+        // The landing page after sign-in: its script shows the counts Dashboard/Index answers for the signed-in user.
         [HttpGet]
-        public IActionResult MessageControl(string Message, string type)
+        public IActionResult Index()
         {
-            ViewBag.Message = Message;
-            ViewBag.Type = type;
+            return View();
+        }
+
+        // Shows a message handed on by another action (e.g. an error caught there): the layout shows its Message query in an alert of its type.
+        [HttpGet]
+        public IActionResult MessageControl()
+        {
             return View();
         }
     }
