@@ -29,6 +29,8 @@ public class AccountsAnnouncementTests
         var id = Regex.Matches(await client.GetStringAsync("/Accounts/List"), @"DeleteAccounts\?aId=([0-9a-f-]{36})").Last().Groups[1].Value;
         var verified = await client.PostAsync("/Accounts/AdminUpdatestatus", RmsFixture.Form(("Id", id), ("PaymentStatus", "3")));
         Assert.Contains("Payment status changed to", Location(verified));
+        var row = Regex.Match(await client.GetStringAsync("/Accounts/AccountList"), $@"value=""{id}"" />\s*<select[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
+        Assert.Equal("3", Regex.Match(row, @"<option value=""(\d)"" selected=""selected""").Groups[1].Value);
         var answered = await client.PostAsync("/Accounts/Updatestatus", RmsFixture.Form(("Id", id), ("MessageByAdmin", "Received"), ("PaymentStatus", "2")));
         Assert.StartsWith("/Accounts/AccountList", Location(answered));
         Assert.Contains("Received", await client.GetStringAsync("/Accounts/AccountList"));

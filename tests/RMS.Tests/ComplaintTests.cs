@@ -53,7 +53,9 @@ public class ComplaintTests
         await client.PostAsync("/Building/Add", RmsFixture.Form(("BuildingName", tower)));
         var building = Id(await client.GetStringAsync("/Building/List"), $@"(?s){tower}</td>.*?DeleteBuilding\?bId=([0-9a-f-]{{36}})");
         await client.PostAsync("/Unit/View", RmsFixture.Form(("ResidenceId", Guid.Empty.ToString()), ("BuildingId", building), ("Units", "C-101")));
-        Assert.Contains("name=\"Title\"", await client.GetStringAsync("/Complaint/Add"));
+        var fresh = await client.GetStringAsync("/Complaint/Add");
+        Assert.Contains($"<option value=\"{building}\">{tower}</option>", fresh);
+        Assert.Contains($"<option value=\"{(stubs::RMS.Stubs.Services.AuthUsers.AdminId)}\">admin</option>", fresh);
 
         // With no building chosen the form comes back with the message and the buildings to choose from.
         var refused = await (await client.PostAsync("/Complaint/Add", Form(null, null, ("Title", title)))).Content.ReadAsStringAsync();

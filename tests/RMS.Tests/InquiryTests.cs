@@ -105,6 +105,14 @@ public class InquiryTests
         Assert.Contains($"value=\"{committee}\"", await client.GetStringAsync($"/Management/Add?mId={id}"));
         Assert.Contains($"<option value=\"{committee}\">", await client.GetStringAsync("/Residence/Add"));
 
+        // An edit refused for a blank number keeps the record's id, so the corrected save edits that record.
+        var refused = await client.PostAsync("/Management/Add", Multipart([], ("mId", id), ("committeeName", committee + "B"), ("contactNumber", "")));
+        Assert.Contains($"name=\"mId\" value=\"{id}\"", await refused.Content.ReadAsStringAsync());
+        await client.PostAsync("/Management/Add", Multipart([], ("mId", id), ("committeeName", committee + "B"), ("contactNumber", "5550100")));
+        list = await client.GetStringAsync("/Management/List");
+        Assert.Single(Regex.Matches(list, committee));
+        Assert.Equal(id, IdAfter(list, committee + "B", "mId"));
+
         Assert.Equal("/Management/List?msg=Success", Location(await client.GetAsync($"/Management/DeleteManagement?mId={id}")));
         Assert.DoesNotContain(committee, await client.GetStringAsync("/Management/List"));
     }

@@ -29,8 +29,10 @@ public class ComplaintService : Complaint.ComplaintBase
         return WithLists(reply, msg);
     }
 
+    // A complaint with the form's choices; for no complaint id (a new one's form), the choices alone.
     public override Task<ComplaintRequest> GetComplaintById(ComplaintRequest request, ServerCallContext context)
-        => Task.FromResult(Complaints.TryGetValue(request.ComplaintId, out var complaint) && complaint.CompanyId == request.CompanyId
+        => Task.FromResult(Store.IsNone(request.ComplaintId) ? WithLists(new ComplaintRequest { CompanyId = request.CompanyId }, "")
+            : Complaints.TryGetValue(request.ComplaintId, out var complaint) && complaint.CompanyId == request.CompanyId
             ? WithLists(complaint.Clone(), "All data populated!!")
             : new ComplaintRequest { Msg = "The complaint does not exist.", Status = "danger" });
 

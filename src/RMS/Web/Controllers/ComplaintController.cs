@@ -29,13 +29,16 @@ namespace RMS.Web.Controllers
             ComplaintVM ComplaintVM = JWTDecryption.GetTokenDecrypt(HttpContext);
 
             using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
+            var client = new RMS.Utility.Protos.Complaint.ComplaintClient(channel);
             if (cId == Guid.Empty)
             {
                 ViewBag.Title = "Add Residence";
                 ViewBag.IsView = false;
+                var lists = await client.GetComplaintByIdAsync(new ComplaintRequest { ComplaintId = cId.ToString(), CompanyId = ComplaintVM.CompanyId.ToString() });
+                ComplaintVM.BuildingList = lists.BuildingList;
+                ComplaintVM.UserList = lists.UserList;
                 return View(ComplaintVM);
             }
-            var client = new RMS.Utility.Protos.Complaint.ComplaintClient(channel);
             var request = await client.GetComplaintByIdAsync(new ComplaintRequest
             {
                 ComplaintId = cId.ToString(),
