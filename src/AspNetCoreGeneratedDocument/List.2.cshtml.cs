@@ -267,14 +267,14 @@ namespace AspNetCoreGeneratedDocument
 #line hidden
 #nullable disable
 
-            WriteLiteral("</div>\n                    </div>\n            </td>\n\n                <td>\n                \n                <div class=\"btn-row me-2 mb-3\" role=\"group\" aria-label=\"Basic outlined example\">\n                    <div class=\"btn-left switchButton deleteOrEdit\">\n                        <a class=\"btn  btn-outline-primary delete-or-edit-button btn-small editbtn\" asp-controller=\"Technician\" asp-action=\"Modify\" asp-route-userId=\"");
+            WriteLiteral("</div>\n                    </div>\n            </td>\n\n                <td>\n                \n                <div class=\"btn-row me-2 mb-3\" role=\"group\" aria-label=\"Basic outlined example\">\n                    <div class=\"btn-left switchButton deleteOrEdit\">\n                        <a class=\"btn  btn-outline-primary delete-or-edit-button btn-small editbtn\" href=\"");
 #nullable restore
 #line 86 "{Razor.razor-0}"
-                                                                                                                                                                                                                                                                                                     // The technician's UserId becomes the value of the
-                                                                                                                                                                                                                                                                                                     // Edit link's asp-route-userId attribute. Write
+                                                                                                                                                                                                                                                                                                     // The technician's edit address (Technician/Add?tId=)
+                                                                                                                                                                                                                                                                                                     // becomes the Edit link's href. Write
                                                                                                                                                                                                                                                                                                      // encodes it, so quotes in the id cannot end the
                                                                                                                                                                                                                                                                                                      // attribute early.
-                                                                                                                                                                                                                                                                                                     Write(item.UserId);
+                                                                                                                                                                                                                                                                                                     Write(Url.Action("Add", "Technician", new { tId = item.TechnicianId }));
 
 #line default
 #line hidden
@@ -293,7 +293,7 @@ namespace AspNetCoreGeneratedDocument
 #nullable disable
 
             // The Deactivate link carries a fixed stateTech value of "inactive" plus the row's
-            // UserId. The Edit link passes only userId.
+            // UserId. The Edit link passes only the TechnicianId.
             WriteLiteral("\" asp-route-stateTech=\"inactive\" asp-route-userId=\"");
 #nullable restore
 #line 90 "{Razor.razor-0}"

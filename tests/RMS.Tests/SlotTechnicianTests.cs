@@ -1,7 +1,6 @@
 extern alias stubs;
 using System.Net;
 using System.Text.RegularExpressions;
-using stubs::RMS.Stubs;
 using stubs::RMS.Stubs.Services;
 
 namespace RMS.Tests;
@@ -69,10 +68,7 @@ public class SlotTechnicianTests
             { new StringContent("7"), "Score" }, { new StringContent("2"), "Priorities" }, { new ByteArrayContent(pdf), "TechDocs", "cert.pdf" },
         };
         Assert.Equal("/Technician/List", Location(await client.PostAsync("/Technician/Add", post)));
-        Assert.Matches($@"{name}</strong>[\s\S]*Electrician", await client.GetStringAsync("/Technician/List"));
-
-        // The list shows no technician id, so the test takes it from the stand-in's store.
-        var id = Store.Table<stubs::RMS.Utility.TechnicianRequest>().Values.Single(technician => technician.Technician.Contains(name)).TechnicianId;
+        var id = Regex.Match(await client.GetStringAsync("/Technician/List"), $@"{name}</strong>[\s\S]*?Electrician[\s\S]*?href=""/Technician/Add\?tId=([0-9a-f-]{{36}})"">Edit<").Groups[1].Value;
         Assert.Contains($"value=\"{name}\"", await client.GetStringAsync($"/Technician/Add?tId={id}"));
         var docs = await client.GetStringAsync($"/Technician/GetDocumentById?id={id}");
         var docId = Regex.Match(docs, @"ViewDocument/([0-9a-f-]{36})").Groups[1].Value;
