@@ -5,11 +5,11 @@ using static RMS.Tests.RmsFixture;
 
 namespace RMS.Tests;
 
-// Dashboard counts, facilities through their form and list, and the seeded facility booking's status and deletion.
+// Dashboard counts, facilities through their form and list, and a facility booking made, its status and its deletion.
 [Collection("RMS")]
 public class FacilityTests
 {
-    private const string SeededBooking = "5b1e7a3c-2d4f-4c6b-8e9a-0f1d2c3b4a52";
+    private const string SeededFacility = "5b1e7a3c-2d4f-4c6b-8e9a-0f1d2c3b4a51";
     private readonly RmsFixture fixture;
     public FacilityTests(RmsFixture fixture) => this.fixture = fixture;
 
@@ -70,19 +70,29 @@ public class FacilityTests
     }
 
     [Fact]
-    public async Task SeededBookingIsAcceptedFilteredAndDeleted()
+    public async Task ABookingMadeOnAddIsAcceptedFilteredAndDeletedThroughItsDetail()
     {
         var client = await fixture.SignedInClient();
-        Assert.Contains("badge-light-warning\">Pending", await client.GetStringAsync("/FacilityBooking/List"));
+        Assert.Contains($"<option value=\"{SeededFacility}\">Party hall</option>", await client.GetStringAsync("/FacilityBooking/Add"));
+        Assert.Equal("/FacilityBooking/Add?msg=Facility not found.&Status=False", Location(await client.PostAsync("/FacilityBooking/Add", RmsFixture.Form(("FacilityId", Guid.Empty.ToString())))));
+        var made = await client.PostAsync("/FacilityBooking/Add", RmsFixture.Form(("FacilityId", SeededFacility), ("BookingDate", "2031-05-04"), ("PreferredTime", "18:30")));
+        var number = Regex.Match(Location(made), @"^/FacilityBooking/List\?msg=Booking (FB-\d{4}) is made\.&Status=Pending$").Groups[1].Value;
+        var row = Regex.Match(await client.GetStringAsync("/FacilityBooking/List"), $@"{number}</strong>.*?warning"">Pending<.*?id=""(UserDetail_[0-9a-f-]{{36}})""", RegexOptions.Singleline).Groups[1].Value;
 
-        var accepted = await client.GetAsync($"/FacilityBooking/StatusUpdateFacilityBooking?fbId={SeededBooking}&status=Accepted");
-        Assert.Equal("/FacilityBooking/List?msg=Booking FB-0001 is now Accepted.&Status=Accepted", Location(accepted));
-        Assert.Contains("FB-0001", await client.GetStringAsync("/FacilityBooking/List?byFilter=true&ListStatus=0"));
+        Assert.Contains("admin@rms.local", await client.GetStringAsync($"/FacilityBooking/GetUserDetail?id={row}"));
+        Assert.Equal("{\"success\":false}", await client.GetStringAsync($"/FacilityBooking/GetUserAccountBooking?id={row}"));
+        var detail = await client.GetStringAsync($"/FacilityBooking/GetBookingDetail?id={row}");
+        Assert.Matches($@"Booking {number}[\s\S]*Party hall[\s\S]*2031-05-04 18:30[\s\S]*admin[\s\S]*Pending</dd>", detail);
+        string Link(string page, string action) => WebUtility.HtmlDecode(Regex.Match(page, $@"href=""([^""]*{action}[^""]*)""").Groups[1].Value);
+        var accepted = await client.GetAsync(Link(detail, "status=Accepted"));
+        Assert.Equal($"/FacilityBooking/List?msg=Booking {number} is now Accepted.&Status=Accepted", Location(accepted));
+        Assert.Contains(number, await client.GetStringAsync("/FacilityBooking/List?byFilter=true&ListStatus=0"));
         Assert.Contains("badge-light-primary\">Accepted", await client.GetStringAsync("/FacilityBooking/List"));
-        Assert.DoesNotContain("FB-0001", await client.GetStringAsync("/FacilityBooking/List?byFilter=true&ListStatus=Rejected"));
+        Assert.DoesNotContain(number, await client.GetStringAsync("/FacilityBooking/List?byFilter=true&ListStatus=Rejected"));
 
-        Assert.StartsWith("/FacilityBooking/List?msg=Booking FB-0001 deleted.", Location(await client.GetAsync($"/FacilityBooking/DeleteFacilityBooking?fbId={SeededBooking}")));
-        Assert.DoesNotContain("FB-0001", await client.GetStringAsync("/FacilityBooking/List"));
-        Assert.StartsWith("/FacilityBooking/List?msg=Facility booking not found.", Location(await client.GetAsync($"/FacilityBooking/DeleteFacilityBooking?fbId={SeededBooking}")));
+        var delete = Link(await client.GetStringAsync($"/FacilityBooking/GetBookingDetail?id={row}"), "DeleteFacilityBooking");
+        Assert.StartsWith($"/FacilityBooking/List?msg=Booking {number} deleted.", Location(await client.GetAsync(delete)));
+        Assert.DoesNotContain(number, await client.GetStringAsync("/FacilityBooking/List"));
+        Assert.StartsWith("/FacilityBooking/List?msg=Facility booking not found.", Location(await client.GetAsync(delete)));
     }
 }

@@ -11,6 +11,7 @@ public class FacilityService : Facility.FacilityBase
 {
     private static readonly ConcurrentDictionary<string, FacilityRequest> Facilities = Store.Table<FacilityRequest>();
     private static readonly ConcurrentDictionary<string, FacilityBookingModel> Bookings = Store.Table<FacilityBookingModel>();
+    private static int lastAppNumber;
 
     public FacilityService() => FacilitySeed.Ensure();
 
@@ -115,10 +116,25 @@ public class FacilityService : Facility.FacilityBase
         return Task.FromResult(reply);
     }
 
-    // A request with a status sets the booking's status; one without deletes the booking.
+    // A request without a booking id books a known facility, pending, for its sender; one with a status sets
+    // the booking's status; one without deletes the booking.
     public override Task<FacilityBookingRequest> FacilityBookingGrpc(FacilityBookingRequest request, ServerCallContext context)
     {
         var reply = request.Clone();
+        if (Store.IsNone(request.FacilityBookingId))
+        {
+            reply.Msg = "Facility not found.";
+            if (!Facilities.ContainsKey(request.FacilityId))
+                return Task.FromResult(reply);
+            var added = new FacilityBookingModel
+            {
+                FacilityBookingId = Guid.NewGuid().ToString(), AppNumber = $"FB-{Interlocked.Increment(ref lastAppNumber):D4}", FacilityId = request.FacilityId,
+                UserId = request.UpdatedBy, Status = BookingStatus.Pending, BookingDate = request.BookingDate,
+            };
+            Bookings[added.FacilityBookingId] = added;
+            (reply.FacilityBookingId, reply.Status, reply.Msg) = (added.FacilityBookingId, added.Status, $"Booking {added.AppNumber} is made.");
+            return Task.FromResult(reply);
+        }
         if (!Bookings.TryGetValue(request.FacilityBookingId, out var booking))
             reply.Msg = "Facility booking not found.";
         else if (!request.HasStatus)
@@ -136,12 +152,10 @@ public class FacilityService : Facility.FacilityBase
     }
 }
 
-// Nothing in the web app books a facility, so the stand-in starts with one facility of the seeded company
-// and one pending booking of it by the administrator.
+// The stand-in starts with one facility of the seeded company, for FacilityBooking/Add to book.
 public static class FacilitySeed
 {
     public const string FacilityId = "5b1e7a3c-2d4f-4c6b-8e9a-0f1d2c3b4a51";
-    public const string BookingId = "5b1e7a3c-2d4f-4c6b-8e9a-0f1d2c3b4a52";
 
     static FacilitySeed()
     {
@@ -150,11 +164,6 @@ public static class FacilitySeed
         {
             FacilityId = FacilityId, FacilityType = "Party hall", Payment = "50.00", Description = "Ground floor hall", Status = "Active",
             CompanyId = AuthUsers.CompanyId, CreatedBy = AuthUsers.AdminId, CreatedAt = now, UpdatedAt = now, FromDateTime = now, ToDateTime = now,
-        };
-        Store.Table<FacilityBookingModel>()[BookingId] = new FacilityBookingModel
-        {
-            FacilityBookingId = BookingId, AppNumber = "FB-0001", FacilityId = FacilityId, UserId = AuthUsers.AdminId, Status = BookingStatus.Pending,
-            BookingDate = Timestamp.FromDateTime(DateTime.UtcNow.Date.AddDays(1)),
         };
     }
 

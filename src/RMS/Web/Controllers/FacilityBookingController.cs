@@ -137,6 +137,78 @@ namespace RMS.Web.Controllers
             return RedirectToAction(nameof(FacilityBookingController.List), "FacilityBooking", new { msg = request.Msg, Status = request.Status });
 
         }
+
+        [HttpGet]
+        public async Task<IActionResult> Add(string msg, string Status)
+        {
+            FacilityBookingVM FacilityBookingVM = JWTDecryption.GetTokenDecrypt(HttpContext);
+            ViewBag.Msg = msg;
+            ViewBag.Status = Status;
+
+            using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
+            var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
+            var request = await client.FacilityListGrpcAsync(new FacilityListRequest { CompanyId = FacilityBookingVM.CompanyId.ToString() });
+            return View(request.Data);
+        }
+
+        // The booking is made for the signed-in user on the date at the preferred time, as entered.
+        [HttpPost]
+        public async Task<IActionResult> Add(Guid FacilityId, DateTime BookingDate, TimeSpan PreferredTime)
+        {
+            FacilityBookingVM FacilityBookingVM = JWTDecryption.GetTokenDecrypt(HttpContext);
+
+            using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
+            var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
+            var request = await client.FacilityBookingGrpcAsync(new FacilityBookingRequest
+            {
+                FacilityId = FacilityId.ToString(),
+                BookingDate = DateTime.SpecifyKind(BookingDate.Date + PreferredTime, DateTimeKind.Utc).ToTimestamp(),
+                UpdatedBy = FacilityBookingVM.UpdatedBy,
+                UpdatedAt = DateTime.Now.ToUniversalTime().ToTimestamp()
+            });
+            if (!request.HasStatus)
+                return RedirectToAction(nameof(Add), new { msg = request.Msg, Status = "False" });
+            return RedirectToAction(nameof(List), new { msg = request.Msg, Status = request.Status });
+        }
+
+        // The list's row buttons send the booking id behind a prefix (UserDetail_<id>).
+        private async Task<FacilityBookingModel> Booking(GrpcChannel channel, string id)
+        {
+            FacilityBookingVM FacilityBookingVM = JWTDecryption.GetTokenDecrypt(HttpContext);
+            var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
+            var request = await client.FacilityBookingListGrpcAsync(new FacilityBookingListRequest { CompanyId = FacilityBookingVM.CompanyId.ToString() });
+            return request.Data.FirstOrDefault(booking => booking.FacilityBookingId == id?.Substring(id.IndexOf('_') + 1));
+        }
+
+        [HttpGet]
+        public async Task<IActionResult> GetBookingDetail(string id)
+        {
+            using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
+            var booking = await Booking(channel, id);
+            if (booking == null)
+                return NotFound();
+            var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
+            var facilities = await client.GetFacilityListAsync(new EmptyRequest());
+            ViewBag.Facility = facilities.Data.FirstOrDefault(facility => facility.FacilityIdWeb == booking.FacilityId)?.FacilityType;
+            return PartialView(booking);
+        }
+
+        [HttpGet]
+        public async Task<IActionResult> GetUserDetail(string id)
+        {
+            using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
+            var booking = await Booking(channel, id);
+            if (booking == null)
+                return NotFound();
+            using var usersChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            var users = await new UsersGRPC.UsersGRPCClient(usersChannel).GetUsersListAsync(new Google.Protobuf.WellKnownTypes.Empty());
+            return PartialView(users.Users.FirstOrDefault(user => user.Id == booking.UserId));
+        }
+
+        // The page opens its account-booking modal on success: only for a row of an account booking
+        // (AccountBookingDetail_<id>), not for a facility booking's row (UserDetail_<id>).
+        [HttpGet]
+        public IActionResult GetUserAccountBooking(string id) => Json(new { success = id?.StartsWith("AccountBookingDetail_") == true });
         #endregion
     }
 }
