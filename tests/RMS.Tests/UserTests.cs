@@ -10,7 +10,7 @@ public class UserTests
     private readonly RmsFixture fixture;
     public UserTests(RmsFixture fixture) => this.fixture = fixture;
 
-    private static FormUrlEncodedContent NewUser(string first, string email, string role = "Administrador") => RmsFixture.Form(
+    internal static FormUrlEncodedContent NewUser(string first, string email, string role = "Administrador") => RmsFixture.Form(
         ("txt_fname", first), ("txt_lname", "Test"), ("txt_email", email), ("txt_mobile", "5550123"),
         ("drp_gender", "Female"), ("txt_password", "Secret@1"), ("drp_roles", role));
 
@@ -35,10 +35,13 @@ public class UserTests
         var list = await client.GetStringAsync("/User/List");
         Assert.Contains(first, list);
         Assert.Contains(second, list);
-        var id = Regex.Match(list, $@"img/user/([0-9a-f-]{{36}})\?date=[^""]*name={first}").Groups[1].Value;
+        var id = Regex.Match(list, $@"img/user/([0-9a-f-]{{36}})\?date=[^""]*name=Ann Test""").Groups[1].Value;
+        Task<HttpResponseMessage> SignIn() => fixture.Client().PostAsync("/Authentication/SignIn", RmsFixture.Form(("UserName", first), ("Password", "Secret@1")));
+        Assert.DoesNotContain("/Authentication/SignIn", Location(await SignIn()));
 
         var deleted = await client.GetAsync($"/User/DeleteUser?id={id}");
         Assert.StartsWith("/User/List?Message=User Ann Test deleted.", Location(deleted));
+        Assert.Contains("Invalid user name or password.", Location(await SignIn()));
         list = await client.GetStringAsync("/User/List");
         Assert.DoesNotContain(first, list);
         Assert.Contains(second, list);

@@ -37,7 +37,8 @@ public class AuthUser
         Rfc2898DeriveBytes.Pbkdf2(password, salt, 50_000, HashAlgorithmName.SHA256, 32);
 }
 
-// The user store. Seeded: the administrator, an owner and a tenant whose account still waits for activation.
+// The user store. Seeded: the administrator, an owner and a tenant whose account still waits for activation;
+// the Users service adds the account of each user it creates and removes it with the user.
 public static class AuthUsers
 {
     public const string AdminId = "0f8fad5b-d9cb-469f-a165-70867728950e";
@@ -54,7 +55,7 @@ public static class AuthUsers
             .ActivationToken = NewToken();
     }
 
-    private static AuthUser Add(string id, string name, string email, string role, string password, bool active)
+    public static AuthUser Add(string id, string name, string email, string role, string password, bool active)
     {
         var user = new AuthUser { Id = id, UserName = name, Email = email, Role = role, CompanyId = CompanyId, IsActive = active };
         user.SetPassword(password);

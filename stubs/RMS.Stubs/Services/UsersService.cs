@@ -1,4 +1,5 @@
-// Stand-in for the back-end Users service: user accounts of a residence, kept in memory.
+// Stand-in for the back-end Users service: user accounts of a residence, kept in memory, each also a sign-in account
+// of the authentication stand-in under the same id, signing in with its email and password under its role.
 using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;
 using RMS.Utility.Common;
@@ -14,8 +15,7 @@ public class UsersService : Users.UsersBase
             : string.IsNullOrWhiteSpace(request.Email) ? "Email address is required."
             : string.IsNullOrWhiteSpace(request.Password) ? "Password is required."
             : request.AccountRole == AccountRole.Arnull ? "Select a role."
-            : Store.Table<UserData>().Values.Any(user => string.Equals(user.Email, request.Email, StringComparison.OrdinalIgnoreCase))
-                ? $"A user with the email {request.Email} already exists." : null;
+            : AuthUsers.ByEmail(request.Email) != null ? $"A user with the email {request.Email} already exists." : null;
         if (error != null) return Task.FromResult(new UserResponse { Response = { error } });
 
         var details = request.Clone();
@@ -25,13 +25,14 @@ public class UsersService : Users.UsersBase
             Id = Guid.NewGuid().ToString(),
             ResidenceId = request.ResidenceId,
             Name = $"{request.FirstName} {request.FamilyName}",
-            UserName = request.Email,
+            UserName = $"{request.FirstName} {request.FamilyName}",
             Email = request.Email,
             AccountRole = request.AccountRole,
             Created = Timestamp.FromDateTime(DateTime.UtcNow),
             Details = details,
         };
         Store.Table<UserData>()[user.Id] = user;
+        AuthUsers.Add(user.Id, request.Email, request.Email, request.AccountRole.ToString(), request.Password, true);
         return Task.FromResult(new UserResponse { Response = { $"User {user.Name} saved." } });
     }
 
@@ -42,7 +43,7 @@ public class UsersService : Users.UsersBase
         });
 
     public override Task<UserResponse> DeleteUser(UserRequestId request, ServerCallContext context)
-        => Task.FromResult(Store.Table<UserData>().TryRemove(request.Id, out var user)
+        => Task.FromResult(Store.Table<UserData>().TryRemove(request.Id, out var user) && AuthUsers.Table.TryRemove(user.Id, out _)
             ? new UserResponse { Response = { $"User {user.Name} deleted." } }
             : throw new RpcException(new Grpc.Core.Status(StatusCode.NotFound, "The user does not exist.")));
 }
