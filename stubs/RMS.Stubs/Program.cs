@@ -26,4 +26,6 @@ foreach (var service in typeof(Program).Assembly.GetTypes().Where(type => !type.
     mapGrpcService.MakeGenericMethod(service).Invoke(null, new object[] { app });
 }
 
+// The seeded buildings and units are in place before any service reads them.
+RMS.Stubs.Services.CommonSeed.Ensure();
 app.Run();

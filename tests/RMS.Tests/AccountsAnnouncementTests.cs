@@ -38,6 +38,24 @@ public class AccountsAnnouncementTests
     }
 
     [Fact]
+    public async Task UnitGivenAnOwnerOnUnitEditIsSoldTakesAPaymentAndIsAnnouncementsChoice()
+    {
+        var client = await fixture.SignedInClient();
+        var (owner, unit, empty) = ($"Olga{Guid.NewGuid():N}"[..12], $"S{Guid.NewGuid():N}"[..8], Guid.Empty.ToString());
+        await client.PostAsync("/User/Add", UserTests.NewUser(owner, owner + "@example.com"));
+        await UnitTests.AddUnits(client, empty, unit);
+        var id = UnitTests.IdOf(await client.GetStringAsync("/Unit/List"), unit);
+        Assert.Contains($"<option value=\"{owner} Test\"", await client.GetStringAsync($"/Unit/Edit?uId={id}&bId={empty}"));
+        await client.PostAsync("/Unit/Edit", RmsFixture.Form(("Id", id), ("ResidenceId", empty), ("BuildingId", empty), ("Name", unit), ("Owner", $"{owner} Test")));
+
+        Assert.Matches($@"<td>{unit}</td>\s*<td></td>\s*<td>{owner} Test</td>", await client.GetStringAsync("/Accounts/ViewSoldUnit"));
+        var saved = await client.PostAsync("/Accounts/Add", RmsFixture.Form(("UnitId", id), ("Bill", "1"), ("Amount", "80"), ("TransactionDate", "2026-12-01")));
+        Assert.Contains($"for {unit} saved.", Location(saved));
+        var units = await client.PostAsync("/Announcement/AjaxMethod", RmsFixture.Form(("buildingId", empty)));
+        Assert.Contains(unit, await units.Content.ReadAsStringAsync());
+    }
+
+    [Fact]
     public async Task PaymentWithoutAmountShowsItsMessage()
     {
         var client = await fixture.SignedInClient();

@@ -12,11 +12,11 @@ public class UnitTests
     private readonly RmsFixture fixture;
     public UnitTests(RmsFixture fixture) => this.fixture = fixture;
 
-    private static Task<HttpResponseMessage> AddUnits(HttpClient client, string building, params string[] units)
+    internal static Task<HttpResponseMessage> AddUnits(HttpClient client, string building, params string[] units)
         => client.PostAsync("/Unit/View", RmsFixture.Form(new[] { ("ResidenceId", Empty), ("BuildingId", building) }
             .Concat(units.Select(unit => ("Units", unit))).ToArray()));
 
-    private static string IdOf(string page, string unit)
+    internal static string IdOf(string page, string unit)
         => Regex.Match(page, $@"<td>{unit}</td>.*?/Unit/Edit\?uId=([0-9a-f-]{{36}})", RegexOptions.Singleline).Groups[1].Value;
 
     [Fact]

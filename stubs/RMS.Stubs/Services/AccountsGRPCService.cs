@@ -25,7 +25,7 @@ public class AccountsGRPCService : AccountsGRPC.AccountsGRPCBase
     public override Task<UnitAccountsResponse> GetUnitAccountsDetails(AccountsUnitIdRequest request, ServerCallContext context)
     {
         var response = new UnitAccountsResponse();
-        if (StubUnits.Table.TryGetValue(request.UnitId, out var unit))
+        if (StubUnits.TryGet(request.UnitId, out var unit))
         {
             var payments = Accounts.Values.Where(account => account.UnitId == unit.Id).ToList();
             response.Unit = unit;
@@ -46,7 +46,7 @@ public class AccountsGRPCService : AccountsGRPC.AccountsGRPCBase
 
     public override Task<AccountsResponse> SaveAccountsDetails(AccountsRequest request, ServerCallContext context)
     {
-        if (!StubUnits.Table.TryGetValue(request.UnitId, out var unit))
+        if (!StubUnits.TryGet(request.UnitId, out var unit))
             return Task.FromResult(Reply(false, "Choose the unit the payment is for."));
         if (!Bills.Contains(request.Bill))
             return Task.FromResult(Reply(false, "Choose what the payment is for."));
@@ -109,5 +109,5 @@ public class AccountsGRPCService : AccountsGRPC.AccountsGRPCBase
     }
 
     public override Task<UnitsList> GetUnitsSoldUser(Empty request, ServerCallContext context) =>
-        Task.FromResult(new UnitsList { Units = { StubUnits.Table.Values.Where(unit => unit.OwnerId != "").OrderBy(unit => unit.Name) } });
+        Task.FromResult(new UnitsList { Units = { StubUnits.All.Where(unit => unit.OwnerName != "").OrderBy(unit => unit.Name) } });
 }
