@@ -1,8 +1,6 @@
 extern alias stubs;
 using System.Text.RegularExpressions;
-using Google.Protobuf;
-using Google.Protobuf.WellKnownTypes;
-using Visit = stubs::RMS.WEB.Helper.CheckpointVisit;
+using stubs::RMS.Stubs.Services;
 using static RMS.Tests.RmsFixture;
 
 namespace RMS.Tests;
@@ -65,7 +63,7 @@ public class BuildingTests
     }
 
     [Fact]
-    public async Task CheckpointIsAddedWithItsQrCodeVisitedAndDeleted()
+    public async Task CheckpointIsAddedWithItsQrCodeAndDeleted()
     {
         var client = await fixture.SignedInClient();
         Assert.Contains("name=\"Notes\"", await client.GetStringAsync("/Checkpoint/Add"));
@@ -80,18 +78,18 @@ public class BuildingTests
         Assert.Contains($"<h1 class=\"h4 mb-3\">{name}</h1>", qr);
         Assert.Contains("src=\"data:image/png;base64,iVBOR", qr);
 
-        // Visits come from the guards' app, not from these pages: one is put into the back end's store.
-        var visitId = Guid.NewGuid().ToString();
-        stubs::RMS.Stubs.Store.Table<Visit>()[visitId] = new Visit
-        {
-            CheckpointVisitId = visitId, CheckpointId = id, VisitDate = Timestamp.FromDateTime(DateTime.UtcNow),
-            Documents = ByteString.CopyFrom(1, 2, 3),
-        };
-        var today = DateTime.Now.ToString("yyyy-MM-dd");
-        Assert.Contains($"<td>{name}</td><td>1</td>", await client.GetStringAsync($"/Checkpoint/CheckList?FromDate={today}&ToDate={today}"));
-        Assert.Equal(new byte[] { 1, 2, 3 }, await client.GetByteArrayAsync($"/Checkpoint/GetDocumentById?id={visitId}"));
-
         Assert.Equal($"/Checkpoint/List?msg=Checkpoint {name} deleted.&Status=True", Location(await client.GetAsync($"/Checkpoint/DeleteCheckpoint?cId={id}")));
         Assert.DoesNotContain(name, await client.GetStringAsync("/Checkpoint/List"));
+    }
+
+    [Fact]
+    public async Task SeededVisitsAreListedByTheirDatesAndShowTheirPng()
+    {
+        var client = await fixture.SignedInClient();
+        var (yesterday, today) = (DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd"), DateTime.Now.ToString("yyyy-MM-dd"));
+        Assert.Equal(2, Regex.Matches(await client.GetStringAsync($"/Checkpoint/CheckList?FromDate={yesterday}&ToDate={today}"), "<td>Main gate</td><td>2</td>").Count);
+        Assert.Contains("<td>Main gate</td><td>1</td>", await client.GetStringAsync($"/Checkpoint/CheckList?FromDate={today}&ToDate={today}"));
+        var png = await client.GetByteArrayAsync($"/Checkpoint/GetDocumentById?id={RMSGrpcService.SeedVisitIds[0]}");
+        Assert.Equal("PNG"u8.ToArray(), png[1..4]);
     }
 }

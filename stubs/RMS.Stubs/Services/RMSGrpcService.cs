@@ -1,5 +1,7 @@
-// Stand-in for the buildings, committee and checkpoint back end: buildings, committees, checkpoints and checkpoint visits in memory.
+// Stand-in for the buildings, committee and checkpoint back end: buildings, committees, checkpoints and checkpoint visits in memory
+// (the checkpoint Main gate and its two visits seeded).
 using System.Collections.Concurrent;
+using Google.Protobuf;
 using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;
 using RMS.WEB.Helper;
@@ -13,6 +15,22 @@ public class RMSGrpcService : RMSGrpc.RMSGrpcBase
     private static readonly ConcurrentDictionary<string, CheckpointRequest> Checkpoints = Store.Table<CheckpointRequest>();
     private static readonly ConcurrentDictionary<string, CheckpointVisit> Visits = Store.Table<CheckpointVisit>();
     private static readonly string Empty = Guid.Empty.ToString();
+
+    // The guards' scans that record visits come from outside this code, so the stand-in starts with the checkpoint
+    // Main gate and two visits of it, a day ago and at its start, each with a small PNG (one pixel) as its document.
+    public const string SeedCheckpointId = "6e8a4f21-7c3b-4d9e-a5f0-1b2c3d4e5f60";
+    public static readonly string[] SeedVisitIds = { "6e8a4f21-7c3b-4d9e-a5f0-1b2c3d4e5f61", "6e8a4f21-7c3b-4d9e-a5f0-1b2c3d4e5f62" };
+
+    static RMSGrpcService()
+    {
+        Checkpoints[SeedCheckpointId] = new CheckpointRequest { CId = SeedCheckpointId, CheckpointId = SeedCheckpointId, Name = "Main gate", Notes = "Entrance", IsActive = true };
+        var png = ByteString.FromBase64("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+        for (var day = 0; day < 2; day++)
+            Visits[SeedVisitIds[day]] = new CheckpointVisit
+            {
+                CheckpointVisitId = SeedVisitIds[day], CheckpointId = SeedCheckpointId, VisitDate = Timestamp.FromDateTime(DateTime.UtcNow.AddDays(day - 1)), Documents = png,
+            };
+    }
 
     private static Task<StatusReply> Reply(bool status, string message) => Task.FromResult(new StatusReply { Status = status, Message = message });
 
