@@ -17,6 +17,8 @@ public class VisitorTests
         var list = await client.GetStringAsync("/Visitor/List");
         Assert.Contains("Ana Torres", list);
         Assert.Contains("Luis Vega", list);
+        Assert.Contains("<p>luis@example.com</p>", list);
+        Assert.Contains("<p>5550100</p>", list);
 
         var units = await client.PostAsync("/Visitor/AjaxMethod", RmsFixture.Form(("buildingId", SeedBuilding)));
         Assert.Equal("[\"3f2504e0-4f89-41d3-9a0c-0305e82c3303\"]", await units.Content.ReadAsStringAsync());

@@ -107,9 +107,10 @@ namespace RMS.Utility.Common
             ByFilter = visitor.ByFilter,
         };
 
-        // The visitors become the place cards of the Visitor/List page.
+        // The visitors become the place cards of the Visitor/List page, which show their status, email and contact while UserID > 0.
         public static VisitorVM ToUtilityBuildingModelsList(this VisitorsList visitors) => new()
         {
+            UserID = visitors.Visitors.Count,
             UserLocations = visitors.Visitors.Select(visitor => new VisitorPlaceVM
             {
                 ResidenceID = visitor.Id,
