@@ -107,7 +107,8 @@ namespace RMS.Utility.Common
             ByFilter = visitor.ByFilter,
         };
 
-        // The visitors become the place cards of the Visitor/List page, which show their status, email and contact while UserID > 0.
+        // The visitors become the place cards of the Visitor/List page. Its cards show their status, email and contact while
+        // UserID > 0; the visitor records carry no user number, so UserID counts the visitors listed.
         public static VisitorVM ToUtilityBuildingModelsList(this VisitorsList visitors) => new()
         {
             UserID = visitors.Visitors.Count,
