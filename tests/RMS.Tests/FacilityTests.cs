@@ -80,7 +80,8 @@ public class FacilityTests
         var row = Regex.Match(await client.GetStringAsync("/FacilityBooking/List"), $@"{number}</strong>.*?warning"">Pending<.*?id=""(UserDetail_[0-9a-f-]{{36}})""", RegexOptions.Singleline).Groups[1].Value;
 
         Assert.Contains("admin@rms.local", await client.GetStringAsync($"/FacilityBooking/GetUserDetail?id={row}"));
-        Assert.Equal("{\"success\":false}", await client.GetStringAsync($"/FacilityBooking/GetUserAccountBooking?id={row}"));
+        Assert.Equal("{\"success\":true}", await client.GetStringAsync($"/FacilityBooking/GetUserAccountBooking?id={row}"));
+        Assert.Equal("{\"success\":false}", await client.GetStringAsync($"/FacilityBooking/GetUserAccountBooking?id=UserDetail_{Guid.NewGuid()}"));
         var detail = await client.GetStringAsync($"/FacilityBooking/GetBookingDetail?id={row}");
         Assert.Matches($@"Booking {number}[\s\S]*Party hall[\s\S]*2031-05-04 18:30[\s\S]*admin[\s\S]*Pending</dd>", detail);
         string Link(string page, string action) => WebUtility.HtmlDecode(Regex.Match(page, $@"href=""([^""]*{action}[^""]*)""").Groups[1].Value);

@@ -110,6 +110,8 @@ public class FacilityService : Facility.FacilityBase
         {
             var item = booking.Clone();
             item.UserName = AuthUsers.Table.TryGetValue(booking.UserId, out var user) ? user.UserName : "";
+            var record = Store.Table<RMS.Utility.Common.UserData>().TryGetValue(booking.UserId, out var data) ? data.Details : null;
+            (item.FirstName, item.LastName) = (record?.FirstName ?? "", record?.FamilyName ?? "");
             reply.Data.Add(item);
         }
         reply.Msg = reply.Data.Count == 0 ? "No facility bookings found." : "";

@@ -205,10 +205,13 @@ namespace RMS.Web.Controllers
             return PartialView(users.Users.FirstOrDefault(user => user.Id == booking.UserId));
         }
 
-        // The page opens its account-booking modal on success: only for a row of an account booking
-        // (AccountBookingDetail_<id>), not for a facility booking's row (UserDetail_<id>).
+        // The page opens its account-booking modal on success: when the row's id (UserDetail_<id>) names a booking of the company.
         [HttpGet]
-        public IActionResult GetUserAccountBooking(string id) => Json(new { success = id?.StartsWith("AccountBookingDetail_") == true });
+        public async Task<IActionResult> GetUserAccountBooking(string id)
+        {
+            using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
+            return Json(new { success = await Booking(channel, id) != null });
+        }
         #endregion
     }
 }
