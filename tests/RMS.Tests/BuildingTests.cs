@@ -31,9 +31,11 @@ public class BuildingTests
         await client.PostAsync("/Building/Add", RmsFixture.Form(("BuildingID", id), ("BuildingName", name), ("TotalFloor", "14")));
         Assert.Contains("<td>14</td>", await client.GetStringAsync("/Building/List"));
 
-        Assert.Equal($"/Building/List?msg=Building {name} deleted.&Status=True", Location(await client.GetAsync($"/Building/DeleteBuilding?bId={id}")));
+        await client.GetAsync($"/Building/DeleteBuilding?bId={id}");
+        Assert.Contains(name, await client.GetStringAsync("/Building/List"));
+        Assert.Equal($"/Building/List?msg=Building {name} deleted.&Status=True", Location(await PostFrom(client, "/Building/List", $"/Building/DeleteBuilding?bId={id}")));
         Assert.DoesNotContain(name, await client.GetStringAsync("/Building/List"));
-        Assert.Equal("/Building/List?msg=Building not found.&Status=False", Location(await client.GetAsync($"/Building/DeleteBuilding?bId={id}")));
+        Assert.Equal("/Building/List?msg=Building not found.&Status=False", Location(await PostFrom(client, "/Building/List", $"/Building/DeleteBuilding?bId={id}")));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Mvc.Testing;
 
 namespace RMS.Tests;
@@ -43,6 +44,13 @@ public class RmsFixture : IDisposable
 
     // A redirect's target with its query unescaped, as the assertions spell it.
     public static string Location(HttpResponseMessage response) => Uri.UnescapeDataString(response.Headers.Location.OriginalString);
+
+    // Posts to url with the antiforgery token of the page at page, as that page's form (a delete button) does.
+    public static async Task<HttpResponseMessage> PostFrom(HttpClient client, string page, string url)
+    {
+        var token = Regex.Match(await client.GetStringAsync(page), "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"").Groups[1].Value;
+        return await client.PostAsync(url, Form(("__RequestVerificationToken", token)));
+    }
 
     public static FormUrlEncodedContent Form(params (string Key, string Value)[] fields)
         => new(fields.Select(field => new KeyValuePair<string, string>(field.Key, field.Value)));

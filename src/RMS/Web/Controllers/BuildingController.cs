@@ -115,9 +115,13 @@ public class BuildingController : Controller
         }
         return View(buildingVMs);
     }
-[HttpGet]
+[HttpPost, ValidateAntiForgeryToken]
     public async Task<IActionResult> DeleteBuilding(Guid bId)
     {
+        if (!Utilities.AuthenticateUser(HttpContext))
+        {
+            return RedirectToAction("SignIn", "Authentication");
+        }
         using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
         var client = new RMSGrpc.RMSGrpcClient(channel);
         var reply = await client.DeleteBuildingAsync(new BuildingRequest()
