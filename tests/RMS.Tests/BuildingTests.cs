@@ -91,6 +91,8 @@ public class BuildingTests
         var (yesterday, today) = (DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd"), DateTime.Now.ToString("yyyy-MM-dd"));
         Assert.Equal(2, Regex.Matches(await client.GetStringAsync($"/Checkpoint/CheckList?FromDate={yesterday}&ToDate={today}"), "<td>Main gate</td><td>2</td>").Count);
         Assert.Contains("<td>Main gate</td><td>1</td>", await client.GetStringAsync($"/Checkpoint/CheckList?FromDate={today}&ToDate={today}"));
+        Assert.Equal(2, Regex.Matches(await client.GetStringAsync($"/Checkpoint/CheckList?byFilter=true&CheckpointId={RMSGrpcService.SeedCheckpointId}"), "<td>Main gate</td>").Count);
+        Assert.DoesNotContain("<td>Main gate</td>", await client.GetStringAsync($"/Checkpoint/CheckList?byFilter=true&CheckpointId={Guid.NewGuid()}"));
         var png = await client.GetByteArrayAsync($"/Checkpoint/GetDocumentById?id={RMSGrpcService.SeedVisitIds[0]}");
         Assert.Equal("PNG"u8.ToArray(), png[1..4]);
     }

@@ -190,6 +190,8 @@ public class CheckpointController : Controller
         {
             foreach (var item in VisiteCheckpointResponse.Messages)
             {
+                if (CheckpointId != Guid.Empty && item.CheckpointId != CheckpointId.ToString())
+                    continue;
                 CheckpointVMVM CheckpointVM1 = new CheckpointVMVM
                 {
                     NumberOfVisitsCheckpoint = item.NumberOfVisitsCheckpoint,
