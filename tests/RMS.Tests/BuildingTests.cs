@@ -80,7 +80,9 @@ public class BuildingTests
         Assert.Contains($"<h1 class=\"h4 mb-3\">{name}</h1>", qr);
         Assert.Contains("src=\"data:image/png;base64,iVBOR", qr);
 
-        Assert.Equal($"/Checkpoint/List?msg=Checkpoint {name} deleted.&Status=True", Location(await client.GetAsync($"/Checkpoint/DeleteCheckpoint?cId={id}")));
+        await client.GetAsync($"/Checkpoint/DeleteCheckpoint?cId={id}");
+        Assert.Contains(name, await client.GetStringAsync("/Checkpoint/List"));
+        Assert.Equal($"/Checkpoint/List?msg=Checkpoint {name} deleted.&Status=True", Location(await PostFrom(client, "/Checkpoint/List", $"/Checkpoint/DeleteCheckpoint?cId={id}")));
         Assert.DoesNotContain(name, await client.GetStringAsync("/Checkpoint/List"));
     }
 

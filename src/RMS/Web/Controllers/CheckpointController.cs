@@ -209,6 +209,10 @@ public class CheckpointController : Controller
 [HttpGet]
     public async Task<IActionResult> GetQrcodeById(Guid id)
     {
+        if (!Utilities.AuthenticateUser(HttpContext))
+        {
+            return RedirectToAction("SignIn", "Authentication");
+        }
         using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
         var client = new RMSGrpc.RMSGrpcClient(channel);
         var reply = await client.GetCheckpointByIdAsync(new CheckpointRequest() { CheckpointId = id.ToString() });
@@ -227,6 +231,10 @@ public class CheckpointController : Controller
 [HttpGet]
     public async Task<IActionResult> GetDocumentById(Guid id)
     {
+        if (!Utilities.AuthenticateUser(HttpContext))
+        {
+            return RedirectToAction("SignIn", "Authentication");
+        }
         using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
         var client = new RMSGrpc.RMSGrpcClient(channel);
         var reply = await client.GetVisitCheckpointListAsync(new CheckpointVisitRequest() { CheckpointVisitId = id.ToString() });
@@ -241,9 +249,13 @@ public class CheckpointController : Controller
 
     }
 
-[HttpGet]
+[HttpPost, ValidateAntiForgeryToken]
     public async Task<IActionResult> DeleteCheckpoint(Guid cId)
     {
+        if (!Utilities.AuthenticateUser(HttpContext))
+        {
+            return RedirectToAction("SignIn", "Authentication");
+        }
         try
         {
             using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
