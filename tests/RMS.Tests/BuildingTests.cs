@@ -60,7 +60,9 @@ public class BuildingTests
         Assert.Contains($"<td>{name}</td><td>No</td>", list);
         var id = IdOf(list, name, "DeleteCommitee");
         Assert.Contains($"value=\"{name}\"", await client.GetStringAsync($"/Commitee/Add?cId={id}"));
-        Assert.Equal($"/Commitee/List?msg=Committee {name} deleted.&Status=True", Location(await client.GetAsync($"/Commitee/DeleteCommitee?cId={id}")));
+        await client.GetAsync($"/Commitee/DeleteCommitee?cId={id}");
+        Assert.Contains(name, await client.GetStringAsync("/Commitee/List"));
+        Assert.Equal($"/Commitee/List?msg=Committee {name} deleted.&Status=True", Location(await PostFrom(client, "/Commitee/List", $"/Commitee/DeleteCommitee?cId={id}")));
         Assert.DoesNotContain(name, await client.GetStringAsync("/Commitee/List"));
     }
 

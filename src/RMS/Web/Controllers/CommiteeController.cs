@@ -10,6 +10,10 @@ public class CommiteeController : Controller
     [HttpGet]
     public async Task<IActionResult> Add(string? msg, string? Status, Guid cId)
     {
+        if (!Utilities.AuthenticateUser(HttpContext))
+        {
+            return RedirectToAction("SignIn", "Authentication");
+        }
         ViewBag.msg = msg;
         ViewBag.Status = Status;
         CommiteeVM commiteeVM = new CommiteeVM();
@@ -31,6 +35,10 @@ public class CommiteeController : Controller
     [HttpPost]
     public async Task<IActionResult> Add(CommiteeVM CommiteeVM)
     {
+        if (!Utilities.AuthenticateUser(HttpContext))
+        {
+            return RedirectToAction("SignIn", "Authentication");
+        }
         using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
         var client = new RMSGrpc.RMSGrpcClient(channel);
         var PermissionsJson = new { CommiteePermission = CommiteeVM.CommiteePermissionVM, };
@@ -87,9 +95,13 @@ public class CommiteeController : Controller
         return View(CommiteeVMs);
     }
 
-    [HttpGet]
+    [HttpPost, ValidateAntiForgeryToken]
     public async Task<IActionResult> DeleteCommitee(Guid cId)
     {
+        if (!Utilities.AuthenticateUser(HttpContext))
+        {
+            return RedirectToAction("SignIn", "Authentication");
+        }
         using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
         var client = new RMSGrpc.RMSGrpcClient(channel);
         var reply = await client.DeleteCommiteeAsync(new CommiteeRequest()
