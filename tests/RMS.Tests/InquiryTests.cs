@@ -39,9 +39,11 @@ public class InquiryTests
         Assert.Contains("<td>Open</td>", list);
         Assert.Equal(HttpStatusCode.OK, (await client.GetAsync($"/Inquiry/Add?cId={id}")).StatusCode);
 
-        Assert.Equal("/Inquiry/List?msg=Success", Location(await client.GetAsync($"/Inquiry/DeleteInquiry?cId={id}")));
+        await client.GetAsync($"/Inquiry/DeleteInquiry?cId={id}");
+        Assert.Contains(name, await client.GetStringAsync("/Inquiry/List"));
+        Assert.Equal("/Inquiry/List?msg=Success", Location(await PostFrom(client, "/Inquiry/List", $"/Inquiry/DeleteInquiry?cId={id}")));
         Assert.DoesNotContain(name, await client.GetStringAsync("/Inquiry/List"));
-        Assert.Equal("/Inquiry/List?msg=Error", Location(await client.GetAsync($"/Inquiry/DeleteInquiry?cId={id}")));
+        Assert.Equal("/Inquiry/List?msg=Error", Location(await PostFrom(client, "/Inquiry/List", $"/Inquiry/DeleteInquiry?cId={id}")));
     }
 
     [Fact]
@@ -60,7 +62,9 @@ public class InquiryTests
         var id = IdAfter(list, name, "sId");
         Assert.Contains($"value=\"{name}\"", await client.GetStringAsync($"/ServiceProvider/Add?sId={id}"));
 
-        Assert.Equal("/ServiceProvider/List?msg=Success", Location(await client.GetAsync($"/ServiceProvider/DeleteServiceProvider?sId={id}")));
+        await client.GetAsync($"/ServiceProvider/DeleteServiceProvider?sId={id}");
+        Assert.Contains(name, await client.GetStringAsync("/ServiceProvider/List"));
+        Assert.Equal("/ServiceProvider/List?msg=Success", Location(await PostFrom(client, "/ServiceProvider/List", $"/ServiceProvider/DeleteServiceProvider?sId={id}")));
         Assert.DoesNotContain(name, await client.GetStringAsync("/ServiceProvider/List"));
     }
 
@@ -113,7 +117,9 @@ public class InquiryTests
         Assert.Single(Regex.Matches(list, committee));
         Assert.Equal(id, IdAfter(list, committee + "B", "mId"));
 
-        Assert.Equal("/Management/List?msg=Success", Location(await client.GetAsync($"/Management/DeleteManagement?mId={id}")));
+        await client.GetAsync($"/Management/DeleteManagement?mId={id}");
+        Assert.Contains(committee, await client.GetStringAsync("/Management/List"));
+        Assert.Equal("/Management/List?msg=Success", Location(await PostFrom(client, "/Management/List", $"/Management/DeleteManagement?mId={id}")));
         Assert.DoesNotContain(committee, await client.GetStringAsync("/Management/List"));
     }
 

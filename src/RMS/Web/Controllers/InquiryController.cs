@@ -84,7 +84,7 @@ namespace RMS.Web.Controllers
             return View(reply);
         }
 
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteInquiry(Guid cId)
         {
             GrpcChannelOptions options = ApplicationConstants.channelOptions;

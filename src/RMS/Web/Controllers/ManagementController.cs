@@ -180,7 +180,7 @@ namespace RMS.Web.Controllers
             return Json(reply);
         }
 
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteManagement(Guid mId)
         {
             GrpcChannelOptions options = ApplicationConstants.channelOptions;

@@ -94,7 +94,7 @@ namespace RMS.Web.Controllers
             return View(reply);
         }
 
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteServiceProvider(Guid sId)
         {
             GrpcChannelOptions options = ApplicationConstants.channelOptions;
