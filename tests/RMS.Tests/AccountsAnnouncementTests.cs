@@ -81,8 +81,6 @@ public class AccountsAnnouncementTests
             { new StringContent("2027-01-31"), "ExpiryDate" }, { new StringContent("All"), "AnnouncementFor" },
             { new ByteArrayContent(new byte[] { 1, 2, 3 }), "Files", "notice.pdf" },
         };
-        var me = Regex.Match(await client.GetStringAsync("/Announcement/Add"), @"name=""CreatedBy"" value=""([^""]*)""").Groups[1].Value;
-        form.Add(new StringContent(me), "CreatedBy");
         var added = await client.PostAsync("/Announcement/Add", form);
         Assert.StartsWith("/Announcement/List", Location(added));
 
@@ -92,6 +90,8 @@ public class AccountsAnnouncementTests
         var docs = await client.GetStringAsync($"/Announcement/GetDocumentById/{id}");
         Assert.Contains("notice.pdf", docs);
         await client.GetAsync($"/Announcement/DeleteAnnouncement?aId={id}");
+        Assert.Contains(title, await client.GetStringAsync("/Announcement/List"));
+        await PostFrom(client, "/Announcement/List", $"/Announcement/DeleteAnnouncement?aId={id}");
         Assert.DoesNotContain(title, await client.GetStringAsync("/Announcement/List"));
     }
 }

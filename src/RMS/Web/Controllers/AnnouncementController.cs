@@ -53,7 +53,7 @@ namespace RMS.Web.Controllers
             AnnouncementVM.Frequency = Frequency.OneTime;
             AnnouncementVM.InformFor = Inform.Manager;
             AnnouncementVM.Notice = Notice.Important;
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new UsersGRPCClient(grpcChannel);
             UsersList? usersList = await grpcModel.GetUsersListAsync(new Google.Protobuf.WellKnownTypes.Empty
             {
@@ -82,7 +82,7 @@ namespace RMS.Web.Controllers
                         using var ms = new MemoryStream();
                         formFile.CopyTo(ms);
                         var fileBytes = ms.ToArray();
-                        GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+                        using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
                         var grpcModel = new AnnouncementGRPCClient(grpcChannel);
                         var response = await grpcModel.UploadImageAsync(new AnnouncementRequest
                         {
@@ -108,15 +108,17 @@ namespace RMS.Web.Controllers
                 announcementRequest.UploadedPath = string.Join(",", uploadedFiles);
                 announcementRequest.CreatedOn = DateTime.Now.ToShortDateString();
                 announcementRequest.Title = announcementVM.Title;
-                announcementRequest.CreatedBy = announcementVM.CreatedBy.ToString();
+                announcementRequest.CreatedBy = User.FindFirstValue(ClaimTypes.NameIdentifier);
                 if(!string.IsNullOrEmpty(announcementVM.BuildingId.ToString()) && announcementVM.BuildingId != Guid.Empty)
                     announcementRequest.BuildingId = announcementVM.BuildingId.ToString();
                 if(!string.IsNullOrEmpty(announcementVM.UnitId.ToString()) && announcementVM.UnitId != Guid.Empty)
                     announcementRequest.UnitId = announcementVM.UnitId.ToString();
 
-                GrpcChannel? grpcUnitChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+                using GrpcChannel? grpcUnitChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
                 var grpcModel1 = new AnnouncementGRPCClient(grpcUnitChannel);
                 var result = await grpcModel1.AddAnnouncementDetailsAsync(announcementRequest);
+                if (result.Success != "Y")
+                    return RedirectToAction(nameof(Add), new { Status = "N", msg = result.Message });
 
             }
             catch (Exception e)
@@ -130,7 +132,7 @@ namespace RMS.Web.Controllers
         [HttpPost]
         public async Task<JsonResult> AjaxMethod(string buildingId)
         {
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new UnitsGRPCClient(grpcChannel);
             UnitsList? unitsList = await grpcModel.GetUnitsListAsync(new UnitIdRequest
             {
@@ -144,7 +146,7 @@ namespace RMS.Web.Controllers
         public async Task<IActionResult> List(string msg, string Status, DateTime FromDate, DateTime ToDate,Guid Building,Guid Unit,string ListStatus,bool byFilter)
         {
             IEnumerable<AnnouncementVM> announcementVM = new List<AnnouncementVM>();
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AnnouncementGRPCClient(grpcChannel);
             AnnouncementsList? anObj = await grpcModel.GetAnnouncementCommonlistAsync(new Google.Protobuf.WellKnownTypes.Empty
             {
@@ -184,7 +186,7 @@ namespace RMS.Web.Controllers
                    }),
                 announcementsVM = announcementVM.Where(g => g.CreatedBy == Guid.Parse(userId)).ToList()
             };
-            GrpcChannel? grpcChannel1 = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel1 = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
           
             var grpcModel1 = new UsersGRPCClient(grpcChannel1);
             UsersList usersList = await grpcModel1.GetOwnerBuildingListAsync(new UserIdRequest
@@ -196,7 +198,7 @@ namespace RMS.Web.Controllers
             AnnouncementVM.OwnerBuildings= usersVM.Select(a => a.BuildingId);
 
 
-            var UnitsGrpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using var UnitsGrpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var unitsGrpcModel = new UnitsGRPCClient(UnitsGrpcChannel);
 
             ResidenceRequest residenceReq = new ResidenceRequest
@@ -214,7 +216,7 @@ namespace RMS.Web.Controllers
         [HttpGet]
         public async Task<IActionResult> GetDocumentById(Guid id)
         {
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AnnouncementGRPCClient(grpcChannel);
             AnnouncementDocsModel anDocumentsVM = await grpcModel.GetDocumentsByAnnouncementIdAsync(new AnnouncementRequest
             {
@@ -223,13 +225,16 @@ namespace RMS.Web.Controllers
             return View(anDocumentsVM);
         }
 
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteAnnouncement(Guid aId)
         {
             string msg = "";
             string status = "";
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AnnouncementGRPCClient(grpcChannel);
+            AnnouncementsList? anObj = await grpcModel.GetAnnouncementCommonlistAsync(new Google.Protobuf.WellKnownTypes.Empty());
+            if (!MapAnnouncementViewModel.MapToAnnouncementModelList(anObj).Any(g => g.Id == aId && g.CreatedBy == Guid.Parse(User.FindFirstValue(ClaimTypes.NameIdentifier))))
+                return RedirectToAction(nameof(List), new { Status = "N", msg = "Announcement not found." });
             AnnouncementResponse response = await grpcModel.DeleteAnnouncementDetailsAsync(new AnnouncementRequest
             {
                 Id = aId.ToString()
