@@ -40,7 +40,9 @@ public class ComplaintTests
         Assert.True(row.Success);
         Assert.Equal("banner text", await client.GetStringAsync($"/DocBanner/GetDocumentById?id={row.Groups[1].Value}"));
 
-        var deleted = await client.GetAsync($"/DocBanner/DeleteDocBanner?dbId={row.Groups[2].Value}");
+        await client.GetAsync($"/DocBanner/DeleteDocBanner?dbId={row.Groups[2].Value}");
+        Assert.Contains(name, await client.GetStringAsync("/DocBanner/List"));
+        var deleted = await PostFrom(client, "/DocBanner/List", $"/DocBanner/DeleteDocBanner?dbId={row.Groups[2].Value}");
         Assert.Equal("/DocBanner/List?msg=Document banner deleted.&Status=success", Location(deleted));
         Assert.DoesNotContain(name, await client.GetStringAsync("/DocBanner/List"));
     }
@@ -60,6 +62,7 @@ public class ComplaintTests
         // With no building chosen the form comes back with the message and the buildings to choose from.
         var refused = await (await client.PostAsync("/Complaint/Add", Form(null, null, ("Title", title)))).Content.ReadAsStringAsync();
         Assert.Contains("alert-danger\" role=\"alert\">Select a building.", refused);
+        Assert.Contains($"value=\"{title}\"", refused);
         Assert.Contains($"<option value=\"{building}\">{tower}</option>", refused);
         var unit = Id(await (await client.PostAsync($"/Complaint/AjaxMethod?buildingId={building}", null)).Content.ReadAsStringAsync(), @"(?i)""unitId"":""([0-9a-f-]{36})""");
 
@@ -77,7 +80,9 @@ public class ComplaintTests
         Assert.Equal("/Complaint/List?Status=1&Msg=ComplaintAdd/Update Successfully!!", Location(await client.PostAsync("/Complaint/Add",
             Form(null, null, ("ComplaintId", id), ("Title", title + " read"), ("Status", "1"), ("BuildingId", building)))));
         Assert.Contains($"<td>{title} read<div", await client.GetStringAsync("/Complaint/List"));
-        Assert.Equal($"/Complaint/List?msg=Complaint {title} read deleted.&Status=success", Location(await client.GetAsync($"/Complaint/DeleteComplaint?cId={id}")));
+        await client.GetAsync($"/Complaint/DeleteComplaint?cId={id}");
+        Assert.Contains(title, await client.GetStringAsync("/Complaint/List"));
+        Assert.Equal($"/Complaint/List?msg=Complaint {title} read deleted.&Status=success", Location(await PostFrom(client, "/Complaint/List", $"/Complaint/DeleteComplaint?cId={id}")));
         Assert.DoesNotContain(title, await client.GetStringAsync("/Complaint/List"));
     }
 }

@@ -153,7 +153,7 @@ namespace RMS.Web.Controllers
             };
                 #endregion
                 var complaintId = ComplaintVM.ComplaintId;
-                ComplaintVM = new ComplaintVM();
+                ComplaintVM.Status = request.Status;
                 ComplaintVM.BuildingList = response.BuildingList;
                 ComplaintVM.UnitList = response.UnitList;
                 ComplaintVM.UserList = response.UserList;
@@ -365,7 +365,8 @@ namespace RMS.Web.Controllers
             {
                 Id = id.ToString()
             });
-            if (string.IsNullOrEmpty(getDocumentbyId.Msg))
+            var complaints = await client.ComplaintListGrpcAsync(new RMS.Utility.Protos.ComplaintListRequest { CompanyId = JWTDecryption.GetTokenDecrypt(HttpContext).CompanyId.ToString() });
+            if (string.IsNullOrEmpty(getDocumentbyId.Msg) && complaints.Data.Any(complaint => complaint.Files.Any(file => file.DocumentId == id.ToString())))
             {
                 if (getDocumentbyId.DocumentReference == null)
                 {
@@ -393,7 +394,7 @@ namespace RMS.Web.Controllers
         }
         #endregion
 
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteComplaint(Guid cId)
         {
             ComplaintVM ComplaintVM = JWTDecryption.GetTokenDecrypt(HttpContext);

@@ -134,7 +134,7 @@ namespace RMS.Web.Controllers
                 #endregion
                 
                 var docBannerId = docBannerVM.DocBannerId;
-                docBannerVM = new DocBannerVM();
+                docBannerVM.Status = request.Status;
 
                 if (docBannerId == Guid.Empty)
                 {
@@ -198,8 +198,9 @@ namespace RMS.Web.Controllers
             {
                 Id = id.ToString()
             });
+            var banners = await client.DocBannerListGrpcAsync(new DocBannerListRequest { CompanyId = JWTDecryption.GetTokenDecrypt(HttpContext).CompanyId.ToString() });
 
-            if (string.IsNullOrEmpty(getDocumentbyId.Msg))
+            if (string.IsNullOrEmpty(getDocumentbyId.Msg) && banners.Data.Any(banner => banner.DocumentId == id.ToString()))
             {
                 if (getDocumentbyId.Base64Document == null)
                 {
@@ -227,13 +228,18 @@ namespace RMS.Web.Controllers
         }
         #endregion
 
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteDocBanner(Guid dbId)
         {
             DocBannerVM DocBannerVM = JWTDecryption.GetTokenDecrypt(HttpContext);
 
             using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
             var client = new RMS.Utility.Protos.DocBanner.DocBannerClient(channel);
+            var banners = await client.DocBannerListGrpcAsync(new DocBannerListRequest { CompanyId = DocBannerVM.CompanyId.ToString() });
+            if (!banners.Data.Any(banner => banner.DocBannerId == dbId.ToString()))
+            {
+                return RedirectToAction(nameof(DocBannerController.List), "DocBanner", new { msg = "The document banner does not exist.", Status = "danger" });
+            }
             var request = await client.DeleteDocBannerAsync(new DocBannerRequest
             {
                 DocBannerId = dbId.ToString(),
