@@ -55,7 +55,9 @@ public class FacilityTests
         await client.PostAsync("/Facility/Add", Facility(type, "30", id));
         Assert.Contains($"<td>{type}</td><td>30</td>", await client.GetStringAsync("/Facility/List"));
 
-        Assert.Equal($"/Facility/List?msg=Facility {type} deleted.&Status=True", Location(await client.GetAsync($"/Facility/DeleteFacility?fId={id}")));
+        await client.GetAsync($"/Facility/DeleteFacility?fId={id}");
+        Assert.Contains(type, await client.GetStringAsync("/Facility/List"));
+        Assert.Equal($"/Facility/List?msg=Facility {type} deleted.&Status=True", Location(await PostFrom(client, "/Facility/List", $"/Facility/DeleteFacility?fId={id}")));
         Assert.DoesNotContain(type, await client.GetStringAsync("/Facility/List"));
         Assert.Equal("/Facility/List?Status=False&Msg=Facility not found.", Location(await client.GetAsync($"/Facility/Add?fId={id}")));
     }
@@ -66,7 +68,10 @@ public class FacilityTests
         var client = await fixture.SignedInClient();
         var refused = await client.PostAsync("/Facility/Add", Facility(" ", "5"));
         Assert.Equal(HttpStatusCode.OK, refused.StatusCode);
-        Assert.Contains("alert-danger\">Facility type is required.", await refused.Content.ReadAsStringAsync());
+        var form = await refused.Content.ReadAsStringAsync();
+        Assert.Contains("alert-danger\">Facility type is required.", form);
+        Assert.Contains("name=\"Payment\" value=\"5\"", form);
+        Assert.Contains("name=\"Status\" value=\"Open\"", form);
     }
 
     [Fact]
@@ -91,9 +96,12 @@ public class FacilityTests
         Assert.Contains("badge-light-primary\">Accepted", await client.GetStringAsync("/FacilityBooking/List"));
         Assert.DoesNotContain(number, await client.GetStringAsync("/FacilityBooking/List?byFilter=true&ListStatus=Rejected"));
 
-        var delete = Link(await client.GetStringAsync($"/FacilityBooking/GetBookingDetail?id={row}"), "DeleteFacilityBooking");
-        Assert.StartsWith($"/FacilityBooking/List?msg=Booking {number} deleted.", Location(await client.GetAsync(delete)));
+        var page = $"/FacilityBooking/GetBookingDetail?id={row}";
+        var delete = WebUtility.HtmlDecode(Regex.Match(await client.GetStringAsync(page), @"action=""([^""]*DeleteFacilityBooking[^""]*)""").Groups[1].Value);
+        await client.GetAsync(delete);
+        Assert.Contains(number, await client.GetStringAsync("/FacilityBooking/List"));
+        Assert.StartsWith($"/FacilityBooking/List?msg=Booking {number} deleted.", Location(await PostFrom(client, page, delete)));
         Assert.DoesNotContain(number, await client.GetStringAsync("/FacilityBooking/List"));
-        Assert.StartsWith("/FacilityBooking/List?msg=Facility booking not found.", Location(await client.GetAsync(delete)));
+        Assert.StartsWith("/FacilityBooking/List?msg=Facility booking not found.", Location(await PostFrom(client, "/FacilityBooking/List", delete)));
     }
 }

@@ -120,7 +120,7 @@ namespace RMS.Web.Controllers
             return RedirectToAction(nameof(FacilityBookingController.List), "FacilityBooking", new { msg = request.Msg, Status = request.Status });
         }
 
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteFacilityBooking(Guid fbId)
         {
             FacilityBookingVM FacilityBookingVM = JWTDecryption.GetTokenDecrypt(HttpContext);

@@ -76,15 +76,15 @@ namespace RMS.Web.Controllers
             {
                 facilityVM.IsUpdate = false;
                 facilityVM.IsView = false;
-                facilityVM.FromDateTime = DateTime.Now;
-                facilityVM.ToDateTime = DateTime.Now;
+                facilityVM.FromDateTime = facilityVM.FromDateTime == default ? DateTime.Now : facilityVM.FromDateTime;
+                facilityVM.ToDateTime = facilityVM.ToDateTime == default ? DateTime.Now : facilityVM.ToDateTime;
             }
             else
             {
                 facilityVM.IsUpdate = true;
                 facilityVM.IsView = false;
-                facilityVM.FromDateTime = DateTime.Now;
-                facilityVM.ToDateTime = DateTime.Now;
+                facilityVM.FromDateTime = facilityVM.FromDateTime == default ? DateTime.Now : facilityVM.FromDateTime;
+                facilityVM.ToDateTime = facilityVM.ToDateTime == default ? DateTime.Now : facilityVM.ToDateTime;
             }
             #endregion
             #region Model To GRPC Mapping
@@ -124,7 +124,7 @@ namespace RMS.Web.Controllers
             };
                 #endregion
                 var facilityId = facilityVM.FacilityId;
-                facilityVM = new FacilityVM();
+                facilityVM.Status = request.Status;
                 if (facilityId == Guid.Empty)
                 {
                     ViewBag.Title = "Add Facility";
@@ -177,13 +177,18 @@ namespace RMS.Web.Controllers
             return View(facilityRequest.Data);
         }
 
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteFacility(Guid fId)
         {
             FacilityVM FacilityVM = JWTDecryption.GetTokenDecrypt(HttpContext);
 
             using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
             var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
+            var facilities = await client.FacilityListGrpcAsync(new FacilityListRequest { CompanyId = FacilityVM.CompanyId.ToString() });
+            if (!facilities.Data.Any(facility => facility.FacilityId == fId))
+            {
+                return RedirectToAction(nameof(FacilityController.List), "Facility", new { msg = "Facility not found.", Status = "False" });
+            }
             var request = await client.DeleteFacilityAsync(new FacilityRequest
             {
                 FacilityId = fId.ToString(),
