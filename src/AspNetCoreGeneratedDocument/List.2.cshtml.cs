@@ -40,7 +40,7 @@ namespace AspNetCoreGeneratedDocument
 #line 1 "{Razor.razor-0}"
   
     // This one inline style string is reused in the style attribute of every row's Deactivate
-    // link, so changing it here changes every row.
+    // button, so changing it here changes every row.
     var stateBtnwidth = "min-width: 100px;";
     // Model itself must be non-null or this line throws NullReferenceException. Technicians may be
     // null; the later check treats that the same as an empty list.
@@ -50,7 +50,9 @@ namespace AspNetCoreGeneratedDocument
 #line hidden
 #nullable disable
 
-            WriteLiteral("\n<link rel=\"stylesheet\" type=\"text/css\" href=\"~/mystyles.css\" />\n<link rel=\"stylesheet\" href=\"https://unicons.iconscout.com/release/v2.0.1/css/unicons.css?t=1\" />\n<h2 class=\"teacherview-line-spacing\">Manage Technician Profiles</h2>\n");
+            WriteLiteral("\n<link rel=\"stylesheet\" type=\"text/css\" href=\"");
+            Write(Url.Content("~/mystyles.css"));
+            WriteLiteral("\" />\n<link rel=\"stylesheet\" href=\"https://unicons.iconscout.com/release/v2.0.1/css/unicons.css?t=1\" />\n<h2 class=\"teacherview-line-spacing\">Manage Technician Profiles</h2>\n");
 #nullable restore
 #line 10 "{Razor.razor-0}"
  // Either key alone is enough to show the box. The value that is absent is written as nothing,
@@ -280,11 +282,17 @@ namespace AspNetCoreGeneratedDocument
 #line hidden
 #nullable disable
 
-            WriteLiteral("\">Edit</a>\n                    </div>\n                    <div class=\"btn-right switchButton state-and-delete\">\n\n                        <a class=\"btn btn-outline-primary activeBtn delete-or-edit-button  delete-and-state-btn \" style=\"");
+            WriteLiteral("\">Edit</a>\n                    </div>\n                    <div class=\"btn-right switchButton state-and-delete\">\n\n                        <form method=\"post\" class=\"d-inline\" onsubmit=\"return confirm('Deactivate this technician?')\" action=\"");
+            // The Deactivate button posts to DeleteTechnician with the row's TechnicianId and the
+            // page's antiforgery token.
+            Write(Url.Action("DeleteTechnician", "Technician", new { tId = item.TechnicianId }));
+            WriteLiteral("\">");
+            Write(Html.AntiForgeryToken());
+            WriteLiteral("<button type=\"submit\" class=\"btn btn-outline-primary activeBtn delete-or-edit-button  delete-and-state-btn \" style=\"");
 #nullable restore
 #line 90 "{Razor.razor-0}"
                                                                                                                                                                                                                          // Places the shared min-width style from
-                                                                                                                                                                                                                         // stateBtnwidth inside the Deactivate link's style
+                                                                                                                                                                                                                         // stateBtnwidth inside the Deactivate button's style
                                                                                                                                                                                                                          // attribute.
                                                                                                                                                                                                                          Write(stateBtnwidth);
 
@@ -292,18 +300,7 @@ namespace AspNetCoreGeneratedDocument
 #line hidden
 #nullable disable
 
-            // The Deactivate link carries a fixed stateTech value of "inactive" plus the row's
-            // UserId. The Edit link passes only the TechnicianId.
-            WriteLiteral("\" asp-route-stateTech=\"inactive\" asp-route-userId=\"");
-#nullable restore
-#line 90 "{Razor.razor-0}"
-                                                                                                                                                                        Write(item.UserId);
-
-#line default
-#line hidden
-#nullable disable
-
-            WriteLiteral("\" asp-controller=\"Technician\"  asp-action=\"Edit\">\n                        Deactivate\n                    \n                    </a>\n                    </div>\n               </td>\n                </tr>\n");
+            WriteLiteral("\">\n                        Deactivate\n                    \n                    </button></form>\n                    </div>\n               </td>\n                </tr>\n");
 #nullable restore
 #line 96 "{Razor.razor-0}"
              }

@@ -20,8 +20,8 @@ public class SlotTechnicianTests
         return Regex.Match(await client.GetStringAsync("/Facility/List"), $@"<td>{name}</td>.*?DeleteFacility\?fId=([0-9a-f-]{{36}})", RegexOptions.Singleline).Groups[1].Value;
     }
 
-    private static FormUrlEncodedContent Monday(string facilityId, string opens, string closes) => RmsFixture.Form(
-        ("SlotId", Guid.Empty.ToString()), ("FacilityId", facilityId), ("Mon.IsOpen", "true"), ("Mon.IsOpen", "false"),
+    private static FormUrlEncodedContent Monday(string facilityId, string opens, string closes, string slotId = null) => RmsFixture.Form(
+        ("SlotId", slotId ?? Guid.Empty.ToString()), ("FacilityId", facilityId), ("Mon.IsOpen", "true"), ("Mon.IsOpen", "false"),
         ("Mon.OpeningTime", opens), ("Mon.ClosingTime", closes), ("Mon.NumberOfUser", "5"), ("Tue.IsOpen", "false"));
 
     [Fact]
@@ -38,8 +38,13 @@ public class SlotTechnicianTests
         Assert.True(row.Success, list);
 
         Assert.Contains("value=\"17:00\"", await client.GetStringAsync($"/Slot/Add?sId={row.Groups[1].Value}"));
-        Assert.Equal("/Slot/List", Location(await client.GetAsync($"/Slot/DeleteSlot?sId={row.Groups[1].Value}")));
-        Assert.DoesNotContain(facility, await client.GetStringAsync("/Slot/List"));
+        var other = await NewFacility(client, $"Pool {Guid.NewGuid():N}");
+        await client.PostAsync("/Slot/Add", Monday(other, "08:00", "17:00", row.Groups[1].Value));
+        Assert.Contains($"<td>{other}</td>", await client.GetStringAsync("/Slot/List"));
+        await client.GetAsync($"/Slot/DeleteSlot?sId={row.Groups[1].Value}");
+        Assert.Contains(other, await client.GetStringAsync("/Slot/List"));
+        Assert.Equal("/Slot/List", Location(await RmsFixture.PostFrom(client, "/Slot/List", $"/Slot/DeleteSlot?sId={row.Groups[1].Value}")));
+        Assert.DoesNotContain(other, await client.GetStringAsync("/Slot/List"));
     }
 
     [Fact]
@@ -76,9 +81,14 @@ public class SlotTechnicianTests
         Assert.Equal("application/pdf", file.Content.Headers.ContentType.MediaType);
         Assert.Equal(pdf, await file.Content.ReadAsByteArrayAsync());
 
-        Assert.Equal($"/Technician/Add?tId={id}", Location(await client.GetAsync($"/Technician/DeleteTechnicianDocument?tdId={docId}&tId={id}")));
+        Assert.Equal($"/Technician/Add?tId={id}", Location(await RmsFixture.PostFrom(client, $"/Technician/GetDocumentById?id={id}", $"/Technician/DeleteTechnicianDocument?tdId={docId}&tId={id}")));
         Assert.Contains("This technician has no documents.", await client.GetStringAsync($"/Technician/GetDocumentById?id={id}"));
-        Assert.Equal("/Technician/List", Location(await client.GetAsync($"/Technician/DeleteTechnician?tId={id}")));
+        var list = await client.GetStringAsync("/Technician/List");
+        Assert.Contains("href=\"/mystyles.css\"", list);
+        Assert.Contains($"action=\"/Technician/DeleteTechnician?tId={id}\"", list);
+        await client.GetAsync($"/Technician/DeleteTechnician?tId={id}");
+        Assert.Contains(name, await client.GetStringAsync("/Technician/List"));
+        Assert.Equal("/Technician/List", Location(await RmsFixture.PostFrom(client, "/Technician/List", $"/Technician/DeleteTechnician?tId={id}")));
         Assert.DoesNotContain(name, await client.GetStringAsync("/Technician/List"));
     }
 
@@ -90,7 +100,7 @@ public class SlotTechnicianTests
         Assert.StartsWith("/Technician/Add?msg=The name is required.&Status=error", Location(refused));
         Assert.Contains("The name is required.", await client.GetStringAsync(refused.Headers.Location));
 
-        var unknown = await client.GetAsync($"/Technician/DeleteTechnician?tId={Guid.NewGuid()}");
+        var unknown = await RmsFixture.PostFrom(client, "/Technician/List", $"/Technician/DeleteTechnician?tId={Guid.NewGuid()}");
         Assert.Contains("The technician does not exist.", await client.GetStringAsync(unknown.Headers.Location));
     }
 }

@@ -102,6 +102,7 @@ namespace RMS.Web.Controllers
                 res1.Fri.ClosingTime = (Slot.Fri.IsOpen) ? Slot.Fri.ClosingTime : new TimeSpan(00, 00, 00);
                 res1.Sat.ClosingTime = (Slot.Sat.IsOpen) ? Slot.Sat.ClosingTime : new TimeSpan(00, 00, 00);
                 res1.Sun.ClosingTime = (Slot.Sun.IsOpen) ? Slot.Sun.ClosingTime : new TimeSpan(00, 00, 00);
+                res1.FacilityId = facilityId;
 
                 SlotRequest.Slot = JsonConvert.SerializeObject(res1);
             }
@@ -167,9 +168,7 @@ namespace RMS.Web.Controllers
 
             if (response.ResponseCode == 200)
             {
-                StringValues keys;
-                if (Request.Query.TryGetValue("returnUrl", out keys))
-                    TempData["Notification"] = "Success| Slot " + (Slot.SlotId == Guid.Empty ? "Created" : "Updated") + " successfully.";
+                TempData["Notification"] = "Success| Slot " + (Slot.SlotId == Guid.Empty ? "Created" : "Updated") + " successfully.";
                 return RedirectToAction("List", "Slot");
             }
             else
@@ -193,7 +192,7 @@ namespace RMS.Web.Controllers
             return View();
         }
 
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteSlot(Guid sId)
         {
             var SlotRequest = new SlotRequest();
@@ -204,9 +203,7 @@ namespace RMS.Web.Controllers
 
             if (response.ResponseCode == 200)
             {
-                StringValues keys;
-                if (Request.Query.TryGetValue("returnUrl", out keys))
-                    TempData["Notification"] = "Success| Slot deleted successfully.";
+                TempData["Notification"] = "Success| Slot deleted successfully.";
                 return RedirectToAction("List", "Slot");
             }
             else

@@ -133,7 +133,7 @@ namespace RMS.Web.Controllers
             return View(technicianVM);
         }
 
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteTechnician(Guid tId)
         {
             var TechnicianRequest = new TechnicianRequest();
@@ -180,7 +180,7 @@ namespace RMS.Web.Controllers
 
 
 
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteTechnicianDocument(Guid tdId, Guid tId)
         {
             var TechnicianRequest = new TechnicianRequest { TechnicianDocId = tdId.ToString() ?? string.Empty };
@@ -190,9 +190,7 @@ namespace RMS.Web.Controllers
 
             if (response.ResponseCode == 200)
             {
-                StringValues keys;
-                if (Request.Query.TryGetValue("returnUrl", out keys))
-                    TempData["Notification"] = "Success| Technician Document deleted successfully.";
+                TempData["Notification"] = "Success| Technician Document deleted successfully.";
                 return RedirectToAction("Add", "Technician", new { tId = tId });
             }
             else
