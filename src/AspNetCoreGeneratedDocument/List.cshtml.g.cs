@@ -409,7 +409,12 @@ WriteAttributeValue("", 671, pageList.AppliedFilter, 671, 27, false);
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\r\n                                    <span class=\"text-gray\">");
+            WriteLiteral("\r\n                                    <a class=\"text-gray\" href=\"javascript:void(0)\"");
+            BeginWriteAttribute("id", " id=\"", 7104, "\"", 7130, 2);
+            WriteAttributeValue("", 7109, "BookedBy_", 7109, 9, true);
+            WriteAttributeValue("", 7118, item.id, 7118, 10, false);
+            EndWriteAttribute();
+            WriteLiteral(">");
 #nullable restore
 #line 134 "C:\Users\dev\Desktop\CODING_PROJECTS\CAPSTONE\Source\RMS\RMS.Web\Views\FacilityBooking\List.cshtml"
                                                        Write(item.username);
@@ -417,7 +422,7 @@ WriteAttributeValue("", 671, pageList.AppliedFilter, 671, 27, false);
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("</span>\r\n                                </div>\r\n                            </div>\r\n\r\n\r\n                        </td>\r\n                        <td class=\"align-middle\">\r\n");
+            WriteLiteral("</a>\r\n                                </div>\r\n                            </div>\r\n\r\n\r\n                        </td>\r\n                        <td class=\"align-middle\">\r\n");
 #nullable restore
 #line 141 "C:\Users\dev\Desktop\CODING_PROJECTS\CAPSTONE\Source\RMS\RMS.Web\Views\FacilityBooking\List.cshtml"
                              if (item.category == "Reservation")
@@ -1018,7 +1023,7 @@ WriteAttributeValue("", 12396, item.id, 12396, 8, false);
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\").on(\"click\", \'a\', async function () {\r\n            var url =");
+            WriteLiteral("\").on(\"click\", \'a[id^=BookedBy_]\', async function () {\r\n            var url =");
 #nullable restore
 #line 367 "C:\Users\dev\Desktop\CODING_PROJECTS\CAPSTONE\Source\RMS\RMS.Web\Views\FacilityBooking\List.cshtml"
                 Write(Html.Raw($"'{@Url.Action("GetUserDetail", "FacilityBooking")}?id='"));
@@ -1049,7 +1054,7 @@ WriteAttributeValue("", 12396, item.id, 12396, 8, false);
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\").on(\"click\", \'a\', async function () {\r\n            var url =");
+            WriteLiteral("\").on(\"click\", \'a[id^=UserDetail_]\', async function () {\r\n            var url =");
 #nullable restore
 #line 389 "C:\Users\dev\Desktop\CODING_PROJECTS\CAPSTONE\Source\RMS\RMS.Web\Views\FacilityBooking\List.cshtml"
                 Write(Html.Raw($"'{@Url.Action("GetBookingDetail", "FacilityBooking")}?id='"));
@@ -1069,7 +1074,7 @@ WriteAttributeValue("", 12396, item.id, 12396, 8, false);
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\").on(\"click\", \'a\', async function () {\r\n            $(\"#divPageLoading\").show();\r\n            $(\"#divPageLoadingOverlay\").show();\r\n\r\n            var url =");
+            WriteLiteral("\").on(\"click\", \'a[id^=AccountBookingDetail_]\', async function () {\r\n            $(\"#divPageLoading\").show();\r\n            $(\"#divPageLoadingOverlay\").show();\r\n\r\n            var url =");
 #nullable restore
 #line 427 "C:\Users\dev\Desktop\CODING_PROJECTS\CAPSTONE\Source\RMS\RMS.Web\Views\FacilityBooking\List.cshtml"
                 Write(Html.Raw($"'{@Url.Action("GetUserAccountBooking", "FacilityBooking")}?id='"));

@@ -77,7 +77,12 @@ public class FacilityTests
         Assert.Equal("/FacilityBooking/Add?msg=Facility not found.&Status=False", Location(await client.PostAsync("/FacilityBooking/Add", RmsFixture.Form(("FacilityId", Guid.Empty.ToString())))));
         var made = await client.PostAsync("/FacilityBooking/Add", RmsFixture.Form(("FacilityId", SeededFacility), ("BookingDate", "2031-05-04"), ("PreferredTime", "18:30")));
         var number = Regex.Match(Location(made), @"^/FacilityBooking/List\?msg=Booking (FB-\d{4}) is made\.&Status=Pending$").Groups[1].Value;
-        var row = Regex.Match(await client.GetStringAsync("/FacilityBooking/List"), $@"{number}</strong>.*?warning"">Pending<.*?id=""(UserDetail_[0-9a-f-]{{36}})""", RegexOptions.Singleline).Groups[1].Value;
+        var list = await client.GetStringAsync("/FacilityBooking/List");
+        var row = Regex.Match(list, $@"{number}</strong>.*?warning"">Pending<.*?id=""(UserDetail_[0-9a-f-]{{36}})""", RegexOptions.Singleline).Groups[1].Value;
+        // The row's button opens the booking's detail alone: each detail request answers a link of its own.
+        Assert.Equal(["BookedBy_", "UserDetail_", "AccountBookingDetail_"], Regex.Matches(list, @"tblReservation""\)\.on\(""click"", 'a(?:\[id\^=(\w+)\])?'").Select(m => m.Groups[1].Value));
+        Assert.Contains($"id=\"BookedBy_{row[11..]}\">admin</a>", list);
+        Assert.Matches(@"'a\[id\^=UserDetail_\]', async function \(\) \{\s*var url ='/FacilityBooking/GetBookingDetail\?id='", list);
 
         Assert.Contains("admin@rms.local", await client.GetStringAsync($"/FacilityBooking/GetUserDetail?id={row}"));
         Assert.Equal("{\"success\":true}", await client.GetStringAsync($"/FacilityBooking/GetUserAccountBooking?id={row}"));

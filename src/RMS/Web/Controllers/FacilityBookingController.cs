@@ -205,7 +205,7 @@ namespace RMS.Web.Controllers
             return PartialView(users.Users.FirstOrDefault(user => user.Id == booking.UserId));
         }
 
-        // The page opens its account-booking modal on success: when the row's id (UserDetail_<id>) names a booking of the company.
+        // The page opens its account-booking modal on success, asked from an account registration's row (AccountBookingDetail_<id>): when the id names a booking of the company.
         [HttpGet]
         public async Task<IActionResult> GetUserAccountBooking(string id)
         {
