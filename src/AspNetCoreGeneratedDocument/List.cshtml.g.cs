@@ -1096,6 +1096,10 @@ WriteAttributeValue("", 12396, item.id, 12396, 8, false);
                         $(""#divPageLoadingOverlay"").hide();
                         GlobalAlert(""error"", ""oops somethings wrong..!"");
                     }
+                },
+                error: function () {
+                    $(""#divPageLoadingOverlay"").hide();
+                    GlobalAlert(""error"", ""Server no response!"", 3000);
                 }
             });
 
