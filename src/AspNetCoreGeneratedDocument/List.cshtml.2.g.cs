@@ -547,7 +547,7 @@ WriteAttributeValue("", 10621, string.Format(AppParameter.ResidenceImageFormat, 
                                                                 </div>
                                                             </div> <br />
 
-                                                            <label for=""Email"" class=""form-label"">Feedback / Issues</label>
+                                                            <label for=""Feedback"" class=""form-label"">Feedback / Issues</label>
                                                             <textarea class=""form-control"" id=""Feedback"" name=""Feedback"" placeholder=""Feedback..."" required></textarea>
                                                             <div id=""FeedbackRequired"" class=""invalid-feedback"">
                                                                 Please enter your visitor feedback / issues!
