@@ -636,7 +636,9 @@ WriteAttributeValue("", 15369, AppParameter.CallProjectOfficer, 15369, 50, false
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("Two\" aria-expanded=\"false\" aria-controls=\"collapseTwo\">\r\n                                                                        ");
+            WriteLiteral("Two\" aria-expanded=\"false\" aria-controls=\"collapse");
+            Write(Model.usp[0].USP);
+            WriteLiteral("Two\">\r\n                                                                        ");
 #nullable restore
 #line 264 "D:\MIVORIA IT SOLUTIONS\Projects\torroVel_RMS\src\RMS.Web\Views\Visitor\List.cshtml"
                                                                    Write(Model.usp[0].USP);
@@ -646,7 +648,7 @@ WriteAttributeValue("", 15369, AppParameter.CallProjectOfficer, 15369, 50, false
 #nullable disable
             WriteLiteral("(What is it about?)\r\n                                                                    </button>\r\n                                                                </h5>\r\n                          " +
 "                                  </div>\r\n\r\n                                                            <div");
-            BeginWriteAttribute("id", " id=\"", 18077, "\"", 18111, 2);
+            BeginWriteAttribute("id", " id=\"", 18077, "\"", 18111, 3);
             WriteAttributeValue("", 18082, "collapse", 18082, 8, true);
 #nullable restore
 #line 268 "D:\MIVORIA IT SOLUTIONS\Projects\torroVel_RMS\src\RMS.Web\Views\Visitor\List.cshtml"
@@ -655,9 +657,10 @@ WriteAttributeValue("", 18090, Model.usp[0].USP, 18090, 21, false);
 #line default
 #line hidden
 #nullable disable
+            WriteAttributeValue("", 18111, "Two", 18111, 3, true);
             EndWriteAttribute();
-            WriteLiteral("Two\" class=\"collapse\"");
-            BeginWriteAttribute("aria-labelledby", " aria-labelledby=\"", 18127, "\"", 18151, 2);
+            WriteLiteral(" class=\"collapse\"");
+            BeginWriteAttribute("aria-labelledby", " aria-labelledby=\"", 18127, "\"", 18151, 3);
             WriteAttributeValue("", 18147, "heading", 18147, 7, false);
 #nullable restore
 #line 268 "D:\MIVORIA IT SOLUTIONS\Projects\torroVel_RMS\src\RMS.Web\Views\Visitor\List.cshtml"
@@ -666,8 +669,9 @@ WriteAttributeValue("", 18154, Model.usp[0].USP, 18154, 21, false);
 #line default
 #line hidden
 #nullable disable
+            WriteAttributeValue("", 18151, "Two", 18151, 3, true);
             EndWriteAttribute();
-            WriteLiteral(@"Two"" data-parent=""#accordion"">
+            WriteLiteral(@" data-parent=""#accordion"">
                                                                 <div class=""card-body"">
                                                                     ");
 #nullable restore
@@ -732,7 +736,9 @@ WriteAttributeValue("", 18477, Model.usp[0].URL, 18477, 6, false);
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("Three\" aria-expanded=\"false\" aria-controls=\"collapseThree\">\r\n                                                                        ");
+            WriteLiteral("Three\" aria-expanded=\"false\" aria-controls=\"collapse");
+            Write(Model.usp[1].USP);
+            WriteLiteral("Three\">\r\n                                                                        ");
 #nullable restore
 #line 281 "D:\MIVORIA IT SOLUTIONS\Projects\torroVel_RMS\src\RMS.Web\Views\Visitor\List.cshtml"
                                                                    Write(Model.usp[1].USP);
@@ -742,7 +748,7 @@ WriteAttributeValue("", 18477, Model.usp[0].URL, 18477, 6, false);
 #nullable disable
             WriteLiteral("(How to use it?)\r\n                                                                    </button>\r\n                                                                </h5>\r\n                        " +
 "                                    </div>\r\n\r\n                                                            <div");
-            BeginWriteAttribute("id", " id=\"", 19807, "\"", 19843, 2);
+            BeginWriteAttribute("id", " id=\"", 19807, "\"", 19843, 3);
             WriteAttributeValue("", 19812, "collapse", 19812, 8, true);
 #nullable restore
 #line 285 "D:\MIVORIA IT SOLUTIONS\Projects\torroVel_RMS\src\RMS.Web\Views\Visitor\List.cshtml"
@@ -751,9 +757,10 @@ WriteAttributeValue("", 19820, Model.usp[1].USP, 19820, 23, false);
 #line default
 #line hidden
 #nullable disable
+            WriteAttributeValue("", 19843, "Three", 19843, 5, true);
             EndWriteAttribute();
-            WriteLiteral("Three\" class=\"collapse\"");
-            BeginWriteAttribute("aria-labelledby", " aria-labelledby=\"", 19861, "\"", 19887, 2);
+            WriteLiteral(" class=\"collapse\"");
+            BeginWriteAttribute("aria-labelledby", " aria-labelledby=\"", 19861, "\"", 19887, 3);
             WriteAttributeValue("", 19881, "heading", 19881, 7, false);
 #nullable restore
 #line 285 "D:\MIVORIA IT SOLUTIONS\Projects\torroVel_RMS\src\RMS.Web\Views\Visitor\List.cshtml"
@@ -762,8 +769,9 @@ WriteAttributeValue("", 19888, Model.usp[1].USP, 19888, 23, false);
 #line default
 #line hidden
 #nullable disable
+            WriteAttributeValue("", 19887, "Three", 19887, 5, true);
             EndWriteAttribute();
-            WriteLiteral(@"Three"" data-parent=""#accordion"">
+            WriteLiteral(@" data-parent=""#accordion"">
                                                                 <div class=""card-body"">
                                                                     ");
 #nullable restore
@@ -828,7 +836,9 @@ WriteAttributeValue("", 20211, Model.usp[1].URL, 20211, 6, false);
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("One\" aria-expanded=\"true\" aria-controls=\"collapseOne\">\r\n                                                                        ");
+            WriteLiteral("One\" aria-expanded=\"true\" aria-controls=\"collapse");
+            Write(Model.usp[2].USP);
+            WriteLiteral("One\">\r\n                                                                        ");
 #nullable restore
 #line 298 "D:\MIVORIA IT SOLUTIONS\Projects\torroVel_RMS\src\RMS.Web\Views\Visitor\List.cshtml"
                                                                    Write(Model.usp[2].USP);
@@ -839,7 +849,7 @@ WriteAttributeValue("", 20211, Model.usp[1].URL, 20211, 6, false);
             WriteLiteral("(How to use?)\r\n                                                                    </button>\r\n                                         " +
 "                       </h5>\r\n                                                            </div>\r\n\r\n                " +
 "                                            <div");
-            BeginWriteAttribute("id", " id=\"", 21504, "\"", 21540, 2);
+            BeginWriteAttribute("id", " id=\"", 21504, "\"", 21540, 3);
             WriteAttributeValue("", 21509, "collapse", 21509, 8, true);
 #nullable restore
 #line 302 "D:\MIVORIA IT SOLUTIONS\Projects\torroVel_RMS\src\RMS.Web\Views\Visitor\List.cshtml"
@@ -848,13 +858,18 @@ WriteAttributeValue("", 21517, Model.usp[2].USP, 21517, 23, false);
 #line default
 #line hidden
 #nullable disable
+            WriteAttributeValue("", 21540, "One", 21540, 3, true);
             EndWriteAttribute();
-            WriteLiteral("One\"");
             BeginWriteAttribute("class", " class=\"", 21548, "\"", 21573, 1);
             WriteAttributeValue("", 21556, "collapse", 21556, 8, true);
             WriteAttributeValue(" ", 21564, "show", 21565, 5, true);
             EndWriteAttribute();
-            WriteLiteral(" aria-labelledby=\"headingOne\" data-parent=\"#accordion\">\r\n                                                                <div class=\"card-body\">\r\n                                                                    ");
+            BeginWriteAttribute("aria-labelledby", " aria-labelledby=\"", 21574, "\"", 21603, 3);
+            WriteAttributeValue("", 21592, "heading", 21592, 7, true);
+            WriteAttributeValue("", 21599, Model.usp[2].USP, 21599, 23, false);
+            WriteAttributeValue("", 21622, "One", 21622, 3, true);
+            EndWriteAttribute();
+            WriteLiteral(" data-parent=\"#accordion\">\r\n                                                                <div class=\"card-body\">\r\n                                                                    ");
 #nullable restore
 #line 304 "D:\MIVORIA IT SOLUTIONS\Projects\torroVel_RMS\src\RMS.Web\Views\Visitor\List.cshtml"
                                                                Write(Model.usp[2].USPReference);
