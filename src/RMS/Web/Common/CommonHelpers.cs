@@ -7,11 +7,14 @@ using RMS.Utility.Models;
 namespace RMS.Utility.Common
 {
     // The signed-in user's place in the residences; no residence chosen yet means the empty ids.
+    // Read from the session's sign-in token, which carries the role but no residence or building.
     public class UserLogin
     {
         public Guid? ResidenceId { get; set; } = Guid.Empty;
         public Guid? BuildingId { get; set; } = Guid.Empty;
         public string Role { get; set; }
+
+        public static implicit operator UserLogin(TokenVM token) => new() { Role = token.UserRole };
     }
 
     // Bootstrap alert types the pages hand on with a message.

@@ -25,7 +25,7 @@ namespace RMS.Web.Controllers
 
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Model
                 GetUnits model = new()
@@ -39,7 +39,7 @@ namespace RMS.Web.Controllers
                 ResidencesList dropDowns = await dropDownslist.GetResidenceParkingDataAsync(new ResidenceRequest
                 {
 
-                    Id = user.BuildingId.ToString() ?? Guid.Empty.ToString(),
+                    Id = (user.ResidenceId ?? Guid.Empty).ToString(),
                 });
                 ViewBag.Unit = dropDowns.GetProtoResidencesParkingsResponse.Select(uReq => uReq.Unit).ToList();
                 ViewBag.Parking = dropDowns.GetProtoResidencesParkingsResponse.Select(uReq => uReq.Parking).ToList();
@@ -61,7 +61,7 @@ namespace RMS.Web.Controllers
             {
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Check if not selecting residence
                 if (user.ResidenceId == null)
@@ -140,7 +140,7 @@ namespace RMS.Web.Controllers
             {
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
 
                 //Owner drop down
@@ -224,13 +224,13 @@ namespace RMS.Web.Controllers
             {
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 if (user.Role == $"{AccountRoleModel.Arnull}") return RedirectToAction("Index", "Dashboard");
 
                 //Get all the units
                 ResidencesList residences = await new Residences.ResidencesClient(GrpcHelper.GetFrameworkChannel()).GetResidencesAndUnitsAndParkingsByBIdAsync(
-                    new ResidenceUnitRequest { ResidenceId = user.ResidenceId.ToString() ?? Guid.Empty.ToString() });
+                    new ResidenceUnitRequest { ResidenceId = (user.ResidenceId ?? Guid.Empty).ToString() });
 
                 return View(residences.ToProtoFrameworkResidenceSummaryList().Residences);
             }
@@ -251,7 +251,7 @@ namespace RMS.Web.Controllers
 
                 //Sesión
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Get the Request
                 ResidenceRequest residenceRequest = await new Tenants.TenantsClient(GrpcHelper.GetFrameworkChannel()).GetResidenceRequestAsync(
@@ -289,7 +289,7 @@ namespace RMS.Web.Controllers
             {
                 //Sesión
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Get Units for this building
                 UnitsList getUnits = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).GetResidenceIdUnitAsync(new ResidenceIdRequest
@@ -317,7 +317,7 @@ namespace RMS.Web.Controllers
             {
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Get List of Units
                 UnitsList unitsList = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).GetUnitRequestUnitsAsync(new GetUnitRequestByResidenceRequest

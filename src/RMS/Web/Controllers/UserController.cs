@@ -26,14 +26,14 @@ namespace RMS.Web.Controllers
 
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Dropdowns
                 var dropDownslist = new Residences.ResidencesClient(GrpcHelper.GetFrameworkChannel());
                 ResidencesList dropDowns = await dropDownslist.GetResidenceParkingDataAsync(new ResidenceRequest
                 {
 
-                    Id = user.ResidenceId.ToString() ?? Guid.Empty.ToString(),
+                    Id = (user.ResidenceId ?? Guid.Empty).ToString(),
                 });
 
                 ViewBag.Unit = dropDowns.GetProtoResidencesParkingsResponse.Select(x => x.Unit).ToList().ToSelectOptionList("Unit","Unit");
@@ -63,7 +63,7 @@ namespace RMS.Web.Controllers
             {
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Get the Request
                 UserRequest userRequest = userVM.ToUserRequestProto();
@@ -90,7 +90,7 @@ namespace RMS.Web.Controllers
             {
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 if (user.Role == $"{AccountRoleModel.Arnull}") return RedirectToAction("Index", "Dashboard");
 

@@ -22,7 +22,7 @@ namespace RMS.Web.Controllers
             {
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //GEt Residence, this is to be able to filter the user's required
                 ResidenceRequest residence = await new Tenants.TenantsClient(GrpcHelper.GetFrameworkChannel()).GetResidenceByIdAsync(
