@@ -55,7 +55,7 @@ namespace RMS.Web.Controllers
                     Id = user.ResidenceId.ToString()
                 });
                 ViewBag.royalBuildings = residenceRequest.ResidenceWorks.Select(buildResi => buildResi.Id).ToArray();
-                visitor.Building = ViewBag.FilterBuilding;
+                visitor.Building = ViewBag.FilterBuilding ?? visitor.Building;
 
                 ViewBag.FilterBuilding = visitor.Building;
 
