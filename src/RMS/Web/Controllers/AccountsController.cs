@@ -54,9 +54,9 @@ namespace RMS.Web.Controllers
             {
                 Bill = accountsVM.Bill.ToString(),
                 ImagePath = accountsVM.UploadedPath,
-                SentBy = accountsVM.SentBy.ToString(),
+                SentBy = User.FindFirstValue(ClaimTypes.NameIdentifier),
                 UnitId = accountsVM.UnitId.ToString(),
-                ModifiedBy = accountsVM.ModifiedBy.ToString(),
+                ModifiedBy = User.FindFirstValue(ClaimTypes.NameIdentifier),
                 ModifiedOn = accountsVM.ModifiedOn,
                 IsActive = accountsVM.IsActive,
                 Message = accountsVM.Message,
