@@ -273,6 +273,13 @@ WriteAttributeValue("", 6687, string.Format(AppParameter.ResidenceImageFormat, i
 #line default
 #line hidden
 #nullable disable
+            WriteLiteral("                                                                    <center>\r\n                                                                        <form");
+            BeginWriteAttribute("action", " action=\"", 6990, "\"", 7050, 1);
+            WriteAttributeValue("", 6999, Url.Action("DeleteVisitor", "Visitor", new { vId = item.ResidenceID }), 6999, 50, false);
+            EndWriteAttribute();
+            WriteLiteral(" method=\"post\" class=\"d-inline\" onsubmit=\"return confirm('Delete this visitor?')\">");
+            Write(Html.AntiForgeryToken());
+            WriteLiteral("<button type=\"submit\" class=\"btn btn-sm btn-outline-danger\">Delete</button></form>\r\n                                                                    </center>\r\n");
             WriteLiteral("                                                                </div>\r\n                                                            </div>\r\n                                                        </div>\r\n");
 #nullable restore
 #line 122 "D:\MIVORIA IT SOLUTIONS\Projects\torroVel_RMS\src\RMS.Web\Views\Visitor\List.cshtml"

@@ -82,7 +82,13 @@ WriteAttributeValue("", 672, string.Format(AppParameter.UserImageFormat, item.Ba
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("<br />\r\n                                    </center>\r\n                                </div>\r\n                            </div>\r\n                        </div>\r\n                    </div>                          \r\n                </div> \r\n");
+            WriteLiteral("<br />\r\n                                    <form");
+            BeginWriteAttribute("action", " action=\"", 1040, "\"", 1090, 1);
+            WriteAttributeValue("", 1049, Url.Action("DeleteUser", "User", new { id = item.Parameter }), 1049, 40, false);
+            EndWriteAttribute();
+            WriteLiteral(" method=\"post\" class=\"d-inline\" onsubmit=\"return confirm('Delete this user?')\">");
+            Write(Html.AntiForgeryToken());
+            WriteLiteral("<button type=\"submit\" class=\"btn btn-sm btn-outline-danger\">Delete</button></form>\r\n                                    </center>\r\n                                </div>\r\n                            </div>\r\n                        </div>\r\n                    </div>                          \r\n                </div> \r\n");
 #nullable restore
 #line 28 "D:\MIVORIA IT SOLUTIONS\Projects\torroVel_RMS\src\RMS.Web\Views\User\List.cshtml"
                 }

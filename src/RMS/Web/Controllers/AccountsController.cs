@@ -202,13 +202,19 @@ namespace RMS.Web.Controllers
             return View(AccountsVM);
         }
 
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteAccounts(Guid aId)
         {
             string msg = "";
             string status = "";
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AccountsGRPCClient(grpcChannel);
+            string userId = User.FindFirstValue(ClaimTypes.NameIdentifier);
+            AccountsList accountsList = await grpcModel.GetAccountsDueListAsync(new Google.Protobuf.WellKnownTypes.Empty { });
+            if (!MapAccountsViewModel.MapToAccountsList(accountsList).Any(d => d.Id == aId && d.SentBy == Guid.Parse(userId)))
+            {
+                return RedirectToAction(nameof(List), new { Status = "N", msg = "Payment not found." });
+            }
             AccountsResponse response = await grpcModel.DeleteUserDetailsAsync(new AccountsRequest
             {
                 Id = aId.ToString()

@@ -193,7 +193,7 @@ namespace RMS.Web.Controllers
             return Json(imageDataURL);
         }
 
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteResidence(Guid resId)
         {
             GrpcChannelOptions options = ApplicationConstants.channelOptions;

@@ -337,11 +337,22 @@ namespace RMS.Web.Controllers
         #endregion
 
         #region Delete method
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteUnit(Guid uId, Guid bId)
         {
             try
             {
+                //Session
+                var structSession = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+
+                //Only a unit of the user's residence
+                Unit unit = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).GetUnitAsync(new UnitRequestId { UnitId = uId.ToString(), BuildingId = bId.ToString() });
+                if (unit.ResidenceId != (user.ResidenceId ?? Guid.Empty).ToString())
+                {
+                    return RedirectToAction("MessageControl", "Home", new { Message = $"Unidad {unit.Name} no pertenece a su residencia.", type = relocation.danger.ToString() });
+                }
+
                 UnitResponse response = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).DeleteUnitAsync(
                     new UnitRequestId
                     {
@@ -359,11 +370,21 @@ namespace RMS.Web.Controllers
 
         }
 
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteAllUnit(Guid bId, Guid rId)
         {
             try
             {
+                //Session
+                var structSession = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+
+                //Only units of the user's residence
+                if (rId != (user.ResidenceId ?? Guid.Empty))
+                {
+                    return RedirectToAction("MessageControl", "Home", new { Message = "Las unidades no pertenecen a su residencia.", type = relocation.danger.ToString() });
+                }
+
                 UnitResponse response = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).DeleteUnitBulkAsync(
                     new UnitBulkRequestId
                     {

@@ -117,7 +117,7 @@ namespace RMS.Web.Controllers
         #endregion
 
         #region User Delete
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteUser(Guid id)
         {
 

@@ -102,7 +102,7 @@ namespace RMS.Web.Controllers
 
         #region Visitor Delete
         //Method to delete expired visitor
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteVisitor(Guid vId)
         {
             try
