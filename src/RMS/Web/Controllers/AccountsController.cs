@@ -39,7 +39,7 @@ namespace RMS.Web.Controllers
                 using var ms = new MemoryStream();
                 accountsVM.imgFile.CopyTo(ms);
                 var fileBytes = ms.ToArray();
-                GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+                using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
                 var grpcModel = new AccountsGRPCClient(grpcChannel);
                 AccountsResponse response = await grpcModel.UploadImageAsync(new AccountsRequest
                 {
@@ -77,7 +77,7 @@ namespace RMS.Web.Controllers
         [HttpPost]
         public async Task<IActionResult> AdminUpdatestatus(AccountsVM accountsVM)
         {
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AccountsGRPCClient(grpcChannel);
             AccountsResponse response = await grpcModel.UpdatestatusAsync(new AccountsRequest
             {
@@ -93,7 +93,7 @@ namespace RMS.Web.Controllers
         [HttpPost]
         public async Task<IActionResult> Updatestatus(AccountsVM accountsVM)
         {
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AccountsGRPCClient(grpcChannel);
             AccountsResponse response = await grpcModel.UpdatestatusAsync(new AccountsRequest
             {
@@ -111,7 +111,7 @@ namespace RMS.Web.Controllers
         public async Task<IActionResult> AccountList(string msg, string Status)
         {
             IEnumerable<AccountsVM> accountsLogs = new List<AccountsVM>();
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AccountsGRPCClient(grpcChannel);
             AccountsList accountsList = await grpcModel.GetAccountsDueListAsync(new Google.Protobuf.WellKnownTypes.Empty { });
             accountsLogs = MapAccountsViewModel.MapToAccountsList(accountsList);
@@ -179,7 +179,7 @@ namespace RMS.Web.Controllers
             };
 
             IEnumerable<AccountsVM> accountsLogs = new List<AccountsVM>();
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AccountsGRPCClient(grpcChannel);
             AccountsList accountsList = await grpcModel.ListAsync(new AccountsRequest
             {
@@ -231,7 +231,7 @@ namespace RMS.Web.Controllers
         [HttpGet]
         public async Task<IActionResult> ViewSoldUnit()
         {
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AccountsGRPCClient(grpcChannel);
             UnitsList? unitsList = await grpcModel.GetUnitsSoldUserAsync(new Google.Protobuf.WellKnownTypes.Empty { });
             IEnumerable<UnitsVM> unitsVM = MapUnitViewModel.MapToUnitViewModelList(unitsList);

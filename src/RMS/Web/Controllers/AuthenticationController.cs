@@ -40,7 +40,7 @@ namespace RMS.Web.Controllers
 
             if (ModelState.IsValid)
             {
-                GrpcChannel grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+                using GrpcChannel grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
                 var client = new AuthenticationGRPC.AuthenticationGRPCClient(grpcChannel);
                 var authenticationResponse = await client.AuthenticateUserAsync(new AuthenticationRequest
                 {
@@ -130,13 +130,13 @@ namespace RMS.Web.Controllers
 
         }
 
-        public IActionResult Logout()
+        public async Task<IActionResult> Logout()
         {
             var token = HttpContext.Session.GetString("jwt-token");
             if (!string.IsNullOrEmpty(token))
                 HttpContext.Session.Remove("jwt-token");
 
-            HttpContext.SignOutAsync(CookieAuthenticationDefaults.AuthenticationScheme);
+            await HttpContext.SignOutAsync(CookieAuthenticationDefaults.AuthenticationScheme);
 
             return RedirectToAction(nameof(SignIn), "Authentication");
         }
@@ -156,7 +156,7 @@ namespace RMS.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                GrpcChannel grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+                using GrpcChannel grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
                 var client = new AuthenticationGRPC.AuthenticationGRPCClient(grpcChannel);
                 var forgotPasswordResponse = await client.ForgotPasswordAsync(new ForgotPasswordRequest
                 {
@@ -190,7 +190,7 @@ namespace RMS.Web.Controllers
             var resetResponse = new ResetPasswordResponse();
             if (ModelState.IsValid)
             {
-                GrpcChannel grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+                using GrpcChannel grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
                 var client = new AuthenticationGRPC.AuthenticationGRPCClient(grpcChannel);
                 resetResponse = await client.ResetPasswordAsync(new ResetPasswordRequest
                 {
@@ -225,7 +225,7 @@ namespace RMS.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                GrpcChannel grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+                using GrpcChannel grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
                 var client = new AuthenticationGRPC.AuthenticationGRPCClient(grpcChannel);
                 var confirmResponse = await client.ConfirmAccountAsync(new ConfirmAccountRequest
                 {
@@ -251,7 +251,7 @@ namespace RMS.Web.Controllers
 
             try
             {
-                GrpcChannel grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+                using GrpcChannel grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
                 var client = new AuthenticationGRPC.AuthenticationGRPCClient(grpcChannel);
 
                 //token refresh call
