@@ -118,7 +118,7 @@ namespace RMS.Web.Controllers
                 }
                 else
                 {
-                    return RedirectToAction("UnitRequest", "Unit", new { Message = $"{unitResponse.Response[0]}", type = relocation.success.ToString() });
+                    return RedirectToAction("UnitRequest", "Unit", new { Message = $"{unitResponse.Response.FirstOrDefault()}", type = relocation.danger.ToString() });
 
                 }
 

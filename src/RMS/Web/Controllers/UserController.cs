@@ -129,7 +129,7 @@ namespace RMS.Web.Controllers
                         Id = id.ToString()
                     });
 
-                return RedirectToAction(nameof(List), null, new { Message = $"{response.Response[0]}", type = relocation.danger.ToString() });
+                return RedirectToAction(nameof(List), null, new { Message = $"{response.Response[0]}", type = relocation.success.ToString() });
 
             }
             catch (Exception ex)
