@@ -18,15 +18,15 @@ public class AccountsAnnouncementTests
         var unitId = Regex.Match(units, @"/Accounts/Add\?uId=([0-9a-f-]{36})").Groups[1].Value;
         Assert.Contains("name=\"Amount\"", await client.GetStringAsync($"/Accounts/Add?uId={unitId}"));
 
-        var me = Regex.Match(await client.GetStringAsync($"/Accounts/Add?uId={unitId}"), @"name=""SentBy"" value=""([^""]*)""").Groups[1].Value;
+        var other = Guid.NewGuid().ToString(); // someone else's id in the sender field: the payment is still the signed-in user's
         var reference = $"REF{Guid.NewGuid():N}";
         var saved = await client.PostAsync("/Accounts/Add", RmsFixture.Form(("UnitId", unitId), ("Bill", "1"), ("Amount", "125.50"),
-            ("SentBy", me), ("PaymentModeStatus", "2"), ("PaymentReferenceNumber", reference), ("TransactionDate", "2026-12-01"), ("PaymentStatus", "1")));
+            ("SentBy", other), ("PaymentModeStatus", "2"), ("PaymentReferenceNumber", reference), ("TransactionDate", "2026-12-01"), ("PaymentStatus", "1")));
         Assert.Contains("saved.", Location(saved));
         var list = await client.GetStringAsync("/Accounts/AccountList");
         Assert.Contains("125.50", list);
 
-        var id = Regex.Matches(await client.GetStringAsync("/Accounts/List"), @"DeleteAccounts\?aId=([0-9a-f-]{36})").Last().Groups[1].Value;
+        var id = Regex.Match(await client.GetStringAsync("/Accounts/List"), @"<td>125.50</td>.*?DeleteAccounts\?aId=([0-9a-f-]{36})", RegexOptions.Singleline).Groups[1].Value;
         var verified = await client.PostAsync("/Accounts/AdminUpdatestatus", RmsFixture.Form(("Id", id), ("PaymentStatus", "3")));
         Assert.Contains("Payment status changed to", Location(verified));
         var row = Regex.Match(await client.GetStringAsync("/Accounts/AccountList"), $@"value=""{id}"" />\s*<select[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
@@ -34,9 +34,21 @@ public class AccountsAnnouncementTests
         var answered = await client.PostAsync("/Accounts/Updatestatus", RmsFixture.Form(("Id", id), ("MessageByAdmin", "Received"), ("PaymentStatus", "2")));
         Assert.StartsWith("/Accounts/AccountList", Location(answered));
         Assert.Contains("Received", await client.GetStringAsync("/Accounts/AccountList"));
-        var deleted = await client.GetAsync($"/Accounts/DeleteAccounts?aId={id}");
+        await client.GetAsync($"/Accounts/DeleteAccounts?aId={id}");
+        Assert.Contains(id, await client.GetStringAsync("/Accounts/List"));
+        var deleted = await PostFrom(client, "/Accounts/List", $"/Accounts/DeleteAccounts?aId={id}");
         Assert.Equal(HttpStatusCode.Redirect, deleted.StatusCode);
         Assert.DoesNotContain(id, await client.GetStringAsync("/Accounts/List"));
+
+        // Another user's payment is not deleted.
+        var email = $"payer{Guid.NewGuid():N}@example.com";
+        await client.PostAsync("/User/Add", UserTests.NewUser("Payer", email));
+        var payer = fixture.Client();
+        await payer.PostAsync("/Authentication/SignIn", RmsFixture.Form(("UserName", email), ("Password", "Secret@1")));
+        await payer.PostAsync("/Accounts/Add", RmsFixture.Form(("UnitId", unitId), ("Bill", "1"), ("Amount", "60"), ("TransactionDate", "2026-12-02")));
+        var theirs = Regex.Match(await payer.GetStringAsync("/Accounts/List"), @"DeleteAccounts\?aId=([0-9a-f-]{36})").Groups[1].Value;
+        Assert.Contains("Status=N", Location(await PostFrom(client, "/Accounts/List", $"/Accounts/DeleteAccounts?aId={theirs}")));
+        Assert.Contains(theirs, await payer.GetStringAsync("/Accounts/List"));
     }
 
     [Fact]

@@ -85,7 +85,9 @@ public class InquiryTests
         Assert.Contains("\"AQID\"", await client.GetStringAsync($"/Residence/GetDocumentById/{id}"));
         Assert.Contains($"value=\"{building}\"", await client.GetStringAsync($"/Residence/Add?resId={id}"));
 
-        Assert.Equal("/Residence/List?msg=Success", Location(await client.GetAsync($"/Residence/DeleteResidence?resId={id}")));
+        await client.GetAsync($"/Residence/DeleteResidence?resId={id}");
+        Assert.Contains(building, await client.GetStringAsync("/Residence/List"));
+        Assert.Equal("/Residence/List?msg=Success", Location(await PostFrom(client, "/Residence/List", $"/Residence/DeleteResidence?resId={id}")));
         Assert.DoesNotContain(building, await client.GetStringAsync("/Residence/List"));
     }
 

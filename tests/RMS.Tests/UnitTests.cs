@@ -1,5 +1,7 @@
+extern alias stubs;
 using System.Net;
 using System.Text.RegularExpressions;
+using stubs::RMS.Stubs.Services;
 using static RMS.Tests.RmsFixture;
 
 namespace RMS.Tests;
@@ -16,6 +18,15 @@ public class UnitTests
         => client.PostAsync("/Unit/View", RmsFixture.Form(new[] { ("ResidenceId", Empty), ("BuildingId", building) }
             .Concat(units.Select(unit => ("Units", unit))).ToArray()));
 
+    // Signed in by the sign-in cookie alone, as when the session has ended (idle) before the sign-in has.
+    internal static async Task<HttpClient> WithoutSession(RmsFixture fixture)
+    {
+        var client = fixture.Web.CreateClient(new() { AllowAutoRedirect = false, HandleCookies = false });
+        var signIn = await client.PostAsync("/Authentication/SignIn", Form(("UserName", AdminUser), ("Password", AdminPassword)));
+        client.DefaultRequestHeaders.Add("Cookie", signIn.Headers.GetValues("Set-Cookie").First(cookie => cookie.StartsWith(".AspNetCore.Cookies=")).Split(';')[0]);
+        return client;
+    }
+
     internal static string IdOf(string page, string unit)
         => Regex.Match(page, $@"<td>{unit}</td>.*?/Unit/Edit\?uId=([0-9a-f-]{{36}})", RegexOptions.Singleline).Groups[1].Value;
 
@@ -24,6 +35,7 @@ public class UnitTests
     {
         var client = await fixture.SignedInClient();
         Assert.Contains("name=\"Units\"", await client.GetStringAsync("/Unit/Add"));
+        Assert.Contains("name=\"Units\"", await (await WithoutSession(fixture)).GetStringAsync("/Unit/Add"));
         var (first, second) = ($"U{Guid.NewGuid():N}"[..8], $"V{Guid.NewGuid():N}"[..8]);
 
         var added = await AddUnits(client, Empty, first, second);
@@ -43,11 +55,17 @@ public class UnitTests
         Assert.Equal("/Unit/View", Location(edited));
         Assert.Contains($"<td>{first}E</td><td>P-90</td><td></td><td>Renta</td>", await client.GetStringAsync("/Unit/ViewUnit"));
 
-        var deleted = await client.GetAsync($"/Unit/DeleteUnit?uId={IdOf(list, second)}&bId={Empty}");
+        await client.GetAsync($"/Unit/DeleteUnit?uId={IdOf(list, second)}&bId={Empty}");
+        Assert.Contains(second, await client.GetStringAsync("/Unit/List"));
+        var deleted = await PostFrom(client, "/Unit/List", $"/Unit/DeleteUnit?uId={IdOf(list, second)}&bId={Empty}");
         Assert.StartsWith($"/Unit/View?Message=Unidad {second} fue eliminada.", Location(deleted));
         list = await client.GetStringAsync("/Unit/List");
         Assert.DoesNotContain(second, list);
         Assert.Contains(first + "E", list);
+
+        // A unit of another residence stays.
+        Assert.StartsWith("/Home/MessageControl", Location(await PostFrom(client, "/Unit/List", $"/Unit/DeleteUnit?uId={CommonSeed.UnitId}&bId={CommonSeed.BuildingId}")));
+        Assert.Contains("value=\"A-101\"", await client.GetStringAsync($"/Unit/Edit?uId={CommonSeed.UnitId}&bId={CommonSeed.BuildingId}"));
     }
 
     [Fact]
@@ -60,18 +78,21 @@ public class UnitTests
         await AddUnits(client, building, gone, gone + "2");
         Assert.Contains(gone, await client.GetStringAsync("/Unit/UnitRequest"));
 
-        var response = await client.PostAsync("/Unit/DeleteAllUnit", RmsFixture.Form(("bId", building), ("rId", Empty)));
+        await client.PostAsync("/Unit/DeleteAllUnit", RmsFixture.Form(("bId", building), ("rId", Empty)));
+        Assert.Contains(gone, await client.GetStringAsync("/Unit/List"));
+        var response = await PostFrom(client, "/Unit/UnitRequest", $"/Unit/DeleteAllUnit?bId={building}&rId={Empty}");
         Assert.StartsWith("/Unit/UnitRequest?Message=Todas las unidades", Location(response));
         var list = await client.GetStringAsync("/Unit/List");
         Assert.DoesNotContain(gone, list);
         Assert.Contains(kept, list);
+        Assert.StartsWith("/Home/MessageControl", Location(await PostFrom(client, "/Unit/UnitRequest", $"/Unit/DeleteAllUnit?bId={CommonSeed.BuildingId}&rId={CommonSeed.ResidenceId}")));
     }
 
     [Fact]
     public async Task MissingOrRepeatedUnitsAndUnknownUnitsShowTheirMessage()
     {
         var client = await fixture.SignedInClient();
-        Assert.Equal("/Unit/UnitRequest?Message=The unit number is required.&type=success", Location(await AddUnits(client, Empty, "", " ")));
+        Assert.Equal("/Unit/UnitRequest?Message=The unit number is required.&type=danger", Location(await AddUnits(client, Empty, "", " ")));
 
         var unit = $"R{Guid.NewGuid():N}"[..8];
         await AddUnits(client, Empty, unit);

@@ -39,7 +39,13 @@ public class UserTests
         Task<HttpResponseMessage> SignIn() => fixture.Client().PostAsync("/Authentication/SignIn", RmsFixture.Form(("UserName", first), ("Password", "Secret@1")));
         Assert.DoesNotContain("/Authentication/SignIn", Location(await SignIn()));
 
-        var deleted = await client.GetAsync($"/User/DeleteUser?id={id}");
+        var alone = await UnitTests.WithoutSession(fixture);
+        Assert.Contains("name=\"txt_fname\"", await alone.GetStringAsync("/User/Add"));
+        Assert.Contains(first, await alone.GetStringAsync("/User/List"));
+
+        await client.GetAsync($"/User/DeleteUser?id={id}");
+        Assert.Contains(first, await client.GetStringAsync("/User/List"));
+        var deleted = await PostFrom(client, "/User/List", $"/User/DeleteUser?id={id}");
         Assert.StartsWith("/User/List?Message=User Ann Test deleted.", Location(deleted));
         Assert.Contains("Invalid user name or password.", Location(await SignIn()));
         list = await client.GetStringAsync("/User/List");
@@ -67,7 +73,8 @@ public class UserTests
     public async Task DeletingAnUnknownUserShowsTheBackEndError()
     {
         var client = await fixture.SignedInClient();
-        var response = await client.GetAsync($"/User/DeleteUser?id={Guid.NewGuid()}");
+        await client.PostAsync("/User/Add", NewUser("Uma", $"uma{Guid.NewGuid():N}@example.com"));
+        var response = await PostFrom(client, "/User/List", $"/User/DeleteUser?id={Guid.NewGuid()}");
         Assert.StartsWith("/Home/MessageControl?Message=", Location(response));
         Assert.Contains("The user does not exist.", Location(response));
     }

@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using static RMS.Tests.RmsFixture;
 
 namespace RMS.Tests;
 
@@ -25,9 +26,13 @@ public class VisitorTests
 
         Assert.Contains("Luis Vega", await client.GetStringAsync($"/Visitor/List?buildingId={SeedBuilding}&byFilter=true"));
         Assert.DoesNotContain("Luis Vega", await client.GetStringAsync($"/Visitor/List?buildingId={Guid.NewGuid()}&byFilter=true"));
+        Assert.DoesNotContain("Luis Vega", await client.GetStringAsync($"/Visitor/List?Building={Guid.NewGuid()}&byFilter=true"));
+        Assert.Contains("Luis Vega", await (await UnitTests.WithoutSession(fixture)).GetStringAsync("/Visitor/List"));
 
         var id = Regex.Match(list, @"img/visitor/([0-9a-f-]{36})\?date=[^""]*name=Luis Vega").Groups[1].Value;
-        var deleted = await client.GetAsync($"/Visitor/DeleteVisitor?vId={id}");
+        await client.GetAsync($"/Visitor/DeleteVisitor?vId={id}");
+        Assert.Contains("Luis Vega", await client.GetStringAsync("/Visitor/List"));
+        var deleted = await PostFrom(client, "/Visitor/List", $"/Visitor/DeleteVisitor?vId={id}");
         Assert.StartsWith("/Visitor/List?Message=Visitor Luis Vega deleted.", Uri.UnescapeDataString(deleted.Headers.Location.OriginalString));
         list = await client.GetStringAsync("/Visitor/List");
         Assert.DoesNotContain("Luis Vega", list);
@@ -38,7 +43,7 @@ public class VisitorTests
     public async Task DeletingAnUnknownVisitorShowsTheBackEndError()
     {
         var client = await fixture.SignedInClient();
-        var response = await client.GetAsync($"/Visitor/DeleteVisitor?vId={Guid.NewGuid()}");
+        var response = await PostFrom(client, "/Visitor/List", $"/Visitor/DeleteVisitor?vId={Guid.NewGuid()}");
         var location = Uri.UnescapeDataString(response.Headers.Location.OriginalString);
         Assert.StartsWith("/Home/MessageControl?Message=", location);
         Assert.Contains("The visitor does not exist.", location);
