@@ -39,7 +39,7 @@ namespace RMS.Web.Controllers
                 using var ms = new MemoryStream();
                 accountsVM.imgFile.CopyTo(ms);
                 var fileBytes = ms.ToArray();
-                GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+                using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
                 var grpcModel = new AccountsGRPCClient(grpcChannel);
                 AccountsResponse response = await grpcModel.UploadImageAsync(new AccountsRequest
                 {
@@ -54,9 +54,9 @@ namespace RMS.Web.Controllers
             {
                 Bill = accountsVM.Bill.ToString(),
                 ImagePath = accountsVM.UploadedPath,
-                SentBy = accountsVM.SentBy.ToString(),
+                SentBy = User.FindFirstValue(ClaimTypes.NameIdentifier),
                 UnitId = accountsVM.UnitId.ToString(),
-                ModifiedBy = accountsVM.ModifiedBy.ToString(),
+                ModifiedBy = User.FindFirstValue(ClaimTypes.NameIdentifier),
                 ModifiedOn = accountsVM.ModifiedOn,
                 IsActive = accountsVM.IsActive,
                 Message = accountsVM.Message,
@@ -77,7 +77,7 @@ namespace RMS.Web.Controllers
         [HttpPost]
         public async Task<IActionResult> AdminUpdatestatus(AccountsVM accountsVM)
         {
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AccountsGRPCClient(grpcChannel);
             AccountsResponse response = await grpcModel.UpdatestatusAsync(new AccountsRequest
             {
@@ -93,7 +93,7 @@ namespace RMS.Web.Controllers
         [HttpPost]
         public async Task<IActionResult> Updatestatus(AccountsVM accountsVM)
         {
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AccountsGRPCClient(grpcChannel);
             AccountsResponse response = await grpcModel.UpdatestatusAsync(new AccountsRequest
             {
@@ -111,7 +111,7 @@ namespace RMS.Web.Controllers
         public async Task<IActionResult> AccountList(string msg, string Status)
         {
             IEnumerable<AccountsVM> accountsLogs = new List<AccountsVM>();
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AccountsGRPCClient(grpcChannel);
             AccountsList accountsList = await grpcModel.GetAccountsDueListAsync(new Google.Protobuf.WellKnownTypes.Empty { });
             accountsLogs = MapAccountsViewModel.MapToAccountsList(accountsList);
@@ -179,7 +179,7 @@ namespace RMS.Web.Controllers
             };
 
             IEnumerable<AccountsVM> accountsLogs = new List<AccountsVM>();
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AccountsGRPCClient(grpcChannel);
             AccountsList accountsList = await grpcModel.ListAsync(new AccountsRequest
             {
@@ -202,13 +202,19 @@ namespace RMS.Web.Controllers
             return View(AccountsVM);
         }
 
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteAccounts(Guid aId)
         {
             string msg = "";
             string status = "";
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AccountsGRPCClient(grpcChannel);
+            string userId = User.FindFirstValue(ClaimTypes.NameIdentifier);
+            AccountsList accountsList = await grpcModel.GetAccountsDueListAsync(new Google.Protobuf.WellKnownTypes.Empty { });
+            if (!MapAccountsViewModel.MapToAccountsList(accountsList).Any(d => d.Id == aId && d.SentBy == Guid.Parse(userId)))
+            {
+                return RedirectToAction(nameof(List), new { Status = "N", msg = "Payment not found." });
+            }
             AccountsResponse response = await grpcModel.DeleteUserDetailsAsync(new AccountsRequest
             {
                 Id = aId.ToString()
@@ -225,7 +231,7 @@ namespace RMS.Web.Controllers
         [HttpGet]
         public async Task<IActionResult> ViewSoldUnit()
         {
-            GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AccountsGRPCClient(grpcChannel);
             UnitsList? unitsList = await grpcModel.GetUnitsSoldUserAsync(new Google.Protobuf.WellKnownTypes.Empty { });
             IEnumerable<UnitsVM> unitsVM = MapUnitViewModel.MapToUnitViewModelList(unitsList);

@@ -25,7 +25,7 @@ namespace RMS.Web.Controllers
 
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Model
                 GetUnits model = new()
@@ -39,7 +39,7 @@ namespace RMS.Web.Controllers
                 ResidencesList dropDowns = await dropDownslist.GetResidenceParkingDataAsync(new ResidenceRequest
                 {
 
-                    Id = user.BuildingId.ToString() ?? Guid.Empty.ToString(),
+                    Id = (user.ResidenceId ?? Guid.Empty).ToString(),
                 });
                 ViewBag.Unit = dropDowns.GetProtoResidencesParkingsResponse.Select(uReq => uReq.Unit).ToList();
                 ViewBag.Parking = dropDowns.GetProtoResidencesParkingsResponse.Select(uReq => uReq.Parking).ToList();
@@ -61,7 +61,7 @@ namespace RMS.Web.Controllers
             {
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Check if not selecting residence
                 if (user.ResidenceId == null)
@@ -118,7 +118,7 @@ namespace RMS.Web.Controllers
                 }
                 else
                 {
-                    return RedirectToAction("UnitRequest", "Unit", new { Message = $"{unitResponse.Response[0]}", type = relocation.success.ToString() });
+                    return RedirectToAction("UnitRequest", "Unit", new { Message = $"{unitResponse.Response.FirstOrDefault()}", type = relocation.danger.ToString() });
 
                 }
 
@@ -140,7 +140,7 @@ namespace RMS.Web.Controllers
             {
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
 
                 //Owner drop down
@@ -224,13 +224,13 @@ namespace RMS.Web.Controllers
             {
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 if (user.Role == $"{AccountRoleModel.Arnull}") return RedirectToAction("Index", "Dashboard");
 
                 //Get all the units
                 ResidencesList residences = await new Residences.ResidencesClient(GrpcHelper.GetFrameworkChannel()).GetResidencesAndUnitsAndParkingsByBIdAsync(
-                    new ResidenceUnitRequest { ResidenceId = user.ResidenceId.ToString() ?? Guid.Empty.ToString() });
+                    new ResidenceUnitRequest { ResidenceId = (user.ResidenceId ?? Guid.Empty).ToString() });
 
                 return View(residences.ToProtoFrameworkResidenceSummaryList().Residences);
             }
@@ -251,7 +251,7 @@ namespace RMS.Web.Controllers
 
                 //Sesión
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Get the Request
                 ResidenceRequest residenceRequest = await new Tenants.TenantsClient(GrpcHelper.GetFrameworkChannel()).GetResidenceRequestAsync(
@@ -289,7 +289,7 @@ namespace RMS.Web.Controllers
             {
                 //Sesión
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Get Units for this building
                 UnitsList getUnits = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).GetResidenceIdUnitAsync(new ResidenceIdRequest
@@ -317,7 +317,7 @@ namespace RMS.Web.Controllers
             {
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Get List of Units
                 UnitsList unitsList = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).GetUnitRequestUnitsAsync(new GetUnitRequestByResidenceRequest
@@ -337,11 +337,22 @@ namespace RMS.Web.Controllers
         #endregion
 
         #region Delete method
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteUnit(Guid uId, Guid bId)
         {
             try
             {
+                //Session
+                var structSession = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+
+                //Only a unit of the user's residence
+                Unit unit = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).GetUnitAsync(new UnitRequestId { UnitId = uId.ToString(), BuildingId = bId.ToString() });
+                if (unit.ResidenceId != (user.ResidenceId ?? Guid.Empty).ToString())
+                {
+                    return RedirectToAction("MessageControl", "Home", new { Message = $"Unidad {unit.Name} no pertenece a su residencia.", type = relocation.danger.ToString() });
+                }
+
                 UnitResponse response = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).DeleteUnitAsync(
                     new UnitRequestId
                     {
@@ -359,11 +370,21 @@ namespace RMS.Web.Controllers
 
         }
 
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteAllUnit(Guid bId, Guid rId)
         {
             try
             {
+                //Session
+                var structSession = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+
+                //Only units of the user's residence
+                if (rId != (user.ResidenceId ?? Guid.Empty))
+                {
+                    return RedirectToAction("MessageControl", "Home", new { Message = "Las unidades no pertenecen a su residencia.", type = relocation.danger.ToString() });
+                }
+
                 UnitResponse response = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).DeleteUnitBulkAsync(
                     new UnitBulkRequestId
                     {

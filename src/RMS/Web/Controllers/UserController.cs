@@ -26,14 +26,14 @@ namespace RMS.Web.Controllers
 
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Dropdowns
                 var dropDownslist = new Residences.ResidencesClient(GrpcHelper.GetFrameworkChannel());
                 ResidencesList dropDowns = await dropDownslist.GetResidenceParkingDataAsync(new ResidenceRequest
                 {
 
-                    Id = user.ResidenceId.ToString() ?? Guid.Empty.ToString(),
+                    Id = (user.ResidenceId ?? Guid.Empty).ToString(),
                 });
 
                 ViewBag.Unit = dropDowns.GetProtoResidencesParkingsResponse.Select(x => x.Unit).ToList().ToSelectOptionList("Unit","Unit");
@@ -63,7 +63,7 @@ namespace RMS.Web.Controllers
             {
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Get the Request
                 UserRequest userRequest = userVM.ToUserRequestProto();
@@ -90,7 +90,7 @@ namespace RMS.Web.Controllers
             {
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 if (user.Role == $"{AccountRoleModel.Arnull}") return RedirectToAction("Index", "Dashboard");
 
@@ -117,7 +117,7 @@ namespace RMS.Web.Controllers
         #endregion
 
         #region User Delete
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteUser(Guid id)
         {
 
@@ -129,7 +129,7 @@ namespace RMS.Web.Controllers
                         Id = id.ToString()
                     });
 
-                return RedirectToAction(nameof(List), null, new { Message = $"{response.Response[0]}", type = relocation.danger.ToString() });
+                return RedirectToAction(nameof(List), null, new { Message = $"{response.Response[0]}", type = relocation.success.ToString() });
 
             }
             catch (Exception ex)

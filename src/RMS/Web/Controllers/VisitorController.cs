@@ -22,7 +22,7 @@ namespace RMS.Web.Controllers
             {
                 //Session
                 var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? new () : default;
+                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //GEt Residence, this is to be able to filter the user's required
                 ResidenceRequest residence = await new Tenants.TenantsClient(GrpcHelper.GetFrameworkChannel()).GetResidenceByIdAsync(
@@ -55,7 +55,7 @@ namespace RMS.Web.Controllers
                     Id = user.ResidenceId.ToString()
                 });
                 ViewBag.royalBuildings = residenceRequest.ResidenceWorks.Select(buildResi => buildResi.Id).ToArray();
-                visitor.Building = ViewBag.FilterBuilding;
+                visitor.Building = ViewBag.FilterBuilding ?? visitor.Building;
 
                 ViewBag.FilterBuilding = visitor.Building;
 
@@ -102,7 +102,7 @@ namespace RMS.Web.Controllers
 
         #region Visitor Delete
         //Method to delete expired visitor
-        [HttpGet]
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteVisitor(Guid vId)
         {
             try
