@@ -42,6 +42,15 @@ public class RmsFixture : IDisposable
         return client;
     }
 
+    // Signed in by the sign-in cookie alone, as when the session has ended (idle) before the sign-in has.
+    public async Task<HttpClient> SignedInClientWithoutSession()
+    {
+        var client = Web.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false, HandleCookies = false });
+        var signIn = await client.PostAsync("/Authentication/SignIn", Form(("UserName", AdminUser), ("Password", AdminPassword)));
+        client.DefaultRequestHeaders.Add("Cookie", signIn.Headers.GetValues("Set-Cookie").First(cookie => cookie.StartsWith(".AspNetCore.Cookies=")).Split(';')[0]);
+        return client;
+    }
+
     // A redirect's target with its query unescaped, as the assertions spell it.
     public static string Location(HttpResponseMessage response) => Uri.UnescapeDataString(response.Headers.Location.OriginalString);
 

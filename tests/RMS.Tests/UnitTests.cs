@@ -18,15 +18,6 @@ public class UnitTests
         => client.PostAsync("/Unit/View", RmsFixture.Form(new[] { ("ResidenceId", Empty), ("BuildingId", building) }
             .Concat(units.Select(unit => ("Units", unit))).ToArray()));
 
-    // Signed in by the sign-in cookie alone, as when the session has ended (idle) before the sign-in has.
-    internal static async Task<HttpClient> WithoutSession(RmsFixture fixture)
-    {
-        var client = fixture.Web.CreateClient(new() { AllowAutoRedirect = false, HandleCookies = false });
-        var signIn = await client.PostAsync("/Authentication/SignIn", Form(("UserName", AdminUser), ("Password", AdminPassword)));
-        client.DefaultRequestHeaders.Add("Cookie", signIn.Headers.GetValues("Set-Cookie").First(cookie => cookie.StartsWith(".AspNetCore.Cookies=")).Split(';')[0]);
-        return client;
-    }
-
     internal static string IdOf(string page, string unit)
         => Regex.Match(page, $@"<td>{unit}</td>.*?/Unit/Edit\?uId=([0-9a-f-]{{36}})", RegexOptions.Singleline).Groups[1].Value;
 
@@ -35,7 +26,7 @@ public class UnitTests
     {
         var client = await fixture.SignedInClient();
         Assert.Contains("name=\"Units\"", await client.GetStringAsync("/Unit/Add"));
-        Assert.Contains("name=\"Units\"", await (await WithoutSession(fixture)).GetStringAsync("/Unit/Add"));
+        Assert.Contains("name=\"Units\"", await (await fixture.SignedInClientWithoutSession()).GetStringAsync("/Unit/Add"));
         var (first, second) = ($"U{Guid.NewGuid():N}"[..8], $"V{Guid.NewGuid():N}"[..8]);
 
         var added = await AddUnits(client, Empty, first, second);

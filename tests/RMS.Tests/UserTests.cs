@@ -39,7 +39,7 @@ public class UserTests
         Task<HttpResponseMessage> SignIn() => fixture.Client().PostAsync("/Authentication/SignIn", RmsFixture.Form(("UserName", first), ("Password", "Secret@1")));
         Assert.DoesNotContain("/Authentication/SignIn", Location(await SignIn()));
 
-        var alone = await UnitTests.WithoutSession(fixture);
+        var alone = await fixture.SignedInClientWithoutSession();
         Assert.Contains("name=\"txt_fname\"", await alone.GetStringAsync("/User/Add"));
         Assert.Contains(first, await alone.GetStringAsync("/User/List"));
 

@@ -27,7 +27,7 @@ public class VisitorTests
         Assert.Contains("Luis Vega", await client.GetStringAsync($"/Visitor/List?buildingId={SeedBuilding}&byFilter=true"));
         Assert.DoesNotContain("Luis Vega", await client.GetStringAsync($"/Visitor/List?buildingId={Guid.NewGuid()}&byFilter=true"));
         Assert.DoesNotContain("Luis Vega", await client.GetStringAsync($"/Visitor/List?Building={Guid.NewGuid()}&byFilter=true"));
-        Assert.Contains("Luis Vega", await (await UnitTests.WithoutSession(fixture)).GetStringAsync("/Visitor/List"));
+        Assert.Contains("Luis Vega", await (await fixture.SignedInClientWithoutSession()).GetStringAsync("/Visitor/List"));
 
         var id = Regex.Match(list, @"img/visitor/([0-9a-f-]{36})\?date=[^""]*name=Luis Vega").Groups[1].Value;
         await client.GetAsync($"/Visitor/DeleteVisitor?vId={id}");

@@ -342,9 +342,8 @@ namespace RMS.Web.Controllers
         {
             try
             {
-                //Session
-                var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                //Session (an ended one gives the empty ids)
+                UserLogin user = JWTDecryption.GetTokenDecrypt(HttpContext);
 
                 //Only a unit of the user's residence
                 Unit unit = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).GetUnitAsync(new UnitRequestId { UnitId = uId.ToString(), BuildingId = bId.ToString() });
@@ -375,9 +374,8 @@ namespace RMS.Web.Controllers
         {
             try
             {
-                //Session
-                var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                //Session (an ended one gives the empty ids)
+                UserLogin user = JWTDecryption.GetTokenDecrypt(HttpContext);
 
                 //Only units of the user's residence
                 if (rId != (user.ResidenceId ?? Guid.Empty))
