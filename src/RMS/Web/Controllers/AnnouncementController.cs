@@ -114,16 +114,16 @@ namespace RMS.Web.Controllers
                 if(!string.IsNullOrEmpty(announcementVM.UnitId.ToString()) && announcementVM.UnitId != Guid.Empty)
                     announcementRequest.UnitId = announcementVM.UnitId.ToString();
 
-                using GrpcChannel? grpcUnitChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
-                var grpcModel1 = new AnnouncementGRPCClient(grpcUnitChannel);
-                var result = await grpcModel1.AddAnnouncementDetailsAsync(announcementRequest);
+                using GrpcChannel? announcementGrpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+                var announcementGrpcModel = new AnnouncementGRPCClient(announcementGrpcChannel);
+                var result = await announcementGrpcModel.AddAnnouncementDetailsAsync(announcementRequest);
                 if (result.Success != "Y")
                     return RedirectToAction(nameof(Add), new { Status = "N", msg = result.Message });
 
             }
             catch (Exception e)
             {
-                return RedirectToAction(nameof(Add), new { Status = "N", msg = $"{e.Message}" });
+                return RedirectToAction(nameof(Add), new { Status = "N", msg = e.Message });
             }
             return RedirectToAction(nameof(List), new { Status = "Y", msg = "New Announcement created Successfully  " });
         }
@@ -145,14 +145,14 @@ namespace RMS.Web.Controllers
         [HttpGet]
         public async Task<IActionResult> List(string msg, string Status, DateTime FromDate, DateTime ToDate,Guid Building,Guid Unit,string ListStatus,bool byFilter)
         {
-            IEnumerable<AnnouncementVM> announcementVM = new List<AnnouncementVM>();
+            IEnumerable<AnnouncementVM> announcements = new List<AnnouncementVM>();
             using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AnnouncementGRPCClient(grpcChannel);
-            AnnouncementsList? anObj = await grpcModel.GetAnnouncementCommonlistAsync(new Google.Protobuf.WellKnownTypes.Empty
+            AnnouncementsList? announcementsList = await grpcModel.GetAnnouncementCommonlistAsync(new Google.Protobuf.WellKnownTypes.Empty
             {
 
             });
-            announcementVM = MapAnnouncementViewModel.MapToAnnouncementModelList(anObj);
+            announcements = MapAnnouncementViewModel.MapToAnnouncementModelList(announcementsList);
 
             string userId = User.FindFirstValue(ClaimTypes.NameIdentifier);
 
@@ -184,12 +184,12 @@ namespace RMS.Web.Controllers
                        Text = Common.GetEnumDescription(dr),
                        Value = ((int)dr).ToString("D")
                    }),
-                announcementsVM = announcementVM.Where(g => g.CreatedBy == Guid.Parse(userId)).ToList()
+                announcementsVM = announcements.Where(g => g.CreatedBy == Guid.Parse(userId)).ToList()
             };
-            using GrpcChannel? grpcChannel1 = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
+            using GrpcChannel? usersGrpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
           
-            var grpcModel1 = new UsersGRPCClient(grpcChannel1);
-            UsersList usersList = await grpcModel1.GetOwnerBuildingListAsync(new UserIdRequest
+            var usersGrpcModel = new UsersGRPCClient(usersGrpcChannel);
+            UsersList usersList = await usersGrpcModel.GetOwnerBuildingListAsync(new UserIdRequest
             {
                 Id = User.FindFirstValue(ClaimTypes.NameIdentifier)
             });
@@ -232,8 +232,8 @@ namespace RMS.Web.Controllers
             string status = "";
             using GrpcChannel? grpcChannel = GrpcChannel.ForAddress(Utility.Constants.GrpcServiceUrl);
             var grpcModel = new AnnouncementGRPCClient(grpcChannel);
-            AnnouncementsList? anObj = await grpcModel.GetAnnouncementCommonlistAsync(new Google.Protobuf.WellKnownTypes.Empty());
-            if (!MapAnnouncementViewModel.MapToAnnouncementModelList(anObj).Any(g => g.Id == aId && g.CreatedBy == Guid.Parse(User.FindFirstValue(ClaimTypes.NameIdentifier))))
+            AnnouncementsList? announcementsList = await grpcModel.GetAnnouncementCommonlistAsync(new Google.Protobuf.WellKnownTypes.Empty());
+            if (!MapAnnouncementViewModel.MapToAnnouncementModelList(announcementsList).Any(g => g.Id == aId && g.CreatedBy == Guid.Parse(User.FindFirstValue(ClaimTypes.NameIdentifier))))
                 return RedirectToAction(nameof(List), new { Status = "N", msg = "Announcement not found." });
             AnnouncementResponse response = await grpcModel.DeleteAnnouncementDetailsAsync(new AnnouncementRequest
             {
