@@ -255,14 +255,14 @@ namespace RMS.Web.Controllers
                 var client = new AuthenticationGRPC.AuthenticationGRPCClient(grpcChannel);
 
                 //token refresh call
-                var refreshedToken = await client.RefreshTokenAsync(new TokenRefreshRequest
+                var refreshResponse = await client.RefreshTokenAsync(new TokenRefreshRequest
                 {
                     ExpiredToken = oldToken,
                 });
 
-                if (!string.IsNullOrEmpty(refreshedToken.Token))
+                if (!string.IsNullOrEmpty(refreshResponse.Token))
                 {
-                    HttpContext.Session.SetString("jwt-token", refreshedToken.Token);
+                    HttpContext.Session.SetString("jwt-token", refreshResponse.Token);
                     return Ok();
                 }
 
