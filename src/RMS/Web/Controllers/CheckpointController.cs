@@ -157,16 +157,16 @@ public class CheckpointController : Controller
         UsersList GuardUserIdResponseList = await client.GetUserListAsync(new UserRequest() { Role = Role.Guard });
         if (GuardUserIdResponseList.Messages.Count > 0)
         {
-            foreach (var item2 in GuardUserIdResponseList.Messages)
+            foreach (var guardUser in GuardUserIdResponseList.Messages)
             {
                 if (byFilter == true)
                 {
-                    if (item2.UserId == GuardUserId.ToString())
+                    if (guardUser.UserId == GuardUserId.ToString())
                     {
                         CheckpointVM.ListGuardUserId.Add(new SelectListItem()
                         {
-                            Text = item2.FirstName + " " + item2.LastName,
-                            Value = item2.UserId
+                            Text = guardUser.FirstName + " " + guardUser.LastName,
+                            Value = guardUser.UserId
                         });
                     }
                 }
@@ -174,8 +174,8 @@ public class CheckpointController : Controller
                 {
                     CheckpointVM.ListGuardUserId.Add(new SelectListItem()
                     {
-                        Text = item2.FirstName + " " + item2.LastName,
-                        Value = item2.UserId
+                        Text = guardUser.FirstName + " " + guardUser.LastName,
+                        Value = guardUser.UserId
                     });
                 }
             }
@@ -192,15 +192,15 @@ public class CheckpointController : Controller
             {
                 if (CheckpointId != Guid.Empty && item.CheckpointId != CheckpointId.ToString())
                     continue;
-                CheckpointVMVM CheckpointVM1 = new CheckpointVMVM
+                CheckpointVMVM checkpointVisitVM = new CheckpointVMVM
                 {
                     NumberOfVisitsCheckpoint = item.NumberOfVisitsCheckpoint,
                     CheckpointId = Guid.Parse(item.CheckpointId),
                     CheckpointName = item.Checkpoint.Name,   
                 };
-                if (item.VisitDate != (new DateTime(1, 1, 1, 0, 0, 0).ToUniversalTime()).ToTimestamp())
-                    CheckpointVM1.VisitDate = item.VisitDate.ToDateTime(); ;
-                CheckpointVM.CheckpointVMs.Add(CheckpointVM1);
+                if (item.VisitDate != (DateTime.MinValue.ToUniversalTime()).ToTimestamp())
+                    checkpointVisitVM.VisitDate = item.VisitDate.ToDateTime(); ;
+                CheckpointVM.CheckpointVMs.Add(checkpointVisitVM);
             }
         }
         return View(CheckpointVM);
