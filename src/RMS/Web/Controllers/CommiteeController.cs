@@ -41,13 +41,13 @@ public class CommiteeController : Controller
         }
         using var channel = GrpcChannel.ForAddress("https://localhost:7245/");
         var client = new RMSGrpc.RMSGrpcClient(channel);
-        var PermissionsJson = new { CommiteePermission = CommiteeVM.CommiteePermissionVM, };
+        var permissions = new { CommiteePermission = CommiteeVM.CommiteePermissionVM, };
         var reply = await client.AddOrEditCommiteeAsync(new CommiteeRequest()
         {
             CommiteeId = CommiteeVM.CommiteeId.ToString() ?? string.Empty,
             Name = CommiteeVM.Name,
             IsActive = CommiteeVM.IsActive.Equals("Yes", StringComparison.InvariantCultureIgnoreCase) ? true : false,
-            PermissionsJson = JsonConvert.SerializeObject(PermissionsJson),
+            PermissionsJson = JsonConvert.SerializeObject(permissions),
         });
         if (reply.Status == false)
         {
