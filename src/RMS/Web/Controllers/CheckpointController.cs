@@ -192,7 +192,7 @@ public class CheckpointController : Controller
             {
                 if (CheckpointId != Guid.Empty && item.CheckpointId != CheckpointId.ToString())
                     continue;
-                CheckpointVMVM checkpointVisitVM = new CheckpointVMVM
+                CheckpointVisitVM checkpointVisitVM = new CheckpointVisitVM
                 {
                     NumberOfVisitsCheckpoint = item.NumberOfVisitsCheckpoint,
                     CheckpointId = Guid.Parse(item.CheckpointId),

@@ -15,11 +15,11 @@ namespace RMS.Utility.Models
         public string QrCodeId { get; set; }
         public List<SelectListItem> ListCheckpoint { get; set; } = new();
         public List<SelectListItem> ListGuardUserId { get; set; } = new();
-        public List<CheckpointVMVM> CheckpointVMs { get; set; } = new();
+        public List<CheckpointVisitVM> CheckpointVMs { get; set; } = new();
     }
 
     // One checkpoint's visits on the check list.
-    public class CheckpointVMVM
+    public class CheckpointVisitVM
     {
         public Guid CheckpointId { get; set; }
         public string CheckpointName { get; set; }
