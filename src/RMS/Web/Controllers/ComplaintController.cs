@@ -39,39 +39,39 @@ namespace RMS.Web.Controllers
                 ComplaintVM.UserList = lists.UserList;
                 return View(ComplaintVM);
             }
-            var request = await client.GetComplaintByIdAsync(new ComplaintRequest
+            var response = await client.GetComplaintByIdAsync(new ComplaintRequest
             {
                 ComplaintId = cId.ToString(),
                 CompanyId = ComplaintVM.CompanyId.ToString()
             });
 
-            if (!string.IsNullOrEmpty(request.Msg) &&request.Msg != "All data populated!!" )
+            if (!string.IsNullOrEmpty(response.Msg) &&response.Msg != "All data populated!!" )
             {
-                ViewBag.MsgType = request.Status;
-                return RedirectToAction(nameof(List), new { Status = request.Status, Msg = request.Msg});
+                ViewBag.MsgType = response.Status;
+                return RedirectToAction(nameof(List), new { Status = response.Status, Msg = response.Msg});
             }
 
             ViewBag.Title = "Update Residence";
-            ViewBag.IsView = request.IsView;
-            ViewBag.ComplaintId = request.ComplaintId;
-            ViewBag.IsUpdate = request.IsUpdate;
-            ViewBag.CompanyId = request.CompanyId;
-            ViewBag.BuildingId = request.BuildingId;
-            ViewBag.UnitId = request.UnitId;
-            ViewBag.UserId = request.UserId;
+            ViewBag.IsView = response.IsView;
+            ViewBag.ComplaintId = response.ComplaintId;
+            ViewBag.IsUpdate = response.IsUpdate;
+            ViewBag.CompanyId = response.CompanyId;
+            ViewBag.BuildingId = response.BuildingId;
+            ViewBag.UnitId = response.UnitId;
+            ViewBag.UserId = response.UserId;
 
             ComplaintVM = new ComplaintVM();
-            ComplaintVM.BuildingList = request.BuildingList;
-            ComplaintVM.BuildingId = Guid.Parse(request.BuildingId);
-            ComplaintVM.UnitList = request.UnitList;
-            ComplaintVM.UnitId = Guid.Parse(request.UnitId);
-            ComplaintVM.UserList = request.UserList;
-            ComplaintVM.UserId = Guid.Parse(request.UserId);
-            ComplaintVM.Status = request.Status;
-            ComplaintVM.Title = request.Title;
-            ComplaintVM.Priority = request.Priority;
-            ComplaintVM.ComplainDate = request.ComplainDate.ToDateTime();
-            ComplaintVM.Description = request.Description;
+            ComplaintVM.BuildingList = response.BuildingList;
+            ComplaintVM.BuildingId = Guid.Parse(response.BuildingId);
+            ComplaintVM.UnitList = response.UnitList;
+            ComplaintVM.UnitId = Guid.Parse(response.UnitId);
+            ComplaintVM.UserList = response.UserList;
+            ComplaintVM.UserId = Guid.Parse(response.UserId);
+            ComplaintVM.Status = response.Status;
+            ComplaintVM.Title = response.Title;
+            ComplaintVM.Priority = response.Priority;
+            ComplaintVM.ComplainDate = response.ComplainDate.ToDateTime();
+            ComplaintVM.Description = response.Description;
 
             return View(ComplaintVM);
         }
@@ -212,7 +212,7 @@ namespace RMS.Web.Controllers
             using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
             #region getting building list from grpc 
             var client = new RMS.Utility.Protos.Building.BuildingClient(channel);
-            var getUnit = new RMS.Utility.Protos.Unit.UnitClient(channel);
+            var clientForUnit = new RMS.Utility.Protos.Unit.UnitClient(channel);
             var grpcModel = await client.GetBuildingListAsync(new EmptyRequest());
             List<BuildingListModel> BuildingList = new List<BuildingListModel>();
             foreach (var item in grpcModel.Data)
@@ -239,7 +239,7 @@ namespace RMS.Web.Controllers
                 };
                 BuildingList.Add(model);
             }
-            var grpcModelForUnit = await getUnit.GetUltiLevelUnitByBuildingIdAsync(new BuildingIdRequest()
+            var grpcModelForUnit = await clientForUnit.GetUltiLevelUnitByBuildingIdAsync(new BuildingIdRequest()
             {
                 Id = Building.ToString(),
             });
@@ -258,84 +258,84 @@ namespace RMS.Web.Controllers
             #region get resident list from grpc
             var clientForResidence = new RMS.Utility.Protos.Resident.ResidentClient(channel);
 
-            var request = await clientForResidence.GetResidenceAsync(new ResidenceRequest
+            var residences = await clientForResidence.GetResidenceAsync(new ResidenceRequest
             {
                 CompanyId = ComplaintVM.CompanyId.ToString(),
                 FromDate = DateTime.SpecifyKind(FromDate, DateTimeKind.Utc).ToTimestamp(),
                 ToDate = DateTime.SpecifyKind(ToDate, DateTimeKind.Utc).ToTimestamp(),
                 BuildingId = ComplaintVM.BuildingId.ToString(),
                 UnitId = ComplaintVM.UnitId.ToString(),
-                ListStatus = (Utility.Protos.Status)(int)ComplaintVM.ListStatus,
+                ListStatus = (Utility.Protos.Status)ComplaintVM.ListStatus,
                 ByFilter = byFilter
             });
 
-            if (!string.IsNullOrEmpty(request.Msg))
+            if (!string.IsNullOrEmpty(residences.Msg))
             {
-                return RedirectToAction(nameof(ErrorController.PermissionDenied), "Error", new { msg = request.Msg, Status = request.Status });
+                return RedirectToAction(nameof(ErrorController.PermissionDenied), "Error", new { msg = residences.Msg, Status = residences.Status });
             }
 
-            var model1 = new ComplaintVM();
-            model1.Residents = new List<ResidentVM>();
+            var residentsVM = new ComplaintVM();
+            residentsVM.Residents = new List<ResidentVM>();
 
-            foreach (ResidenceRespModel data in request.Data)
+            foreach (ResidenceRespModel data in residences.Data)
             {
-                var model2 = new ResidentVM
+                var resident = new ResidentVM
                 {
                     ResidenceName = data.ResidenceName,
                 };
-                model1.Residents.Add(model2);
+                residentsVM.Residents.Add(resident);
             }
 
             ViewBag.BuildingList = BuildingList;
             ViewBag.UnitList = UnitList;
-            ViewBag.MsgType = request.Status;
+            ViewBag.MsgType = residences.Status;
             #endregion    
 
-            ComplaintVM p = new ComplaintVM();
-            p.PerPageRecord = request.PageSize;
-            p.PageNumber = request.PageNumber;
-            p.TotalCount = request.TotalCount;
+            ComplaintVM paging = new ComplaintVM();
+            paging.PerPageRecord = residences.PageSize;
+            paging.PageNumber = residences.PageNumber;
+            paging.TotalCount = residences.TotalCount;
 
             #region getting complaint from grpc 
             var clientForComplaint = new RMS.Utility.Protos.Complaint.ComplaintClient(channel);
 
-            var request1 = await clientForComplaint.ComplaintListGrpcAsync(new RMS.Utility.Protos.ComplaintListRequest
+            var complaints = await clientForComplaint.ComplaintListGrpcAsync(new RMS.Utility.Protos.ComplaintListRequest
             {
                 CompanyId = ComplaintVM.CompanyId.ToString(),
                 FromDate = ComplaintVM.FromDate.ToUniversalTime().ToTimestamp(),
                 ToDate = ComplaintVM.ToDate.ToUniversalTime().ToTimestamp(),
                 BuildingId = ComplaintVM.BuildingId.ToString(),
                 UnitId = ComplaintVM.UnitId.ToString(),
-                ListStatus = (RMS.Utility.Protos.Status)(int)ComplaintVM.ListStatus,
-                OffsetValue = p.PageNumber,
-                PageSize = p.PerPageRecord,
+                ListStatus = (RMS.Utility.Protos.Status)ComplaintVM.ListStatus,
+                OffsetValue = paging.PageNumber,
+                PageSize = paging.PerPageRecord,
                 ByFilter = byFilter
             });
-            if (request1.Data == null || request1.Data.Count == 0)
+            if (complaints.Data == null || complaints.Data.Count == 0)
             {
                 return View();
             }
-            for (int i = 0; i < request1.Data.Count; i++)
+            for (int i = 0; i < complaints.Data.Count; i++)
             {
-                request1.Data[i].BuildingList = BuildingList;
-                request1.Data[i].BuildingId = Guid.Parse(request1.Data[i].BuildingIdWeb);
+                complaints.Data[i].BuildingList = BuildingList;
+                complaints.Data[i].BuildingId = Guid.Parse(complaints.Data[i].BuildingIdWeb);
             }
 
-            request1.Data[request1.Data.Count - 1].PageCount = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(request1.TotalCount) / 10));
+            complaints.Data[complaints.Data.Count - 1].PageCount = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(complaints.TotalCount) / 10));
 
-            request1.Data[request1.Data.Count - 1].Residents = new List<ResidentVM>();
+            complaints.Data[complaints.Data.Count - 1].Residents = new List<ResidentVM>();
 
-            foreach (ResidentVM data in model1.Residents)
+            foreach (ResidentVM data in residentsVM.Residents)
             {
                 var model = new ResidentVM
                 {
                     ResidenceName = data.ResidenceName
                 };
-                request1.Data[request1.Data.Count - 1].Residents.Add(model);
+                complaints.Data[complaints.Data.Count - 1].Residents.Add(model);
             }
             #endregion
 
-            return View(request1.Data);
+            return View(complaints.Data);
         }
 
 
@@ -361,14 +361,14 @@ namespace RMS.Web.Controllers
 
             var client = new RMS.Utility.Protos.Complaint.ComplaintClient(channel);
 
-            ComplaintDocsModel getDocumentbyId = await client.GetDocumentByIdGrpcAsync(new DocumentRequest
+            ComplaintDocsModel document = await client.GetDocumentByIdGrpcAsync(new DocumentRequest
             {
                 Id = id.ToString()
             });
             var complaints = await client.ComplaintListGrpcAsync(new RMS.Utility.Protos.ComplaintListRequest { CompanyId = JWTDecryption.GetTokenDecrypt(HttpContext).CompanyId.ToString() });
-            if (string.IsNullOrEmpty(getDocumentbyId.Msg) && complaints.Data.Any(complaint => complaint.Files.Any(file => file.DocumentId == id.ToString())))
+            if (string.IsNullOrEmpty(document.Msg) && complaints.Data.Any(complaint => complaint.Files.Any(file => file.DocumentId == id.ToString())))
             {
-                if (getDocumentbyId.DocumentReference == null)
+                if (document.DocumentReference == null)
                 {
                     return new FileStreamResult(new MemoryStream(), new MediaTypeHeaderValue("application/octet-stream"))
                     {
@@ -376,11 +376,11 @@ namespace RMS.Web.Controllers
                     };
                 }
 
-                string dataUri = getDocumentbyId.DocumentReference;
+                string dataUri = document.DocumentReference;
                 string[] dataUriParts = dataUri.Split(',');
                 byte[] bytes = Convert.FromBase64String(dataUriParts[1]);
                 FileStreamResult fileStreamResult = new FileStreamResult(new MemoryStream(bytes), new MediaTypeHeaderValue("application/octet-stream"));
-                fileStreamResult.FileDownloadName = getDocumentbyId.DocumentName;
+                fileStreamResult.FileDownloadName = document.DocumentName;
 
                 return fileStreamResult;
             }
@@ -401,14 +401,14 @@ namespace RMS.Web.Controllers
 
             using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
             var client = new RMS.Utility.Protos.Complaint.ComplaintClient(channel);
-            var request = await client.DeleteComplaintAsync(new ComplaintRequest
+            var response = await client.DeleteComplaintAsync(new ComplaintRequest
             {
                 ComplaintId = cId.ToString(),
                 UpdatedBy = ComplaintVM.UpdatedBy,
                 UpdatedAt = DateTime.Now.ToUniversalTime().ToTimestamp()
             });
 
-            return RedirectToAction(nameof(ComplaintController.List), "Complaint", new { msg = request.Msg, Status = request.Status });
+            return RedirectToAction(nameof(ComplaintController.List), "Complaint", new { msg = response.Msg, Status = response.Status });
 
         }
     }
