@@ -37,26 +37,26 @@ namespace RMS.Web.Controllers
             }
 
             var client = new RMS.Utility.Protos.DocBanner.DocBannerClient(channel);
-            var request = await client.GetDocBannerByIdAsync(new DocBannerRequest
+            var response = await client.GetDocBannerByIdAsync(new DocBannerRequest
             {
                 CompanyId = DocBannerVM.CompanyId.ToString(),
                 DocBannerId = dbId.ToString()
             });
 
-            if (!string.IsNullOrEmpty(request.Msg) && request.Msg != "All data populated!!")
+            if (!string.IsNullOrEmpty(response.Msg) && response.Msg != "All data populated!!")
             {
-                ViewBag.MsgType = request.Status;
-                return RedirectToAction(nameof(List), new { Status = request.Status, Msg = request.Msg });
+                ViewBag.MsgType = response.Status;
+                return RedirectToAction(nameof(List), new { Status = response.Status, Msg = response.Msg });
             }
 
             ViewBag.Title = "Update Document Banner";
-            ViewBag.DocBannerId = request.DocBannerId;
-            ViewBag.IsUpdate = request.IsUpdate;
-            ViewBag.CompanyId = request.CompanyId;
+            ViewBag.DocBannerId = response.DocBannerId;
+            ViewBag.IsUpdate = response.IsUpdate;
+            ViewBag.CompanyId = response.CompanyId;
 
             DocBannerVM = new DocBannerVM();
-            DocBannerVM.DocumentName = "../" + request.DocumentReference;
-            DocBannerVM.Status = request.Status;
+            DocBannerVM.DocumentName = "../" + response.DocumentReference;
+            DocBannerVM.Status = response.Status;
 
             return View(DocBannerVM);
         }
@@ -174,16 +174,16 @@ namespace RMS.Web.Controllers
             #region single normal List solution
             var client = new RMS.Utility.Protos.DocBanner.DocBannerClient(channel);
 
-            var docBannerListRequest = await client.DocBannerListGrpcAsync(new DocBannerListRequest
+            var banners = await client.DocBannerListGrpcAsync(new DocBannerListRequest
             {
                 CompanyId = docBannerVM.CompanyId.ToString()
             });
-            if (docBannerListRequest.Data == null || docBannerListRequest.Data.Count == 0)
+            if (banners.Data == null || banners.Data.Count == 0)
             {
                 ViewBag.Failed = "No Record Found";
             }
             #endregion
-            return View(docBannerListRequest.Data);
+            return View(banners.Data);
         }
 
         #region Document
@@ -194,15 +194,15 @@ namespace RMS.Web.Controllers
 
             var client = new RMS.Utility.Protos.DocBanner.DocBannerClient(channel);
 
-            DocBannerDocsModel getDocumentbyId = await client.GetDocumentByIdGrpcAsync(new DocumentRequest
+            DocBannerDocsModel document = await client.GetDocumentByIdGrpcAsync(new DocumentRequest
             {
                 Id = id.ToString()
             });
             var banners = await client.DocBannerListGrpcAsync(new DocBannerListRequest { CompanyId = JWTDecryption.GetTokenDecrypt(HttpContext).CompanyId.ToString() });
 
-            if (string.IsNullOrEmpty(getDocumentbyId.Msg) && banners.Data.Any(banner => banner.DocumentId == id.ToString()))
+            if (string.IsNullOrEmpty(document.Msg) && banners.Data.Any(banner => banner.DocumentId == id.ToString()))
             {
-                if (getDocumentbyId.Base64Document == null)
+                if (document.Base64Document == null)
                 {
                     return new FileStreamResult(new MemoryStream(), new MediaTypeHeaderValue("application/octet-stream"))
                     {
@@ -210,11 +210,11 @@ namespace RMS.Web.Controllers
                     };
                 }
 
-                string dataUri = getDocumentbyId.Base64Document;
+                string dataUri = document.Base64Document;
                 string[] dataUriParts = dataUri.Split(',');
                 byte[] bytes = Convert.FromBase64String(dataUriParts[1]);
                 FileStreamResult fileStreamResult = new FileStreamResult(new MemoryStream(bytes), new MediaTypeHeaderValue("application/octet-stream"));
-                fileStreamResult.FileDownloadName = getDocumentbyId.DocumentName;
+                fileStreamResult.FileDownloadName = document.DocumentName;
 
                 return fileStreamResult;
             }
@@ -240,14 +240,14 @@ namespace RMS.Web.Controllers
             {
                 return RedirectToAction(nameof(DocBannerController.List), "DocBanner", new { msg = "The document banner does not exist.", Status = "danger" });
             }
-            var request = await client.DeleteDocBannerAsync(new DocBannerRequest
+            var response = await client.DeleteDocBannerAsync(new DocBannerRequest
             {
                 DocBannerId = dbId.ToString(),
                 UpdatedBy = DocBannerVM.UpdatedBy,
                 UpdatedAt = DateTime.Now.ToUniversalTime().ToTimestamp()
             });
 
-            return RedirectToAction(nameof(DocBannerController.List), "DocBanner", new { msg = request.Msg, Status = request.Status });
+            return RedirectToAction(nameof(DocBannerController.List), "DocBanner", new { msg = response.Msg, Status = response.Status });
 
         }
         #endregion

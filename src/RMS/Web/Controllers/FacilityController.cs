@@ -35,32 +35,32 @@ namespace RMS.Web.Controllers
                 return View(FacilityVM);
             }
             var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
-            var request = await client.GetFacilityByIdAsync(new FacilityRequest
+            var response = await client.GetFacilityByIdAsync(new FacilityRequest
             {
                 FacilityId = fId.ToString(),
                 CompanyId = FacilityVM.CompanyId.ToString()
             });
 
-            if (!string.IsNullOrEmpty(request.Msg) && request.Msg != "All data populated!!")
+            if (!string.IsNullOrEmpty(response.Msg) && response.Msg != "All data populated!!")
             {
-                ViewBag.MsgType = request.Status;
-                return RedirectToAction(nameof(List), new { Status = request.Status, Msg = request.Msg });
+                ViewBag.MsgType = response.Status;
+                return RedirectToAction(nameof(List), new { Status = response.Status, Msg = response.Msg });
             }
 
             ViewBag.Title = "Update Facility";
-            ViewBag.IsView = request.IsView;
-            ViewBag.FacilityId = request.FacilityId;
-            ViewBag.IsUpdate = request.IsUpdate;
-            ViewBag.CompanyId = request.CompanyId;
+            ViewBag.IsView = response.IsView;
+            ViewBag.FacilityId = response.FacilityId;
+            ViewBag.IsUpdate = response.IsUpdate;
+            ViewBag.CompanyId = response.CompanyId;
 
             FacilityVM = new FacilityVM();
-            FacilityVM.FacilityType = request.FacilityType;
-            FacilityVM.Payment = request.Payment;
-            FacilityVM.FromDateTime = request.FromDateTime.ToDateTime();
-            FacilityVM.ToDateTime = request.ToDateTime.ToDateTime();
-            FacilityVM.Status = request.Status;
-            FacilityVM.IsUpdate = request.IsUpdate;
-            FacilityVM.Description = request.Description;
+            FacilityVM.FacilityType = response.FacilityType;
+            FacilityVM.Payment = response.Payment;
+            FacilityVM.FromDateTime = response.FromDateTime.ToDateTime();
+            FacilityVM.ToDateTime = response.ToDateTime.ToDateTime();
+            FacilityVM.Status = response.Status;
+            FacilityVM.IsUpdate = response.IsUpdate;
+            FacilityVM.Description = response.Description;
 
             return View(FacilityVM);
         }
@@ -165,16 +165,16 @@ namespace RMS.Web.Controllers
             #region single normal List solution
             var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
 
-            var facilityRequest = await client.FacilityListGrpcAsync(new FacilityListRequest
+            var facilities = await client.FacilityListGrpcAsync(new FacilityListRequest
             {
                 CompanyId = FacilityVM.CompanyId.ToString()
             });
-            if (facilityRequest.Data == null || facilityRequest.Data.Count == 0)
+            if (facilities.Data == null || facilities.Data.Count == 0)
             {
                 ViewBag.Failed = "No Record Found";
             }
             #endregion
-            return View(facilityRequest.Data);
+            return View(facilities.Data);
         }
 
         [HttpPost, ValidateAntiForgeryToken]
@@ -189,14 +189,14 @@ namespace RMS.Web.Controllers
             {
                 return RedirectToAction(nameof(FacilityController.List), "Facility", new { msg = "Facility not found.", Status = "False" });
             }
-            var request = await client.DeleteFacilityAsync(new FacilityRequest
+            var response = await client.DeleteFacilityAsync(new FacilityRequest
             {
                 FacilityId = fId.ToString(),
                 UpdatedBy = FacilityVM.UpdatedBy,
                 UpdatedAt = DateTime.Now.ToUniversalTime().ToTimestamp()
             });
 
-            return RedirectToAction(nameof(FacilityController.List), "Facility", new { msg = request.Msg, Status = request.Status });
+            return RedirectToAction(nameof(FacilityController.List), "Facility", new { msg = response.Msg, Status = response.Status });
 
         }
         #endregion
