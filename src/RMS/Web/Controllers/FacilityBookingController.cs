@@ -35,8 +35,8 @@ namespace RMS.Web.Controllers
             }
             #endregion
             using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
-            var client1 = new RMS.Utility.Protos.Facility.FacilityClient(channel);
-            var grpcModel = await client1.GetFacilityListAsync(new EmptyRequest());
+            var facilityClient = new RMS.Utility.Protos.Facility.FacilityClient(channel);
+            var grpcModel = await facilityClient.GetFacilityListAsync(new EmptyRequest());
             List<FacilityVM> FacilityList = new List<FacilityVM>();
             foreach (var item in grpcModel.Data)
             {
@@ -61,10 +61,10 @@ namespace RMS.Web.Controllers
 
             ViewBag.FacilityList = FacilityList;
 
-            var client = new RMS.Utility.Protos.User.UserClient(channel);
-            var grpcModel1 = await client.GetUserListAsync(new EmptyRequest());
+            var userClient = new RMS.Utility.Protos.User.UserClient(channel);
+            var grpcModelForUser = await userClient.GetUserListAsync(new EmptyRequest());
             List<UserVM> UserList = new List<UserVM>();
-            foreach (var item in grpcModel1.Data)
+            foreach (var item in grpcModelForUser.Data)
             {
                 var model = new UserVM
                 {
@@ -76,28 +76,28 @@ namespace RMS.Web.Controllers
 
             ViewBag.UserList = UserList;
 
-            client1 = new RMS.Utility.Protos.Facility.FacilityClient(channel);
+            facilityClient = new RMS.Utility.Protos.Facility.FacilityClient(channel);
 
-            var request = await client1.FacilityBookingListGrpcAsync(new RMS.Utility.Protos.FacilityBookingListRequest
+            var bookings = await facilityClient.FacilityBookingListGrpcAsync(new RMS.Utility.Protos.FacilityBookingListRequest
             {
                 CompanyId = FacilityBookingVM.CompanyId.ToString(),
                 FromDate = FacilityBookingVM.FromDate.ToUniversalTime().ToTimestamp(),
                 ToDate = FacilityBookingVM.ToDate.ToUniversalTime().ToTimestamp(),
                 FacilityId = FacilityBookingVM.FacilityId.ToString(),
                 UserId = FacilityBookingVM.UserId.ToString(),
-                ListStatus = (RMS.Utility.Protos.StatusModel)(int)FacilityBookingVM.ListStatus,
+                ListStatus = FacilityBookingVM.ListStatus,
                 ByFilter = byFilter
             });
             ViewData["pageSubTitle"] = "Facility bookings";
             ViewBag.Roles = System.Enum.GetValues<AccountRoleModel>().ToList();
-            ViewBag.PageList = new FacilityBookingsList(request.Data);
-            if (string.IsNullOrEmpty(request.Msg))
+            ViewBag.PageList = new FacilityBookingsList(bookings.Data);
+            if (string.IsNullOrEmpty(bookings.Msg))
             {
                 return View(FacilityBookingVM);
             }
             else
             {
-                ViewBag.Failed = request.Msg;
+                ViewBag.Failed = bookings.Msg;
                 return View();
             }
         }
@@ -109,15 +109,15 @@ namespace RMS.Web.Controllers
 
             using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
             var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
-            var request = await client.FacilityBookingGrpcAsync(new FacilityBookingRequest
+            var response = await client.FacilityBookingGrpcAsync(new FacilityBookingRequest
             {
                 FacilityBookingId = fbId.ToString(),
-                Status = (RMS.Utility.Protos.Status)(int)status,
+                Status = (RMS.Utility.Protos.Status)status,
                 UpdatedBy = FacilityBookingVM.UpdatedBy,
                 UpdatedAt = DateTime.Now.ToUniversalTime().ToTimestamp()
             });
 
-            return RedirectToAction(nameof(FacilityBookingController.List), "FacilityBooking", new { msg = request.Msg, Status = request.Status });
+            return RedirectToAction(nameof(FacilityBookingController.List), "FacilityBooking", new { msg = response.Msg, Status = response.Status });
         }
 
         [HttpPost, ValidateAntiForgeryToken]
@@ -127,14 +127,14 @@ namespace RMS.Web.Controllers
 
             using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
             var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
-            var request = await client.FacilityBookingGrpcAsync(new FacilityBookingRequest
+            var response = await client.FacilityBookingGrpcAsync(new FacilityBookingRequest
             {
                 FacilityBookingId = fbId.ToString(),
                 UpdatedBy = FacilityBookingVM.UpdatedBy,
                 UpdatedAt = DateTime.Now.ToUniversalTime().ToTimestamp()
             });
 
-            return RedirectToAction(nameof(FacilityBookingController.List), "FacilityBooking", new { msg = request.Msg, Status = request.Status });
+            return RedirectToAction(nameof(FacilityBookingController.List), "FacilityBooking", new { msg = response.Msg, Status = response.Status });
 
         }
 
@@ -147,8 +147,8 @@ namespace RMS.Web.Controllers
 
             using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
             var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
-            var request = await client.FacilityListGrpcAsync(new FacilityListRequest { CompanyId = FacilityBookingVM.CompanyId.ToString() });
-            return View(request.Data);
+            var facilities = await client.FacilityListGrpcAsync(new FacilityListRequest { CompanyId = FacilityBookingVM.CompanyId.ToString() });
+            return View(facilities.Data);
         }
 
         // The booking is made for the signed-in user on the date at the preferred time, as entered.
@@ -159,16 +159,16 @@ namespace RMS.Web.Controllers
 
             using var channel = GrpcChannel.ForAddress(APIConstant.baseUrl);
             var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
-            var request = await client.FacilityBookingGrpcAsync(new FacilityBookingRequest
+            var response = await client.FacilityBookingGrpcAsync(new FacilityBookingRequest
             {
                 FacilityId = FacilityId.ToString(),
                 BookingDate = DateTime.SpecifyKind(BookingDate.Date + PreferredTime, DateTimeKind.Utc).ToTimestamp(),
                 UpdatedBy = FacilityBookingVM.UpdatedBy,
                 UpdatedAt = DateTime.Now.ToUniversalTime().ToTimestamp()
             });
-            if (!request.HasStatus)
-                return RedirectToAction(nameof(Add), new { msg = request.Msg, Status = "False" });
-            return RedirectToAction(nameof(List), new { msg = request.Msg, Status = request.Status });
+            if (!response.HasStatus)
+                return RedirectToAction(nameof(Add), new { msg = response.Msg, Status = "False" });
+            return RedirectToAction(nameof(List), new { msg = response.Msg, Status = response.Status });
         }
 
         // The list's row buttons send the booking id behind a prefix (UserDetail_<id>).
@@ -176,8 +176,8 @@ namespace RMS.Web.Controllers
         {
             FacilityBookingVM FacilityBookingVM = JWTDecryption.GetTokenDecrypt(HttpContext);
             var client = new RMS.Utility.Protos.Facility.FacilityClient(channel);
-            var request = await client.FacilityBookingListGrpcAsync(new FacilityBookingListRequest { CompanyId = FacilityBookingVM.CompanyId.ToString() });
-            return request.Data.FirstOrDefault(booking => booking.FacilityBookingId == id?.Substring(id.IndexOf('_') + 1));
+            var bookings = await client.FacilityBookingListGrpcAsync(new FacilityBookingListRequest { CompanyId = FacilityBookingVM.CompanyId.ToString() });
+            return bookings.Data.FirstOrDefault(booking => booking.FacilityBookingId == id?.Substring(id.IndexOf('_') + 1));
         }
 
         [HttpGet]
