@@ -24,20 +24,20 @@ namespace RMS.Web.Controllers
             ViewBag.Status = Status;
             var channel = GrpcChannel.ForAddress("https://localhost:7229/", options);
 
-            var client1 = new Facilities.FacilitiesClient(channel);
-            var reply1 = await client1.GetListFilterAsync(new GetListFilterRequest { });
+            var facilitiesClient = new Facilities.FacilitiesClient(channel);
+            var facilitiesReply = await facilitiesClient.GetListFilterAsync(new GetListFilterRequest { });
 
-            ViewBag.facilities = reply1.FacilitiesList;
+            ViewBag.facilities = facilitiesReply.FacilitiesList;
 
-            var client2 = new Building.BuildingClient(channel);
-            var reply2 = await client2.GetListFilterAsync(new GetListFilterRequest { });
+            var buildingClient = new Building.BuildingClient(channel);
+            var buildingsReply = await buildingClient.GetListFilterAsync(new GetListFilterRequest { });
 
-            ViewBag.buildings = reply2.BuildingsList;
+            ViewBag.buildings = buildingsReply.BuildingsList;
 
-            var client3 = new Management.ManagementClient(channel);
-            var reply3 = await client3.GetListManagementFilterAsync(new GetListManagementFilterRequest { });
+            var managementClient = new Management.ManagementClient(channel);
+            var managementsReply = await managementClient.GetListManagementFilterAsync(new GetListManagementFilterRequest { });
 
-            ViewBag.managements = reply3.ManagementsList;
+            ViewBag.managements = managementsReply.ManagementsList;
 
             if (resId != Guid.Empty)
             {
@@ -188,9 +188,7 @@ namespace RMS.Web.Controllers
                 "Flat or shop : " + residenceVM.flatOrshop + ", " +
                 "Builging Name :" + residenceVM.builgingName + ", " +
                 "Committee Name: " + residenceVM.committeeName;
-            string imageDataURL = string.Format("data:image/png;base64,{0}", CheckpointController.GenerateQRCode(text));
-
-            return Json(imageDataURL);
+            return Json(string.Format("data:image/png;base64,{0}", CheckpointController.GenerateQRCode(text)));
         }
 
         [HttpPost, ValidateAntiForgeryToken]
