@@ -22,9 +22,9 @@ namespace RMS.Web.Controllers
             Slot Slot = new();
 
             var channel = HttpService.CreateChannel();
-            var response = await new FacilityManager.FacilityManagerClient(channel).GetFacilitiesListAsync(new FacilityRequest());
-            var res = JsonConvert.DeserializeObject<IEnumerable<Facility>>(response.FacilityList);
-            ViewBag.facilities = res.AsEnumerable().Select(x =>
+            var facilitiesResponse = await new FacilityManager.FacilityManagerClient(channel).GetFacilitiesListAsync(new FacilityRequest());
+            var facilities = JsonConvert.DeserializeObject<IEnumerable<Facility>>(facilitiesResponse.FacilityList);
+            ViewBag.facilities = facilities.Select(x =>
                 new SelectListItem
                 {
                     Value = x.FacilityId.ToString(),
@@ -37,10 +37,8 @@ namespace RMS.Web.Controllers
                 var SlotRequest = new SlotRequest();
                 SlotRequest.SlotId = sId.ToString() ?? string.Empty;
 
-                var response1 = await new SlotsManager.SlotsManagerClient(channel).GetSlotDetailAsync(SlotRequest);
-                var res1 = JsonConvert.DeserializeObject<Slot>(response1.Slot);
-
-                Slot = res1;
+                var detailResponse = await new SlotsManager.SlotsManagerClient(channel).GetSlotDetailAsync(SlotRequest);
+                Slot = JsonConvert.DeserializeObject<Slot>(detailResponse.Slot);
 
                 Slot.Mon.NumberOfUser = Slot.Mon.NumberOfUsers;
                 Slot.Tue.NumberOfUser = Slot.Tue.NumberOfUsers;
@@ -76,35 +74,35 @@ namespace RMS.Web.Controllers
             {
                 SlotRequest.SlotId = Slot.SlotId.ToString();
 
-                var response1 = await new SlotsManager.SlotsManagerClient(channel).GetSlotDetailAsync(SlotRequest);
-                var res1 = JsonConvert.DeserializeObject<Slot>(response1.Slot);
+                var detailResponse = await new SlotsManager.SlotsManagerClient(channel).GetSlotDetailAsync(SlotRequest);
+                var storedSlot = JsonConvert.DeserializeObject<Slot>(detailResponse.Slot);
 
-                res1.Mon.NumberOfUsers = Slot.Mon.NumberOfUser;
-                res1.Tue.NumberOfUsers = Slot.Tue.NumberOfUser;
-                res1.Wed.NumberOfUsers = Slot.Wed.NumberOfUser;
-                res1.Thu.NumberOfUsers = Slot.Thu.NumberOfUser;
-                res1.Fri.NumberOfUsers = Slot.Fri.NumberOfUser;
-                res1.Sat.NumberOfUsers = Slot.Sat.NumberOfUser;
-                res1.Sun.NumberOfUsers = Slot.Sun.NumberOfUser;
+                storedSlot.Mon.NumberOfUsers = Slot.Mon.NumberOfUser;
+                storedSlot.Tue.NumberOfUsers = Slot.Tue.NumberOfUser;
+                storedSlot.Wed.NumberOfUsers = Slot.Wed.NumberOfUser;
+                storedSlot.Thu.NumberOfUsers = Slot.Thu.NumberOfUser;
+                storedSlot.Fri.NumberOfUsers = Slot.Fri.NumberOfUser;
+                storedSlot.Sat.NumberOfUsers = Slot.Sat.NumberOfUser;
+                storedSlot.Sun.NumberOfUsers = Slot.Sun.NumberOfUser;
 
-                res1.Mon.OpeningTime = (Slot.Mon.IsOpen) ? Slot.Mon.OpeningTime : new TimeSpan(00, 00, 00);
-                res1.Tue.OpeningTime = (Slot.Tue.IsOpen) ? Slot.Tue.OpeningTime : new TimeSpan(00, 00, 00);
-                res1.Wed.OpeningTime = (Slot.Wed.IsOpen) ? Slot.Wed.OpeningTime : new TimeSpan(00, 00, 00);
-                res1.Thu.OpeningTime = (Slot.Thu.IsOpen) ? Slot.Thu.OpeningTime : new TimeSpan(00, 00, 00);
-                res1.Fri.OpeningTime = (Slot.Fri.IsOpen) ? Slot.Fri.OpeningTime : new TimeSpan(00, 00, 00);
-                res1.Sat.OpeningTime = (Slot.Sat.IsOpen) ? Slot.Sat.OpeningTime : new TimeSpan(00, 00, 00);
-                res1.Sun.OpeningTime = (Slot.Sun.IsOpen) ? Slot.Sun.OpeningTime : new TimeSpan(00, 00, 00);
+                storedSlot.Mon.OpeningTime = (Slot.Mon.IsOpen) ? Slot.Mon.OpeningTime : new TimeSpan(00, 00, 00);
+                storedSlot.Tue.OpeningTime = (Slot.Tue.IsOpen) ? Slot.Tue.OpeningTime : new TimeSpan(00, 00, 00);
+                storedSlot.Wed.OpeningTime = (Slot.Wed.IsOpen) ? Slot.Wed.OpeningTime : new TimeSpan(00, 00, 00);
+                storedSlot.Thu.OpeningTime = (Slot.Thu.IsOpen) ? Slot.Thu.OpeningTime : new TimeSpan(00, 00, 00);
+                storedSlot.Fri.OpeningTime = (Slot.Fri.IsOpen) ? Slot.Fri.OpeningTime : new TimeSpan(00, 00, 00);
+                storedSlot.Sat.OpeningTime = (Slot.Sat.IsOpen) ? Slot.Sat.OpeningTime : new TimeSpan(00, 00, 00);
+                storedSlot.Sun.OpeningTime = (Slot.Sun.IsOpen) ? Slot.Sun.OpeningTime : new TimeSpan(00, 00, 00);
 
-                res1.Mon.ClosingTime = (Slot.Mon.IsOpen) ? Slot.Mon.ClosingTime : new TimeSpan(00, 00, 00);
-                res1.Tue.ClosingTime = (Slot.Tue.IsOpen) ? Slot.Tue.ClosingTime : new TimeSpan(00, 00, 00);
-                res1.Wed.ClosingTime = (Slot.Wed.IsOpen) ? Slot.Wed.ClosingTime : new TimeSpan(00, 00, 00);
-                res1.Thu.ClosingTime = (Slot.Thu.IsOpen) ? Slot.Thu.ClosingTime : new TimeSpan(00, 00, 00);
-                res1.Fri.ClosingTime = (Slot.Fri.IsOpen) ? Slot.Fri.ClosingTime : new TimeSpan(00, 00, 00);
-                res1.Sat.ClosingTime = (Slot.Sat.IsOpen) ? Slot.Sat.ClosingTime : new TimeSpan(00, 00, 00);
-                res1.Sun.ClosingTime = (Slot.Sun.IsOpen) ? Slot.Sun.ClosingTime : new TimeSpan(00, 00, 00);
-                res1.FacilityId = facilityId;
+                storedSlot.Mon.ClosingTime = (Slot.Mon.IsOpen) ? Slot.Mon.ClosingTime : new TimeSpan(00, 00, 00);
+                storedSlot.Tue.ClosingTime = (Slot.Tue.IsOpen) ? Slot.Tue.ClosingTime : new TimeSpan(00, 00, 00);
+                storedSlot.Wed.ClosingTime = (Slot.Wed.IsOpen) ? Slot.Wed.ClosingTime : new TimeSpan(00, 00, 00);
+                storedSlot.Thu.ClosingTime = (Slot.Thu.IsOpen) ? Slot.Thu.ClosingTime : new TimeSpan(00, 00, 00);
+                storedSlot.Fri.ClosingTime = (Slot.Fri.IsOpen) ? Slot.Fri.ClosingTime : new TimeSpan(00, 00, 00);
+                storedSlot.Sat.ClosingTime = (Slot.Sat.IsOpen) ? Slot.Sat.ClosingTime : new TimeSpan(00, 00, 00);
+                storedSlot.Sun.ClosingTime = (Slot.Sun.IsOpen) ? Slot.Sun.ClosingTime : new TimeSpan(00, 00, 00);
+                storedSlot.FacilityId = facilityId;
 
-                SlotRequest.Slot = JsonConvert.SerializeObject(res1);
+                SlotRequest.Slot = JsonConvert.SerializeObject(storedSlot);
             }
             else
             {
