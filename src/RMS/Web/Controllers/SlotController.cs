@@ -48,13 +48,13 @@ namespace RMS.Web.Controllers
                 Slot.Sat.NumberOfUser = Slot.Sat.NumberOfUsers;
                 Slot.Sun.NumberOfUser = Slot.Sun.NumberOfUsers;
 
-                Slot.Mon.IsOpen = (Slot.Mon.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Mon.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
-                Slot.Tue.IsOpen = (Slot.Tue.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Tue.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
-                Slot.Wed.IsOpen = (Slot.Wed.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Wed.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
-                Slot.Thu.IsOpen = (Slot.Thu.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Thu.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
-                Slot.Fri.IsOpen = (Slot.Fri.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Fri.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
-                Slot.Sat.IsOpen = (Slot.Sat.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Sat.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
-                Slot.Sun.IsOpen = (Slot.Sun.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Sun.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
+                Slot.Mon.IsOpen = (Slot.Mon.OpeningTime == TimeSpan.Zero && Slot.Mon.ClosingTime == TimeSpan.Zero) ? false : true;
+                Slot.Tue.IsOpen = (Slot.Tue.OpeningTime == TimeSpan.Zero && Slot.Tue.ClosingTime == TimeSpan.Zero) ? false : true;
+                Slot.Wed.IsOpen = (Slot.Wed.OpeningTime == TimeSpan.Zero && Slot.Wed.ClosingTime == TimeSpan.Zero) ? false : true;
+                Slot.Thu.IsOpen = (Slot.Thu.OpeningTime == TimeSpan.Zero && Slot.Thu.ClosingTime == TimeSpan.Zero) ? false : true;
+                Slot.Fri.IsOpen = (Slot.Fri.OpeningTime == TimeSpan.Zero && Slot.Fri.ClosingTime == TimeSpan.Zero) ? false : true;
+                Slot.Sat.IsOpen = (Slot.Sat.OpeningTime == TimeSpan.Zero && Slot.Sat.ClosingTime == TimeSpan.Zero) ? false : true;
+                Slot.Sun.IsOpen = (Slot.Sun.OpeningTime == TimeSpan.Zero && Slot.Sun.ClosingTime == TimeSpan.Zero) ? false : true;
             }
 
             ViewBag.Message = msg;
@@ -85,21 +85,21 @@ namespace RMS.Web.Controllers
                 storedSlot.Sat.NumberOfUsers = Slot.Sat.NumberOfUser;
                 storedSlot.Sun.NumberOfUsers = Slot.Sun.NumberOfUser;
 
-                storedSlot.Mon.OpeningTime = (Slot.Mon.IsOpen) ? Slot.Mon.OpeningTime : new TimeSpan(00, 00, 00);
-                storedSlot.Tue.OpeningTime = (Slot.Tue.IsOpen) ? Slot.Tue.OpeningTime : new TimeSpan(00, 00, 00);
-                storedSlot.Wed.OpeningTime = (Slot.Wed.IsOpen) ? Slot.Wed.OpeningTime : new TimeSpan(00, 00, 00);
-                storedSlot.Thu.OpeningTime = (Slot.Thu.IsOpen) ? Slot.Thu.OpeningTime : new TimeSpan(00, 00, 00);
-                storedSlot.Fri.OpeningTime = (Slot.Fri.IsOpen) ? Slot.Fri.OpeningTime : new TimeSpan(00, 00, 00);
-                storedSlot.Sat.OpeningTime = (Slot.Sat.IsOpen) ? Slot.Sat.OpeningTime : new TimeSpan(00, 00, 00);
-                storedSlot.Sun.OpeningTime = (Slot.Sun.IsOpen) ? Slot.Sun.OpeningTime : new TimeSpan(00, 00, 00);
+                storedSlot.Mon.OpeningTime = (Slot.Mon.IsOpen) ? Slot.Mon.OpeningTime : TimeSpan.Zero;
+                storedSlot.Tue.OpeningTime = (Slot.Tue.IsOpen) ? Slot.Tue.OpeningTime : TimeSpan.Zero;
+                storedSlot.Wed.OpeningTime = (Slot.Wed.IsOpen) ? Slot.Wed.OpeningTime : TimeSpan.Zero;
+                storedSlot.Thu.OpeningTime = (Slot.Thu.IsOpen) ? Slot.Thu.OpeningTime : TimeSpan.Zero;
+                storedSlot.Fri.OpeningTime = (Slot.Fri.IsOpen) ? Slot.Fri.OpeningTime : TimeSpan.Zero;
+                storedSlot.Sat.OpeningTime = (Slot.Sat.IsOpen) ? Slot.Sat.OpeningTime : TimeSpan.Zero;
+                storedSlot.Sun.OpeningTime = (Slot.Sun.IsOpen) ? Slot.Sun.OpeningTime : TimeSpan.Zero;
 
-                storedSlot.Mon.ClosingTime = (Slot.Mon.IsOpen) ? Slot.Mon.ClosingTime : new TimeSpan(00, 00, 00);
-                storedSlot.Tue.ClosingTime = (Slot.Tue.IsOpen) ? Slot.Tue.ClosingTime : new TimeSpan(00, 00, 00);
-                storedSlot.Wed.ClosingTime = (Slot.Wed.IsOpen) ? Slot.Wed.ClosingTime : new TimeSpan(00, 00, 00);
-                storedSlot.Thu.ClosingTime = (Slot.Thu.IsOpen) ? Slot.Thu.ClosingTime : new TimeSpan(00, 00, 00);
-                storedSlot.Fri.ClosingTime = (Slot.Fri.IsOpen) ? Slot.Fri.ClosingTime : new TimeSpan(00, 00, 00);
-                storedSlot.Sat.ClosingTime = (Slot.Sat.IsOpen) ? Slot.Sat.ClosingTime : new TimeSpan(00, 00, 00);
-                storedSlot.Sun.ClosingTime = (Slot.Sun.IsOpen) ? Slot.Sun.ClosingTime : new TimeSpan(00, 00, 00);
+                storedSlot.Mon.ClosingTime = (Slot.Mon.IsOpen) ? Slot.Mon.ClosingTime : TimeSpan.Zero;
+                storedSlot.Tue.ClosingTime = (Slot.Tue.IsOpen) ? Slot.Tue.ClosingTime : TimeSpan.Zero;
+                storedSlot.Wed.ClosingTime = (Slot.Wed.IsOpen) ? Slot.Wed.ClosingTime : TimeSpan.Zero;
+                storedSlot.Thu.ClosingTime = (Slot.Thu.IsOpen) ? Slot.Thu.ClosingTime : TimeSpan.Zero;
+                storedSlot.Fri.ClosingTime = (Slot.Fri.IsOpen) ? Slot.Fri.ClosingTime : TimeSpan.Zero;
+                storedSlot.Sat.ClosingTime = (Slot.Sat.IsOpen) ? Slot.Sat.ClosingTime : TimeSpan.Zero;
+                storedSlot.Sun.ClosingTime = (Slot.Sun.IsOpen) ? Slot.Sun.ClosingTime : TimeSpan.Zero;
                 storedSlot.FacilityId = facilityId;
 
                 SlotRequest.Slot = JsonConvert.SerializeObject(storedSlot);
@@ -112,50 +112,50 @@ namespace RMS.Web.Controllers
                     {
                         DayOfWeek = DayOfWeek.Monday,
                         NumberOfUsers = Slot.Mon.NumberOfUser,
-                        OpeningTime = (Slot.Mon.IsOpen) ? Slot.Mon.OpeningTime : new TimeSpan(00, 00, 00),
-                        ClosingTime = (Slot.Mon.IsOpen) ? Slot.Mon.ClosingTime : new TimeSpan(00, 00, 00),
+                        OpeningTime = (Slot.Mon.IsOpen) ? Slot.Mon.OpeningTime : TimeSpan.Zero,
+                        ClosingTime = (Slot.Mon.IsOpen) ? Slot.Mon.ClosingTime : TimeSpan.Zero,
                     },
                     Tue = new WorkingHour
                     {
                         DayOfWeek = DayOfWeek.Tuesday,
                         NumberOfUsers = Slot.Tue.NumberOfUser,
-                        OpeningTime = (Slot.Tue.IsOpen) ? Slot.Tue.OpeningTime : new TimeSpan(00, 00, 00),
-                        ClosingTime = (Slot.Tue.IsOpen) ? Slot.Tue.ClosingTime : new TimeSpan(00, 00, 00),
+                        OpeningTime = (Slot.Tue.IsOpen) ? Slot.Tue.OpeningTime : TimeSpan.Zero,
+                        ClosingTime = (Slot.Tue.IsOpen) ? Slot.Tue.ClosingTime : TimeSpan.Zero,
                     },
                     Wed = new WorkingHour
                     {
                         DayOfWeek = DayOfWeek.Wednesday,
                         NumberOfUsers = Slot.Wed.NumberOfUser,
-                        OpeningTime = (Slot.Wed.IsOpen) ? Slot.Wed.OpeningTime : new TimeSpan(00, 00, 00),
-                        ClosingTime = (Slot.Wed.IsOpen) ? Slot.Wed.ClosingTime : new TimeSpan(00, 00, 00),
+                        OpeningTime = (Slot.Wed.IsOpen) ? Slot.Wed.OpeningTime : TimeSpan.Zero,
+                        ClosingTime = (Slot.Wed.IsOpen) ? Slot.Wed.ClosingTime : TimeSpan.Zero,
                     },
                     Thu = new WorkingHour
                     {
                         DayOfWeek = DayOfWeek.Thursday,
                         NumberOfUsers = Slot.Thu.NumberOfUser,
-                        OpeningTime = (Slot.Thu.IsOpen) ? Slot.Thu.OpeningTime : new TimeSpan(00, 00, 00),
-                        ClosingTime = (Slot.Thu.IsOpen) ? Slot.Thu.ClosingTime : new TimeSpan(00, 00, 00),
+                        OpeningTime = (Slot.Thu.IsOpen) ? Slot.Thu.OpeningTime : TimeSpan.Zero,
+                        ClosingTime = (Slot.Thu.IsOpen) ? Slot.Thu.ClosingTime : TimeSpan.Zero,
                     },
                     Fri = new WorkingHour
                     {
                         DayOfWeek = DayOfWeek.Friday,
                         NumberOfUsers = Slot.Fri.NumberOfUser,
-                        OpeningTime = (Slot.Fri.IsOpen) ? Slot.Fri.OpeningTime : new TimeSpan(00, 00, 00),
-                        ClosingTime = (Slot.Fri.IsOpen) ? Slot.Fri.ClosingTime : new TimeSpan(00, 00, 00),
+                        OpeningTime = (Slot.Fri.IsOpen) ? Slot.Fri.OpeningTime : TimeSpan.Zero,
+                        ClosingTime = (Slot.Fri.IsOpen) ? Slot.Fri.ClosingTime : TimeSpan.Zero,
                     },
                     Sat = new WorkingHour
                     {
                         DayOfWeek = DayOfWeek.Saturday,
                         NumberOfUsers = Slot.Sat.NumberOfUser,
-                        OpeningTime = (Slot.Sat.IsOpen) ? Slot.Sat.OpeningTime : new TimeSpan(00, 00, 00),
-                        ClosingTime = (Slot.Sat.IsOpen) ? Slot.Sat.ClosingTime : new TimeSpan(00, 00, 00),
+                        OpeningTime = (Slot.Sat.IsOpen) ? Slot.Sat.OpeningTime : TimeSpan.Zero,
+                        ClosingTime = (Slot.Sat.IsOpen) ? Slot.Sat.ClosingTime : TimeSpan.Zero,
                     },
                     Sun = new WorkingHour
                     {
                         DayOfWeek = DayOfWeek.Sunday,
                         NumberOfUsers = Slot.Sun.NumberOfUser,
-                        OpeningTime = (Slot.Sun.IsOpen) ? Slot.Sun.OpeningTime : new TimeSpan(00, 00, 00),
-                        ClosingTime = (Slot.Sun.IsOpen) ? Slot.Sun.ClosingTime : new TimeSpan(00, 00, 00),
+                        OpeningTime = (Slot.Sun.IsOpen) ? Slot.Sun.OpeningTime : TimeSpan.Zero,
+                        ClosingTime = (Slot.Sun.IsOpen) ? Slot.Sun.ClosingTime : TimeSpan.Zero,
                     },
                     FacilityId = facilityId
                 };
