@@ -23,17 +23,17 @@ namespace RMS.Web.Controllers
         public async Task<IActionResult> Add(string msg, string Status, Guid tId)
         {
             var channel = HttpService.CreateChannel();
-            var response = await new UserManager.UserManagerClient(channel).GetUsersListAsync(new UserRequest { });
-            var res = JsonConvert.DeserializeObject<IEnumerable<User>>(response.UserList);
-            ViewBag.UserList = res.ToList();
+            var usersResponse = await new UserManager.UserManagerClient(channel).GetUsersListAsync(new UserRequest { });
+            var users = JsonConvert.DeserializeObject<IEnumerable<User>>(usersResponse.UserList);
+            ViewBag.UserList = users.ToList();
 
             TechnicianVM technicianVM = new TechnicianVM();
             if (tId != Guid.Empty)
             {
                 var TechnicianRequest = new TechnicianRequest();
                 TechnicianRequest.TechnicianId = tId.ToString() ?? string.Empty;
-                var response1 = await new TechnicianManager.TechnicianManagerClient(channel).GetTechnicianDetailAsync(TechnicianRequest);
-                technicianVM = response1.Technician != null ? JsonConvert.DeserializeObject<TechnicianVM>(response1.Technician) : new TechnicianVM();
+                var detailResponse = await new TechnicianManager.TechnicianManagerClient(channel).GetTechnicianDetailAsync(TechnicianRequest);
+                technicianVM = detailResponse.Technician != null ? JsonConvert.DeserializeObject<TechnicianVM>(detailResponse.Technician) : new TechnicianVM();
             }
             ViewBag.Message = msg;
             ViewBag.Status = Status;
@@ -45,12 +45,7 @@ namespace RMS.Web.Controllers
         public async Task<IActionResult> Add(TechnicianVM technicianVM)
         {
             var channel = HttpService.CreateChannel();
-            var TechnicianRequest = new TechnicianRequest();
-            if (technicianVM.TechnicianId.ToString() != Guid.Empty.ToString())
-            {
-                TechnicianRequest.TechnicianId = technicianVM.TechnicianId.ToString();
-            }
-            TechnicianRequest josnData = new()
+            TechnicianRequest technicianRequest = new()
             {
                 Technician = JsonConvert.SerializeObject(technicianVM)
             };
@@ -62,15 +57,15 @@ namespace RMS.Web.Controllers
                     using (var memoryStream = new MemoryStream())
                     {
                         
-                        TechnicianDocsModel techni = new TechnicianDocsModel();
+                        TechnicianDocsModel techDoc = new TechnicianDocsModel();
                         await item.CopyToAsync(memoryStream);
-                        techni.TechDoc= ByteString.CopyFrom(memoryStream.ToArray());
-                        josnData.TechDocs.Add(techni);
+                        techDoc.TechDoc= ByteString.CopyFrom(memoryStream.ToArray());
+                        technicianRequest.TechDocs.Add(techDoc);
                     }
                 }
             }
            
-            var response = await new TechnicianManager.TechnicianManagerClient(channel).CreateOrUpdateTechnicianAsync(josnData);
+            var response = await new TechnicianManager.TechnicianManagerClient(channel).CreateOrUpdateTechnicianAsync(technicianRequest);
             if (response.ResponseCode == 200)
             {
                 StringValues keys;
@@ -99,9 +94,9 @@ namespace RMS.Web.Controllers
                 ViewBag.FromDate = FromDate;
                 ViewBag.ToDate = ToDate;
             }
-            var response = await new UserManager.UserManagerClient(channel).GetUsersListAsync(new UserRequest { });
-            var res = JsonConvert.DeserializeObject<IEnumerable<User>>(response.UserList);
-            ViewBag.UserList = res.ToList();
+            var usersResponse = await new UserManager.UserManagerClient(channel).GetUsersListAsync(new UserRequest { });
+            var users = JsonConvert.DeserializeObject<IEnumerable<User>>(usersResponse.UserList);
+            ViewBag.UserList = users.ToList();
 
 
             TechnicianVM technicianVM = new();
@@ -113,7 +108,7 @@ namespace RMS.Web.Controllers
             ViewBag.StatusVal = (int)TechStatus;
             ViewBag.ByFilter = byFilter;
 
-            TechnicianRequest josnData = new()
+            TechnicianRequest technicianRequest = new()
             {
                 Technician = JsonConvert.SerializeObject(technicianVM),
                 FromDate = Timestamp.FromDateTime(ViewBag.FromDate.ToUniversalTime()),
@@ -121,10 +116,10 @@ namespace RMS.Web.Controllers
             };
 
 
-            var response1 = await new TechnicianManager.TechnicianManagerClient(channel).GetTechniciansListAsync(josnData);
-            var res1 = JsonConvert.DeserializeObject<IEnumerable<Technician>>(response1.TechnicianList);
+            var techniciansResponse = await new TechnicianManager.TechnicianManagerClient(channel).GetTechniciansListAsync(technicianRequest);
+            var technicians = JsonConvert.DeserializeObject<IEnumerable<Technician>>(techniciansResponse.TechnicianList);
 
-            ViewBag.TechnicianList = res1.ToList();
+            ViewBag.TechnicianList = technicians.ToList();
             technicianVM.Technicians = new TechnicianPageVM { Data = ViewBag.TechnicianList };
 
             ViewBag.Message = msg;
@@ -164,18 +159,16 @@ namespace RMS.Web.Controllers
             TechnicianRequest.TechnicianId = id.ToString() ?? string.Empty;
 
             var channel = HttpService.CreateChannel();
-            var response = await new TechnicianManager.TechnicianManagerClient(channel).GetTechnicianDetailAsync(TechnicianRequest);
+            var detailResponse = await new TechnicianManager.TechnicianManagerClient(channel).GetTechnicianDetailAsync(TechnicianRequest);
 
-            var response1 = await new TechnicianManager.TechnicianManagerClient(channel).GetTechnicianDocumentAsync(TechnicianRequest);
-            List<TechnicianDocsModel> techDocList = JsonConvert.DeserializeObject<List<TechnicianDocsModel>>(response1.JsonTechDocs);
+            var documentsResponse = await new TechnicianManager.TechnicianManagerClient(channel).GetTechnicianDocumentAsync(TechnicianRequest);
+            List<TechnicianDocsModel> techDocList = JsonConvert.DeserializeObject<List<TechnicianDocsModel>>(documentsResponse.JsonTechDocs);
 
-            Technician userData = new Technician();
-            userData = response.Technician != null ? JsonConvert.DeserializeObject<Technician>(response.Technician) : new Technician() ;
-            var fileData = techDocList;
+            Technician technician = detailResponse.Technician != null ? JsonConvert.DeserializeObject<Technician>(detailResponse.Technician) : new Technician() ;
           
-            ViewBag.data = fileData            .ToList();    
+            ViewBag.data = techDocList.ToList();
             
-            return View(userData);
+            return View(technician);
         }
 
 
