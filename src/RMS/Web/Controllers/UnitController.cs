@@ -24,8 +24,8 @@ namespace RMS.Web.Controllers
             {
 
                 //Session
-                var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                var token = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Model
                 GetUnits model = new()
@@ -35,8 +35,8 @@ namespace RMS.Web.Controllers
                 };
 
                 //Drop downs
-                var dropDownslist = new Residences.ResidencesClient(GrpcHelper.GetFrameworkChannel());
-                ResidencesList dropDowns = await dropDownslist.GetResidenceParkingDataAsync(new ResidenceRequest
+                var residencesClient = new Residences.ResidencesClient(GrpcHelper.GetFrameworkChannel());
+                ResidencesList dropDowns = await residencesClient.GetResidenceParkingDataAsync(new ResidenceRequest
                 {
 
                     Id = (user.ResidenceId ?? Guid.Empty).ToString(),
@@ -60,8 +60,8 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                var token = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Check if not selecting residence
                 if (user.ResidenceId == null)
@@ -139,8 +139,8 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                var token = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
 
                 //Owner drop down
@@ -223,8 +223,8 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                var token = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 if (user.Role == $"{AccountRoleModel.Arnull}") return RedirectToAction("Index", "Dashboard");
 
@@ -250,8 +250,8 @@ namespace RMS.Web.Controllers
             {
 
                 //Sesión
-                var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                var token = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Get the Request
                 ResidenceRequest residenceRequest = await new Tenants.TenantsClient(GrpcHelper.GetFrameworkChannel()).GetResidenceRequestAsync(
@@ -288,8 +288,8 @@ namespace RMS.Web.Controllers
             try
             {
                 //Sesión
-                var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                var token = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Get Units for this building
                 UnitsList getUnits = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).GetResidenceIdUnitAsync(new ResidenceIdRequest
@@ -316,8 +316,8 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                var token = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Get List of Units
                 UnitsList unitsList = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).GetUnitRequestUnitsAsync(new GetUnitRequestByResidenceRequest

@@ -25,12 +25,12 @@ namespace RMS.Web.Controllers
             {
 
                 //Session
-                var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                var token = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Dropdowns
-                var dropDownslist = new Residences.ResidencesClient(GrpcHelper.GetFrameworkChannel());
-                ResidencesList dropDowns = await dropDownslist.GetResidenceParkingDataAsync(new ResidenceRequest
+                var residencesClient = new Residences.ResidencesClient(GrpcHelper.GetFrameworkChannel());
+                ResidencesList dropDowns = await residencesClient.GetResidenceParkingDataAsync(new ResidenceRequest
                 {
 
                     Id = (user.ResidenceId ?? Guid.Empty).ToString(),
@@ -62,8 +62,8 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                var token = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //Get the Request
                 UserRequest userRequest = userVM.ToUserRequestProto();
@@ -89,8 +89,8 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                var token = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 if (user.Role == $"{AccountRoleModel.Arnull}") return RedirectToAction("Index", "Dashboard");
 

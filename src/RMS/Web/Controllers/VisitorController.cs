@@ -21,8 +21,8 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var structSession = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = structSession != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                var token = HttpContext.Session.GetString("jwt-token");
+                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
 
                 //GEt Residence, this is to be able to filter the user's required
                 ResidenceRequest residence = await new Tenants.TenantsClient(GrpcHelper.GetFrameworkChannel()).GetResidenceByIdAsync(
