@@ -22,9 +22,9 @@ namespace RMS.Web.Controllers
             Slot Slot = new();
 
             var channel = HttpService.CreateChannel();
-            var response = await new FacilityManager.FacilityManagerClient(channel).GetFacilitiesListAsync(new FacilityRequest());
-            var res = JsonConvert.DeserializeObject<IEnumerable<Facility>>(response.FacilityList);
-            ViewBag.facilities = res.AsEnumerable().Select(x =>
+            var facilitiesResponse = await new FacilityManager.FacilityManagerClient(channel).GetFacilitiesListAsync(new FacilityRequest());
+            var facilities = JsonConvert.DeserializeObject<IEnumerable<Facility>>(facilitiesResponse.FacilityList);
+            ViewBag.facilities = facilities.Select(x =>
                 new SelectListItem
                 {
                     Value = x.FacilityId.ToString(),
@@ -37,10 +37,8 @@ namespace RMS.Web.Controllers
                 var SlotRequest = new SlotRequest();
                 SlotRequest.SlotId = sId.ToString() ?? string.Empty;
 
-                var response1 = await new SlotsManager.SlotsManagerClient(channel).GetSlotDetailAsync(SlotRequest);
-                var res1 = JsonConvert.DeserializeObject<Slot>(response1.Slot);
-
-                Slot = res1;
+                var detailResponse = await new SlotsManager.SlotsManagerClient(channel).GetSlotDetailAsync(SlotRequest);
+                Slot = JsonConvert.DeserializeObject<Slot>(detailResponse.Slot);
 
                 Slot.Mon.NumberOfUser = Slot.Mon.NumberOfUsers;
                 Slot.Tue.NumberOfUser = Slot.Tue.NumberOfUsers;
@@ -50,13 +48,13 @@ namespace RMS.Web.Controllers
                 Slot.Sat.NumberOfUser = Slot.Sat.NumberOfUsers;
                 Slot.Sun.NumberOfUser = Slot.Sun.NumberOfUsers;
 
-                Slot.Mon.IsOpen = (Slot.Mon.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Mon.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
-                Slot.Tue.IsOpen = (Slot.Tue.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Tue.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
-                Slot.Wed.IsOpen = (Slot.Wed.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Wed.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
-                Slot.Thu.IsOpen = (Slot.Thu.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Thu.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
-                Slot.Fri.IsOpen = (Slot.Fri.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Fri.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
-                Slot.Sat.IsOpen = (Slot.Sat.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Sat.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
-                Slot.Sun.IsOpen = (Slot.Sun.OpeningTime == new TimeSpan(00, 00, 00) && Slot.Sun.ClosingTime == new TimeSpan(00, 00, 00)) ? false : true;
+                Slot.Mon.IsOpen = (Slot.Mon.OpeningTime == TimeSpan.Zero && Slot.Mon.ClosingTime == TimeSpan.Zero) ? false : true;
+                Slot.Tue.IsOpen = (Slot.Tue.OpeningTime == TimeSpan.Zero && Slot.Tue.ClosingTime == TimeSpan.Zero) ? false : true;
+                Slot.Wed.IsOpen = (Slot.Wed.OpeningTime == TimeSpan.Zero && Slot.Wed.ClosingTime == TimeSpan.Zero) ? false : true;
+                Slot.Thu.IsOpen = (Slot.Thu.OpeningTime == TimeSpan.Zero && Slot.Thu.ClosingTime == TimeSpan.Zero) ? false : true;
+                Slot.Fri.IsOpen = (Slot.Fri.OpeningTime == TimeSpan.Zero && Slot.Fri.ClosingTime == TimeSpan.Zero) ? false : true;
+                Slot.Sat.IsOpen = (Slot.Sat.OpeningTime == TimeSpan.Zero && Slot.Sat.ClosingTime == TimeSpan.Zero) ? false : true;
+                Slot.Sun.IsOpen = (Slot.Sun.OpeningTime == TimeSpan.Zero && Slot.Sun.ClosingTime == TimeSpan.Zero) ? false : true;
             }
 
             ViewBag.Message = msg;
@@ -76,35 +74,35 @@ namespace RMS.Web.Controllers
             {
                 SlotRequest.SlotId = Slot.SlotId.ToString();
 
-                var response1 = await new SlotsManager.SlotsManagerClient(channel).GetSlotDetailAsync(SlotRequest);
-                var res1 = JsonConvert.DeserializeObject<Slot>(response1.Slot);
+                var detailResponse = await new SlotsManager.SlotsManagerClient(channel).GetSlotDetailAsync(SlotRequest);
+                var storedSlot = JsonConvert.DeserializeObject<Slot>(detailResponse.Slot);
 
-                res1.Mon.NumberOfUsers = Slot.Mon.NumberOfUser;
-                res1.Tue.NumberOfUsers = Slot.Tue.NumberOfUser;
-                res1.Wed.NumberOfUsers = Slot.Wed.NumberOfUser;
-                res1.Thu.NumberOfUsers = Slot.Thu.NumberOfUser;
-                res1.Fri.NumberOfUsers = Slot.Fri.NumberOfUser;
-                res1.Sat.NumberOfUsers = Slot.Sat.NumberOfUser;
-                res1.Sun.NumberOfUsers = Slot.Sun.NumberOfUser;
+                storedSlot.Mon.NumberOfUsers = Slot.Mon.NumberOfUser;
+                storedSlot.Tue.NumberOfUsers = Slot.Tue.NumberOfUser;
+                storedSlot.Wed.NumberOfUsers = Slot.Wed.NumberOfUser;
+                storedSlot.Thu.NumberOfUsers = Slot.Thu.NumberOfUser;
+                storedSlot.Fri.NumberOfUsers = Slot.Fri.NumberOfUser;
+                storedSlot.Sat.NumberOfUsers = Slot.Sat.NumberOfUser;
+                storedSlot.Sun.NumberOfUsers = Slot.Sun.NumberOfUser;
 
-                res1.Mon.OpeningTime = (Slot.Mon.IsOpen) ? Slot.Mon.OpeningTime : new TimeSpan(00, 00, 00);
-                res1.Tue.OpeningTime = (Slot.Tue.IsOpen) ? Slot.Tue.OpeningTime : new TimeSpan(00, 00, 00);
-                res1.Wed.OpeningTime = (Slot.Wed.IsOpen) ? Slot.Wed.OpeningTime : new TimeSpan(00, 00, 00);
-                res1.Thu.OpeningTime = (Slot.Thu.IsOpen) ? Slot.Thu.OpeningTime : new TimeSpan(00, 00, 00);
-                res1.Fri.OpeningTime = (Slot.Fri.IsOpen) ? Slot.Fri.OpeningTime : new TimeSpan(00, 00, 00);
-                res1.Sat.OpeningTime = (Slot.Sat.IsOpen) ? Slot.Sat.OpeningTime : new TimeSpan(00, 00, 00);
-                res1.Sun.OpeningTime = (Slot.Sun.IsOpen) ? Slot.Sun.OpeningTime : new TimeSpan(00, 00, 00);
+                storedSlot.Mon.OpeningTime = (Slot.Mon.IsOpen) ? Slot.Mon.OpeningTime : TimeSpan.Zero;
+                storedSlot.Tue.OpeningTime = (Slot.Tue.IsOpen) ? Slot.Tue.OpeningTime : TimeSpan.Zero;
+                storedSlot.Wed.OpeningTime = (Slot.Wed.IsOpen) ? Slot.Wed.OpeningTime : TimeSpan.Zero;
+                storedSlot.Thu.OpeningTime = (Slot.Thu.IsOpen) ? Slot.Thu.OpeningTime : TimeSpan.Zero;
+                storedSlot.Fri.OpeningTime = (Slot.Fri.IsOpen) ? Slot.Fri.OpeningTime : TimeSpan.Zero;
+                storedSlot.Sat.OpeningTime = (Slot.Sat.IsOpen) ? Slot.Sat.OpeningTime : TimeSpan.Zero;
+                storedSlot.Sun.OpeningTime = (Slot.Sun.IsOpen) ? Slot.Sun.OpeningTime : TimeSpan.Zero;
 
-                res1.Mon.ClosingTime = (Slot.Mon.IsOpen) ? Slot.Mon.ClosingTime : new TimeSpan(00, 00, 00);
-                res1.Tue.ClosingTime = (Slot.Tue.IsOpen) ? Slot.Tue.ClosingTime : new TimeSpan(00, 00, 00);
-                res1.Wed.ClosingTime = (Slot.Wed.IsOpen) ? Slot.Wed.ClosingTime : new TimeSpan(00, 00, 00);
-                res1.Thu.ClosingTime = (Slot.Thu.IsOpen) ? Slot.Thu.ClosingTime : new TimeSpan(00, 00, 00);
-                res1.Fri.ClosingTime = (Slot.Fri.IsOpen) ? Slot.Fri.ClosingTime : new TimeSpan(00, 00, 00);
-                res1.Sat.ClosingTime = (Slot.Sat.IsOpen) ? Slot.Sat.ClosingTime : new TimeSpan(00, 00, 00);
-                res1.Sun.ClosingTime = (Slot.Sun.IsOpen) ? Slot.Sun.ClosingTime : new TimeSpan(00, 00, 00);
-                res1.FacilityId = facilityId;
+                storedSlot.Mon.ClosingTime = (Slot.Mon.IsOpen) ? Slot.Mon.ClosingTime : TimeSpan.Zero;
+                storedSlot.Tue.ClosingTime = (Slot.Tue.IsOpen) ? Slot.Tue.ClosingTime : TimeSpan.Zero;
+                storedSlot.Wed.ClosingTime = (Slot.Wed.IsOpen) ? Slot.Wed.ClosingTime : TimeSpan.Zero;
+                storedSlot.Thu.ClosingTime = (Slot.Thu.IsOpen) ? Slot.Thu.ClosingTime : TimeSpan.Zero;
+                storedSlot.Fri.ClosingTime = (Slot.Fri.IsOpen) ? Slot.Fri.ClosingTime : TimeSpan.Zero;
+                storedSlot.Sat.ClosingTime = (Slot.Sat.IsOpen) ? Slot.Sat.ClosingTime : TimeSpan.Zero;
+                storedSlot.Sun.ClosingTime = (Slot.Sun.IsOpen) ? Slot.Sun.ClosingTime : TimeSpan.Zero;
+                storedSlot.FacilityId = facilityId;
 
-                SlotRequest.Slot = JsonConvert.SerializeObject(res1);
+                SlotRequest.Slot = JsonConvert.SerializeObject(storedSlot);
             }
             else
             {
@@ -114,50 +112,50 @@ namespace RMS.Web.Controllers
                     {
                         DayOfWeek = DayOfWeek.Monday,
                         NumberOfUsers = Slot.Mon.NumberOfUser,
-                        OpeningTime = (Slot.Mon.IsOpen) ? Slot.Mon.OpeningTime : new TimeSpan(00, 00, 00),
-                        ClosingTime = (Slot.Mon.IsOpen) ? Slot.Mon.ClosingTime : new TimeSpan(00, 00, 00),
+                        OpeningTime = (Slot.Mon.IsOpen) ? Slot.Mon.OpeningTime : TimeSpan.Zero,
+                        ClosingTime = (Slot.Mon.IsOpen) ? Slot.Mon.ClosingTime : TimeSpan.Zero,
                     },
                     Tue = new WorkingHour
                     {
                         DayOfWeek = DayOfWeek.Tuesday,
                         NumberOfUsers = Slot.Tue.NumberOfUser,
-                        OpeningTime = (Slot.Tue.IsOpen) ? Slot.Tue.OpeningTime : new TimeSpan(00, 00, 00),
-                        ClosingTime = (Slot.Tue.IsOpen) ? Slot.Tue.ClosingTime : new TimeSpan(00, 00, 00),
+                        OpeningTime = (Slot.Tue.IsOpen) ? Slot.Tue.OpeningTime : TimeSpan.Zero,
+                        ClosingTime = (Slot.Tue.IsOpen) ? Slot.Tue.ClosingTime : TimeSpan.Zero,
                     },
                     Wed = new WorkingHour
                     {
                         DayOfWeek = DayOfWeek.Wednesday,
                         NumberOfUsers = Slot.Wed.NumberOfUser,
-                        OpeningTime = (Slot.Wed.IsOpen) ? Slot.Wed.OpeningTime : new TimeSpan(00, 00, 00),
-                        ClosingTime = (Slot.Wed.IsOpen) ? Slot.Wed.ClosingTime : new TimeSpan(00, 00, 00),
+                        OpeningTime = (Slot.Wed.IsOpen) ? Slot.Wed.OpeningTime : TimeSpan.Zero,
+                        ClosingTime = (Slot.Wed.IsOpen) ? Slot.Wed.ClosingTime : TimeSpan.Zero,
                     },
                     Thu = new WorkingHour
                     {
                         DayOfWeek = DayOfWeek.Thursday,
                         NumberOfUsers = Slot.Thu.NumberOfUser,
-                        OpeningTime = (Slot.Thu.IsOpen) ? Slot.Thu.OpeningTime : new TimeSpan(00, 00, 00),
-                        ClosingTime = (Slot.Thu.IsOpen) ? Slot.Thu.ClosingTime : new TimeSpan(00, 00, 00),
+                        OpeningTime = (Slot.Thu.IsOpen) ? Slot.Thu.OpeningTime : TimeSpan.Zero,
+                        ClosingTime = (Slot.Thu.IsOpen) ? Slot.Thu.ClosingTime : TimeSpan.Zero,
                     },
                     Fri = new WorkingHour
                     {
                         DayOfWeek = DayOfWeek.Friday,
                         NumberOfUsers = Slot.Fri.NumberOfUser,
-                        OpeningTime = (Slot.Fri.IsOpen) ? Slot.Fri.OpeningTime : new TimeSpan(00, 00, 00),
-                        ClosingTime = (Slot.Fri.IsOpen) ? Slot.Fri.ClosingTime : new TimeSpan(00, 00, 00),
+                        OpeningTime = (Slot.Fri.IsOpen) ? Slot.Fri.OpeningTime : TimeSpan.Zero,
+                        ClosingTime = (Slot.Fri.IsOpen) ? Slot.Fri.ClosingTime : TimeSpan.Zero,
                     },
                     Sat = new WorkingHour
                     {
                         DayOfWeek = DayOfWeek.Saturday,
                         NumberOfUsers = Slot.Sat.NumberOfUser,
-                        OpeningTime = (Slot.Sat.IsOpen) ? Slot.Sat.OpeningTime : new TimeSpan(00, 00, 00),
-                        ClosingTime = (Slot.Sat.IsOpen) ? Slot.Sat.ClosingTime : new TimeSpan(00, 00, 00),
+                        OpeningTime = (Slot.Sat.IsOpen) ? Slot.Sat.OpeningTime : TimeSpan.Zero,
+                        ClosingTime = (Slot.Sat.IsOpen) ? Slot.Sat.ClosingTime : TimeSpan.Zero,
                     },
                     Sun = new WorkingHour
                     {
                         DayOfWeek = DayOfWeek.Sunday,
                         NumberOfUsers = Slot.Sun.NumberOfUser,
-                        OpeningTime = (Slot.Sun.IsOpen) ? Slot.Sun.OpeningTime : new TimeSpan(00, 00, 00),
-                        ClosingTime = (Slot.Sun.IsOpen) ? Slot.Sun.ClosingTime : new TimeSpan(00, 00, 00),
+                        OpeningTime = (Slot.Sun.IsOpen) ? Slot.Sun.OpeningTime : TimeSpan.Zero,
+                        ClosingTime = (Slot.Sun.IsOpen) ? Slot.Sun.ClosingTime : TimeSpan.Zero,
                     },
                     FacilityId = facilityId
                 };
