@@ -18,7 +18,7 @@ namespace RMS.Utility.Common
     }
 
     // Bootstrap alert types the pages hand on with a message.
-    public enum relocation { success, danger, warning, info }
+    public enum AlertType { success, danger, warning, info }
 
     public class ResidenceRequestVM
     {

@@ -114,18 +114,18 @@ namespace RMS.Web.Controllers
                 if (unitResponse.ProtoUnitAndParkingsResponse.Count > 0)
                 {
                     return RedirectToAction("UnitRequest", "Unit", new { Message = $"Unidades {model.Units.ToList().ToStrWithSeparator()} se guardaron con éxito." + unitResponse.ProtoUnitAndParkingsResponse.Select(s => s.Parking).ToList().ToStrWithSeparator(),
-                        type = relocation.success.ToString() });
+                        type = AlertType.success.ToString() });
                 }
                 else
                 {
-                    return RedirectToAction("UnitRequest", "Unit", new { Message = $"{unitResponse.Response.FirstOrDefault()}", type = relocation.danger.ToString() });
+                    return RedirectToAction("UnitRequest", "Unit", new { Message = $"{unitResponse.Response.FirstOrDefault()}", type = AlertType.danger.ToString() });
 
                 }
 
             }
             catch (Exception ex)
             {
-                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = relocation.danger.ToString() });
+                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = AlertType.danger.ToString() });
             }
 
         }
@@ -211,7 +211,7 @@ namespace RMS.Web.Controllers
             }
             catch (Exception ex)
             {
-                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = relocation.danger.ToString() });
+                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = AlertType.danger.ToString() });
             }
 
         }
@@ -349,7 +349,7 @@ namespace RMS.Web.Controllers
                 Unit unit = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).GetUnitAsync(new UnitRequestId { UnitId = uId.ToString(), BuildingId = bId.ToString() });
                 if (unit.ResidenceId != (user.ResidenceId ?? Guid.Empty).ToString())
                 {
-                    return RedirectToAction("MessageControl", "Home", new { Message = $"Unidad {unit.Name} no pertenece a su residencia.", type = relocation.danger.ToString() });
+                    return RedirectToAction("MessageControl", "Home", new { Message = $"Unidad {unit.Name} no pertenece a su residencia.", type = AlertType.danger.ToString() });
                 }
 
                 UnitResponse response = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).DeleteUnitAsync(
@@ -359,12 +359,12 @@ namespace RMS.Web.Controllers
                         BuildingId = bId.ToString()
                     });
 
-                return RedirectToAction("View", "Unit", new { Message = $"Unidad {response.ProtoUnitAndParkingResponse.Unit} fue eliminada.", type = relocation.danger.ToString() });
+                return RedirectToAction("View", "Unit", new { Message = $"Unidad {response.ProtoUnitAndParkingResponse.Unit} fue eliminada.", type = AlertType.danger.ToString() });
 
             }
             catch (Exception ex)
             {
-                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = relocation.danger.ToString() });
+                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = AlertType.danger.ToString() });
             }
 
         }
@@ -380,7 +380,7 @@ namespace RMS.Web.Controllers
                 //Only units of the user's residence
                 if (rId != (user.ResidenceId ?? Guid.Empty))
                 {
-                    return RedirectToAction("MessageControl", "Home", new { Message = "Las unidades no pertenecen a su residencia.", type = relocation.danger.ToString() });
+                    return RedirectToAction("MessageControl", "Home", new { Message = "Las unidades no pertenecen a su residencia.", type = AlertType.danger.ToString() });
                 }
 
                 UnitResponse response = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).DeleteUnitBulkAsync(
@@ -390,12 +390,12 @@ namespace RMS.Web.Controllers
                         ResidenceId = rId.ToString()
                     });
 
-                return RedirectToAction("UnitRequest", "Unit", new { Message = $"Todas las unidades de la pre-cotización fueron eliminadas.", type = relocation.danger.ToString() });
+                return RedirectToAction("UnitRequest", "Unit", new { Message = $"Todas las unidades de la pre-cotización fueron eliminadas.", type = AlertType.danger.ToString() });
 
             }
             catch (Exception ex)
             {
-                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = relocation.danger.ToString() });
+                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = AlertType.danger.ToString() });
             }
 
         }

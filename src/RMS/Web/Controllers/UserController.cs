@@ -76,7 +76,7 @@ namespace RMS.Web.Controllers
             }
             catch (Exception ex)
             {
-                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = relocation.danger.ToString() });
+                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = AlertType.danger.ToString() });
             }
 
         }
@@ -110,7 +110,7 @@ namespace RMS.Web.Controllers
             }
             catch (Exception ex)
             {
-                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = relocation.danger.ToString() });
+                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = AlertType.danger.ToString() });
             }
 
         }
@@ -129,12 +129,12 @@ namespace RMS.Web.Controllers
                         Id = id.ToString()
                     });
 
-                return RedirectToAction(nameof(List), null, new { Message = $"{response.Response[0]}", type = relocation.success.ToString() });
+                return RedirectToAction(nameof(List), null, new { Message = $"{response.Response[0]}", type = AlertType.success.ToString() });
 
             }
             catch (Exception ex)
             {
-                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = relocation.danger.ToString() });
+                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = AlertType.danger.ToString() });
             }
 
         }

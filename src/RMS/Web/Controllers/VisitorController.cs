@@ -72,7 +72,7 @@ namespace RMS.Web.Controllers
             }
             catch (Exception ex)
             {
-                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = relocation.danger.ToString() });
+                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = AlertType.danger.ToString() });
             }
 
         }
@@ -110,12 +110,12 @@ namespace RMS.Web.Controllers
                 VisitorResponse response = await new Visitors.VisitorsClient(GrpcHelper.GetFrameworkChannel()).DeleteVisitorAsync(
                     new VisitorIdRequest { VisitorId = vId.ToString() });
 
-                return RedirectToAction("List", "Visitor", new { Message = response.Response[0], Type = relocation.success.ToString() });
+                return RedirectToAction("List", "Visitor", new { Message = response.Response[0], Type = AlertType.success.ToString() });
 
             }
             catch (Exception ex)
             {
-                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = relocation.danger.ToString() });
+                return RedirectToAction("MessageControl", "Home", new { Message = ex.Message, type = AlertType.danger.ToString() });
             }
 
         }
