@@ -24,8 +24,7 @@ namespace RMS.Web.Controllers
             {
 
                 //Session
-                var token = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                UserLogin user = JWTDecryption.GetTokenDecrypt(HttpContext);
 
                 //Model
                 GetUnits model = new()
@@ -60,8 +59,7 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var token = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                UserLogin user = JWTDecryption.GetTokenDecrypt(HttpContext);
 
                 //Check if not selecting residence
                 if (user.ResidenceId == null)
@@ -139,8 +137,7 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var token = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                UserLogin user = JWTDecryption.GetTokenDecrypt(HttpContext);
 
 
                 //Owner drop down
@@ -223,8 +220,7 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var token = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                UserLogin user = JWTDecryption.GetTokenDecrypt(HttpContext);
 
                 if (user.Role == $"{AccountRoleModel.Arnull}") return RedirectToAction("Index", "Dashboard");
 
@@ -250,8 +246,7 @@ namespace RMS.Web.Controllers
             {
 
                 //Sesión
-                var token = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                UserLogin user = JWTDecryption.GetTokenDecrypt(HttpContext);
 
                 //Get the Request
                 ResidenceRequest residenceRequest = await new Tenants.TenantsClient(GrpcHelper.GetFrameworkChannel()).GetResidenceRequestAsync(
@@ -288,8 +283,7 @@ namespace RMS.Web.Controllers
             try
             {
                 //Sesión
-                var token = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                UserLogin user = JWTDecryption.GetTokenDecrypt(HttpContext);
 
                 //Get Units for this building
                 UnitsList getUnits = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).GetResidenceIdUnitAsync(new ResidenceIdRequest
@@ -316,8 +310,7 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var token = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                UserLogin user = JWTDecryption.GetTokenDecrypt(HttpContext);
 
                 //Get List of Units
                 UnitsList unitsList = await new Units.UnitsClient(GrpcHelper.GetFrameworkChannel()).GetUnitRequestUnitsAsync(new GetUnitRequestByResidenceRequest

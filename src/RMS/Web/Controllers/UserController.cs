@@ -25,8 +25,7 @@ namespace RMS.Web.Controllers
             {
 
                 //Session
-                var token = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                UserLogin user = JWTDecryption.GetTokenDecrypt(HttpContext);
 
                 //Dropdowns
                 var residencesClient = new Residences.ResidencesClient(GrpcHelper.GetFrameworkChannel());
@@ -62,8 +61,7 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var token = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                UserLogin user = JWTDecryption.GetTokenDecrypt(HttpContext);
 
                 //Get the Request
                 UserRequest userRequest = userVM.ToUserRequestProto();
@@ -89,8 +87,7 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var token = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                UserLogin user = JWTDecryption.GetTokenDecrypt(HttpContext);
 
                 if (user.Role == $"{AccountRoleModel.Arnull}") return RedirectToAction("Index", "Dashboard");
 

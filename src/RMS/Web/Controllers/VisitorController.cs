@@ -21,8 +21,7 @@ namespace RMS.Web.Controllers
             try
             {
                 //Session
-                var token = HttpContext.Session.GetString("jwt-token");
-                UserLogin user = token != null ? JWTDecryption.GetTokenDecrypt(HttpContext) : new ();
+                UserLogin user = JWTDecryption.GetTokenDecrypt(HttpContext);
 
                 //GEt Residence, this is to be able to filter the user's required
                 ResidenceRequest residence = await new Tenants.TenantsClient(GrpcHelper.GetFrameworkChannel()).GetResidenceByIdAsync(
